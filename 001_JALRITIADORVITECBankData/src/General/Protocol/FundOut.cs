@@ -1,0 +1,31 @@
+using JALRITIA.Net;
+
+namespace JALRITIA.DORVITEC.Bank.Data.General.Protocol
+{
+	public static class FundOut
+	{
+		#region Constants
+
+		public const string MESSAGE_TYPE = "106";
+
+		private static class Request
+		{
+			public const string PAY_AMOUNT = "1";
+			public const string CURRENCY = "2";
+			public const string REMARK = "3";
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Builds a withdrawal request. Its row layout matches FundIn, and only the message type
+		/// differs.
+		/// </summary>
+		public static Message Create(string marketId, string operatorId, long amount, string currency, string remark)
+		{
+			Message request = Packet.CreateRequestMessage(MESSAGE_TYPE, marketId, null, null, operatorId, null);
+			request.NewRow().SetLong(Request.PAY_AMOUNT, amount).SetString(Request.CURRENCY, currency).SetString(Request.REMARK, remark);
+			return request;
+		}
+	}
+}
