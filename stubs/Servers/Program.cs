@@ -1,0 +1,18 @@
+// Stand-in servers: one console program that starts every stand-in on 127.0.0.1, on the ports the shipped settings name.
+// Usage: mono Servers.exe   (runs until Enter is pressed or the process is ended)
+using System;
+using System.Threading;
+
+namespace Stubs
+{
+    internal static class Program
+    {
+        private static void Main(string[] args)
+        {
+            // Each stand-in adds its own start line here.
+            Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
+            if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
+            Console.ReadLine();
+        }
+    }
+}
