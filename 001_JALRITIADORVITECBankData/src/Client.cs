@@ -10,21 +10,12 @@ namespace JALRITIA.DORVITEC.Bank.Data
 	/// </summary>
 	public delegate void HttpResponseCallback<T>(T obj, WebException exception = null);
 
-	public interface Client
+	/// <summary>
+	/// The newer bank client; its first four members are those of the older BankData.Client.
+	/// </summary>
+	public interface Client : global::BankData.Client
 	{
-		/// <summary>
-		/// The isIn flag picks the direction: true for a deposit and false for a withdrawal. The
-		/// amount uses the same long units as the requests.
-		/// </summary>
-		void OnFundInOut(string curId, bool isIn, long amt);
 		void OnFundInOutReversal(string curId, bool isIn, long amt);
-		void OnClientIdChanged(string clientId);
-
-		event EventHandler<DataEventArgs<string, Message>> DataReceived;
-		/// <summary>
-		/// Returns a long value for each send.
-		/// </summary>
-		long Send(Message message);
 
 		T HttpGet<T>(string url);
 		IAsyncResult HttpGetAsync<T>(string url, HttpResponseCallback<T> resultCallback);
@@ -33,5 +24,27 @@ namespace JALRITIA.DORVITEC.Bank.Data
 		IAsyncResult HttpPostAsync<T>(string url, object data, HttpResponseCallback<T> resultCallback);
 
 		ICurrency[] Currencies { get; }
+	}
+}
+
+namespace BankData
+{
+	/// <summary>
+	/// The bank client that the trade session (Datas) is to the bank screens.
+	/// </summary>
+	public interface Client
+	{
+		/// <summary>
+		/// The isIn flag picks the direction: true for a deposit and false for a withdrawal. The
+		/// amount uses the same long units as the requests.
+		/// </summary>
+		void OnFundInOut(string curId, bool isIn, long amt);
+		void OnClientIdChanged(string clientId);
+
+		event EventHandler<JALRITIA.DataEventArgs<string, Message>> DataReceived;
+		/// <summary>
+		/// Returns a long value for each send.
+		/// </summary>
+		long Send(Message message);
 	}
 }

@@ -28,7 +28,7 @@ namespace JALRITIA.DORVITEC.Login
 
         public static AddressParse[] LoadParse()
         {
-            FileInfo exeFile = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo exeFile = new FileInfo(typeof(AddressParse).Assembly.Location);
             string baseDir = exeFile.Directory.FullName + "\\";
             List<AddressParse> parses = new List<AddressParse>();
             if (!File.Exists(string.Format(ParseFilePath, baseDir)))

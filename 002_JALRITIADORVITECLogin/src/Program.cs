@@ -71,7 +71,7 @@ namespace JALRITIA.DORVITEC.Login
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                FileInfo exeFile = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+                FileInfo exeFile = new FileInfo(typeof(Program).Assembly.Location);
                 string baseDir = exeFile.Directory.FullName + "\\";
                 ImagesReader images = ImagesReader.NewInstance(baseDir + "images.ss");
                 MessageBox.TopWindowBackgroundImage = images[ImageNames.TopWindowBackground].GetImage();
@@ -99,26 +99,7 @@ namespace JALRITIA.DORVITEC.Login
                         Process process = new Process();
                         process.StartInfo.UseShellExecute = true;
                         process.StartInfo.FileName = "\"" + successRunPath + "\"";
-                        string[] parts = new string[]
-                        {
-                            loginWindow.Ticket, "\0",
-                            loginWindow.OperatorId.ToString(), "\0",
-                            loginWindow.LoginUserId, "\0",
-                            loginWindow.GatewayIp, "\0",
-                            loginWindow.GatewayPort.ToString(), "\0",
-                            loginWindow.QuotationIP, "\0",
-                            loginWindow.QuotationPort.ToString(), "\0",
-                            loginWindow.Locale, "\0",
-                            loginWindow.Password, "\0",
-                            loginWindow.ConnectIP, "\0",
-                            loginWindow.ConnectPort.ToString(), "\0",
-                            Application.ExecutablePath, "\0",
-                            loginWindow.MemberId, "\0",
-                            loginWindow.OpenDay, "\0",
-                            loginWindow.LastOpenDay, "\0",
-                            loginWindow.ServerTimeTicketsDif.ToString()
-                        };
-                        process.StartInfo.Arguments = Coder64.Encode(string.Concat(parts));
+                        process.StartInfo.Arguments = LaunchArguments(loginWindow);
                         process.Start();
                     }
                     finally
@@ -136,6 +117,33 @@ namespace JALRITIA.DORVITEC.Login
                 logger.Error(ex.Message, ex);
                 MessageBox.Show(ex.Message, "错误", icon, MessageBoxIcon.Error, new string[] { "确定" });
             }
+        }
+
+        /// <summary>
+        /// The trade client's command line: the 16 login fields joined by '\0', Coder64-encoded.
+        /// </summary>
+        internal static string LaunchArguments(LoginWindow loginWindow)
+        {
+            string[] parts = new string[]
+            {
+                loginWindow.Ticket, "\0",
+                loginWindow.OperatorId.ToString(), "\0",
+                loginWindow.LoginUserId, "\0",
+                loginWindow.GatewayIp, "\0",
+                loginWindow.GatewayPort.ToString(), "\0",
+                loginWindow.QuotationIP, "\0",
+                loginWindow.QuotationPort.ToString(), "\0",
+                loginWindow.Locale, "\0",
+                loginWindow.Password, "\0",
+                loginWindow.ConnectIP, "\0",
+                loginWindow.ConnectPort.ToString(), "\0",
+                Application.ExecutablePath, "\0",
+                loginWindow.MemberId, "\0",
+                loginWindow.OpenDay, "\0",
+                loginWindow.LastOpenDay, "\0",
+                loginWindow.ServerTimeTicketsDif.ToString()
+            };
+            return Coder64.Encode(string.Concat(parts));
         }
 
         private static void SaveRecentUsers(string usersFile, string[] users, LoginWindow loginWindow, bool includeLoginUser)

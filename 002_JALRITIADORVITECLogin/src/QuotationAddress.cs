@@ -25,7 +25,7 @@ namespace JALRITIA.DORVITEC.Login
 
         public static QuotationAddress[] Load()
         {
-            FileInfo exeFile = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo exeFile = new FileInfo(typeof(QuotationAddress).Assembly.Location);
             string baseDir = exeFile.Directory.FullName + "\\";
             List<QuotationAddress> addresses = new List<QuotationAddress>();
             using (ConfigLineReader reader = new ConfigLineReader(baseDir + FILE_NAME))

@@ -28,7 +28,7 @@ namespace JALRITIA.DORVITEC.Login
 
         public static ServerAddress[] Load(string language)
         {
-            FileInfo exeFile = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo exeFile = new FileInfo(typeof(ServerAddress).Assembly.Location);
             string baseDir = exeFile.Directory.FullName + "\\";
             List<ServerAddress> addresses = new List<ServerAddress>();
             using (ConfigLineReader reader = new ConfigLineReader(string.Format(FilePath, baseDir, language)))

@@ -232,7 +232,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// The countdown restarts even when the event comes from a foreign session. Delays of -1
         /// mark "not measured" while disconnected.
         /// </summary>
-        private void OnDisConnected(object sender, DataEventArgs<string> e)
+        private void OnDisConnected(object sender, JALRITIA.DataEventArgs<string> e)
         {
             InitConnectTimer();
             if (e.Data.Equals(SessionId))
@@ -246,7 +246,7 @@ namespace JALRITIA.DORVITEC.Trade
                 OnExceptioned(this, new DataEventArgs<string, Exception>(e.Data, new Exception()));
         }
 
-        private void OnConnectFailed(object sender, DataEventArgs<string> e)
+        private void OnConnectFailed(object sender, JALRITIA.DataEventArgs<string> e)
         {
             InitConnectTimer();
             if (e.Data.Equals(SessionId))
@@ -274,7 +274,7 @@ namespace JALRITIA.DORVITEC.Trade
                 OnExceptioned(this, new DataEventArgs<string, Exception>(e.Data1, new Exception()));
         }
 
-        private void OnConnectIniting(object sender, DataEventArgs<string> e)
+        private void OnConnectIniting(object sender, JALRITIA.DataEventArgs<string> e)
         {
             if (e.Data.Equals(SessionId))
 
@@ -283,7 +283,7 @@ namespace JALRITIA.DORVITEC.Trade
                 OnExceptioned(this, new DataEventArgs<string, Exception>(e.Data, new Exception()));
         }
 
-        private void OnConnected(object sender, DataEventArgs<string> e)
+        private void OnConnected(object sender, JALRITIA.DataEventArgs<string> e)
         {
             if (e.Data.Equals(SessionId))
                 BoxMessaged(BoxMessage.Connected);
@@ -291,7 +291,7 @@ namespace JALRITIA.DORVITEC.Trade
                 OnExceptioned(this, new DataEventArgs<string, Exception>(e.Data, new Exception()));
         }
 
-        private void OnConnecting(object sender, DataEventArgs<string> e)
+        private void OnConnecting(object sender, JALRITIA.DataEventArgs<string> e)
         {
             if (e.Data.Equals(SessionId))
                 BoxMessaged(BoxMessage.Connecting);
@@ -620,7 +620,7 @@ namespace JALRITIA.DORVITEC.Trade
                         (BoxMessage o) =>
                         {
 
-                        }, (JALRITIA.IPacketResult<Data.LoginResponse> res) =>
+                        }, (JALRITIA.IPacketResult<LoginResponse> res) =>
                         {
                             if (res.IsSuccess)
                             {

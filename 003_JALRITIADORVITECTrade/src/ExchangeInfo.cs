@@ -23,7 +23,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// <summary>
         /// 币种信息
         /// </summary>
-        public BankData.CurrencyInfo CurrencyInfo { get; internal set; }
+        public CurrencyInfo CurrencyInfo { get; internal set; }
 
         /// <summary>
         /// 时段编号

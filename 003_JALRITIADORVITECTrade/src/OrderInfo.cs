@@ -313,7 +313,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// Marks the order as waiting to be cancelled unless it is already fully dealt. An order
         /// that is partly dealt still moves to WaitCancel.
         /// </summary>
-        internal void OnCanceling(Data.CancelOrderRequest info)
+        internal void OnCanceling(CancelOrderRequest info)
         {
             CancelOperator = info.Operator;
             if (State != OrderState.Dealed)
@@ -324,7 +324,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// Canceling is reached only from WaitCancel. If a bulletin has already set Canceled, this
         /// reply leaves that state alone.
         /// </summary>
-        internal void OnCanceled(Data.CancelOrderResponse info)
+        internal void OnCanceled(CancelOrderResponse info)
         {
             CancelIp = info.CancelIp;
             CancelTime = info.CancelTime;
@@ -336,7 +336,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// Works the state out again from the quantities: untouched gives NotDeal, zero left gives
         /// Dealed, anything else gives PartDealed.
         /// </summary>
-        internal void OnCancelFail(Data.CancelOrderResponse info)
+        internal void OnCancelFail(CancelOrderResponse info)
         {
             CancelIp = null;
             CancelTime = null;
@@ -350,7 +350,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// <summary>
         /// The exchange's cancel bulletin is final: it sets Canceled whatever the state was before.
         /// </summary>
-        internal void OnCancelBulletin(Data.CancelBulletin info)
+        internal void OnCancelBulletin(CancelBulletin info)
         {
             CancelIp = info.CancelIp;
             CancelOperator = info.CancelOperator;

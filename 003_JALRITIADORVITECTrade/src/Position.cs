@@ -840,7 +840,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// <summary>
         /// Overwrites all six balance fields from bc, whatever the result of the comparisons.
         /// </summary>
-        internal bool SetBalance(Data.BalanceCount bc)
+        internal bool SetBalance(BalanceCount bc)
         {
             bool changed = false;
             if (!changed)

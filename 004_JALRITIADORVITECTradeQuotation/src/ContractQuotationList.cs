@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Threading;
 using JALRITIA.DORVITEC.Controls;
 using System.Windows.Forms;
-using JALRITIA.DORVITEC.Controls.ContractMonitor;
-using JALRITIA.DORVITEC.Model.Trade.Quotation;
 using ColorKey = JALRITIA.DORVITEC.Trade.Quotation.Colors;
 
 namespace JALRITIA.DORVITEC.Trade.Quotation

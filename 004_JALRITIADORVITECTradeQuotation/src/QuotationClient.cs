@@ -177,7 +177,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             client.Connecting += OnConnecting;
             client.Connected += OnConnected;
             client.ConnectFailed += OnConnectFailed;
-            client.ConnectIniting += new EventHandler<DataEventArgs<string>>(OnConnectIniting);
+            client.ConnectIniting += new EventHandler<JALRITIA.DataEventArgs<string>>(OnConnectIniting);
             client.ConnectInited += new EventHandler<DataEventArgs<string, byte[]>>(OnConnectInited);
             client.DisConnected += OnDisConnected;
             client.Exceptioned += OnExceptioned;
@@ -289,7 +289,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         /// <summary>
         /// 正在连接主机
         /// </summary>
-        private void OnConnecting(object sender, DataEventArgs<string> e)
+        private void OnConnecting(object sender, JALRITIA.DataEventArgs<string> e)
         {
             var h = StateChanged;
             if (h != null)
@@ -298,7 +298,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         /// <summary>
         /// 成功连接主机
         /// </summary>
-        private void OnConnected(object sender, DataEventArgs<string> e)
+        private void OnConnected(object sender, JALRITIA.DataEventArgs<string> e)
         {
             var h = StateChanged;
             if (h != null)
@@ -307,7 +307,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         /// <summary>
         /// 连接主机失败
         /// </summary>
-        private void OnConnectFailed(object sender, DataEventArgs<string> e)
+        private void OnConnectFailed(object sender, JALRITIA.DataEventArgs<string> e)
         {
             InitConnectTimer();
             var h = StateChanged;
@@ -317,7 +317,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         /// <summary>
         /// 准备初始化连接
         /// </summary>
-        private void OnConnectIniting(object sender, DataEventArgs<string> e)
+        private void OnConnectIniting(object sender, JALRITIA.DataEventArgs<string> e)
         {
             var h = StateChanged;
             if (h != null)
@@ -338,7 +338,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         /// <summary>
         /// 断开与主机的连接
         /// </summary>
-        private void OnDisConnected(object sender, DataEventArgs<string> e)
+        private void OnDisConnected(object sender, JALRITIA.DataEventArgs<string> e)
         {
             InitConnectTimer();
             var h = StateChanged;

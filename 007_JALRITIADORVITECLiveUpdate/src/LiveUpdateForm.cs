@@ -244,7 +244,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
         bool Setup(UpdateConfig config, String version, DirectoryInfo tmpDir, ref String lhome, ref String mfile)
         {
             PrintLog("开始安装...");
-            lhome = new FileInfo(Process.GetCurrentProcess().MainModule.FileName).Directory.FullName;
+            lhome = new FileInfo(Application.ExecutablePath).Directory.FullName;
             //替换文件 
 
             //创建历史文件 目录
@@ -355,7 +355,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
             }
             else
             {
-                Process.Start(home + "\\Move.exe ", Coder64.Encode(mfile) + ' ' + Coder64.Encode(new FileInfo(Process.GetCurrentProcess().MainModule.FileName).Directory.FullName + "\\LiveUpdate.exe"));
+                Process.Start(Path.Combine(home, "Move.exe"), Coder64.Encode(mfile) + ' ' + Coder64.Encode(new FileInfo(Application.ExecutablePath).Directory.FullName + "\\LiveUpdate.exe"));
             }
         }
 
@@ -604,7 +604,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
         public void Load()
         {
 
-            FileInfo file = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo file = new FileInfo(Application.ExecutablePath);
             String BASE_PATH = file.Directory.FullName + '\\';
 
             //从指定文件中 获取配置
@@ -635,7 +635,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
 
         public static UpdateAddress[] Load()
         {
-            FileInfo file = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo file = new FileInfo(Application.ExecutablePath);
             String BASE_PATH = file.Directory.FullName + '\\';
             List<UpdateAddress> addrs = new List<UpdateAddress>();
             using (ConfigLineReader r = new ConfigLineReader(String.Format(FilePath, BASE_PATH)))

@@ -36,7 +36,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             orders.IsAbsoluteUI = true;
         }
 
-        protected override void OnActive(object sender, object messageSender, object datas, JALRITIA.DORVITEC.Controls.ControlEvents events)
+        protected override void OnActive(object sender, object messageSender, object datas, ControlEvents events)
         {
             base.OnActive(sender, messageSender, datas, events);
 
@@ -453,7 +453,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         {
                             // When IsCheckOnCancel is set, a dialog result of 1 aborts the cancel.
                             if (UserSetData.GetUserSet(Datas.UserId).IsCheckOnCancel
-                                     && MessageBox.Show(
+                                     && JALRITIA.DORVITEC.Controls.MessageBox.Show(
                                 FindForm(),
                                             string.Format("是否撤销 合同{0},以{1}{2}{3}{4}剩余{5}手？",
                                                           item.SubItems["ContractId"].Text,
@@ -467,7 +467,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         }
                         else
                         {
-                            MessageBox.Show(FindForm(), "不能撤销非自己的挂单", "警告", MessageBoxIcon.Warning, "确定");
+                            JALRITIA.DORVITEC.Controls.MessageBox.Show(FindForm(), "不能撤销非自己的挂单", "警告", MessageBoxIcon.Warning, "确定");
                         }
                     }
                 }
@@ -506,7 +506,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             if (ls.Count > 0)
             {
-                if (UserSetData.GetUserSet(Datas.UserId).IsCheckOnCancel && MessageBox.Show(FindForm(), string.Format("是否撤销{0}条申挂牌？{1}", ls.Count, i_e > 0 ? "(" + i_e.ToString() + "条非自己的挂牌被忽略)" : string.Empty), "询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
+                if (UserSetData.GetUserSet(Datas.UserId).IsCheckOnCancel && JALRITIA.DORVITEC.Controls.MessageBox.Show(FindForm(), string.Format("是否撤销{0}条申挂牌？{1}", ls.Count, i_e > 0 ? "(" + i_e.ToString() + "条非自己的挂牌被忽略)" : string.Empty), "询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
                     return;
 
                 // Each order id is sent as its own cancel request.

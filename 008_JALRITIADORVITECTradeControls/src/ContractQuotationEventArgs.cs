@@ -2,9 +2,6 @@
 
 using System;
 
-using TradeData;
-using TradeData.Reports;
-
 using JALRITIA.DORVITEC.Trade.Data;
 
 #endregion
@@ -40,6 +37,29 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             UP = 0X40,
             DOWN = 0X80,
             AVERAGE = 0X100,
+            PRE_SETTLEMENT = 0X200,
+            OPEN = 0X400,
+            SETTLEMENT = 0X800,
+            POSI_QTT = 0X1000,
+            // The rows of the newer near and position tables, named after the cells they stand
+            // for; SELLS1/BUYS1 are the first sell and buy prices, SELL1/BUY1 their quantities.
+            SELLS1 = SELL,
+            BUYS1 = BUY,
+            CLOSE = NEW,
+            HIGH = HIGHEST,
+            LOW = LOWEST,
+            SELL1 = SELL,
+            BUY1 = BUY,
+        }
+
+        /// <summary>
+        /// 行情报价表: the near table holds prices and the position table quantities, so each
+        /// carries the flag of its column.
+        /// </summary>
+        public enum TableType
+        {
+            Near = (int)ColumnType.PRICE,
+            Position = (int)ColumnType.QTY,
         }
 
         /// <summary>

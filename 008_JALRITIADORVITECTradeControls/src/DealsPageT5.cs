@@ -189,7 +189,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             var cdic = new Dictionary<string, ContractInfo>();
 
             
-            var userset = Widgets.UserSetData.GetUserSet(Datas.UserId);
+            var userset = UserSetData.GetUserSet(Datas.UserId);
             foreach (var info in infos)
             {
                 // With the own-deals setting on, a deal shows only if its order was placed by the
@@ -284,7 +284,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// </summary>
         private void DealItems_Dealed(object sender, DataEventArgs<DealInfo> e)
         {
-            var userset = Widgets.UserSetData.GetUserSet(Datas.UserId);
+            var userset = UserSetData.GetUserSet(Datas.UserId);
             if (userset != null && userset.IsShowMyselfOrder == true && string.IsNullOrEmpty(e.Data.OrderId) == false && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
             {
                 bool IsShow = false;

@@ -372,17 +372,17 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
             // that later fails validation still starts a new interval. saveButton_Click shares the
             // same stamp, so sending and saving throttle each other.
             if(ticks - lastOrderTime < MinOrderDelim) { // 下单间隔太短
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             } else if(buy.Checked && open.Checked && depositReceipt.SelectedItem == DepositReceiptType.RECEIPT) {
                 mark.Text = "不能买订立仓单";
                 depositReceipt.DroppedDown = true;
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             } else if(sell.Checked && close.Checked && depositReceipt.SelectedItem == DepositReceiptType.RECEIPT) {
                 mark.Text = "不能卖转让仓单";
                 depositReceipt.DroppedDown = true;
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             } else {
                 lastOrderTime = ticks;
@@ -390,17 +390,17 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
             ContractInfo c = contractId.SelectedItem as ContractInfo;
             if(c == null) {
                 contractId.Focus(); contractId.DroppedDown = true;
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             } else if(orderPrice.Text.Length == 0 || !CheckPriceValid(c)) {
                 orderPrice.Focus(); orderPrice.SelectAll();
                 mark.AppendText("\r\n挂牌价格超出范围");
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             } else if(orderQtt.Text.Length == 0 || !CheckQttValid(c)) {
                 orderQtt.Focus();
                 mark.AppendText("\r\n挂牌数量超出范围");
-                Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             }
 
@@ -442,7 +442,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                                              }, null);
                 if(iret != 0) {
                     mark.Text = Resources.GetResultCode(iret);
-                    Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                    SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 }
             }
         }
@@ -457,10 +457,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 sb.Append(". ");
                 if(resp.ResultCode == 0) {
                     sb.Append("挂牌成功." + "[" + resp.OrderId + "]");
-                    Data.SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
+                    SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
                 } else {
                     sb.Append("挂牌失败：" + Resources.GetResultCode(resp.ResultCode));
-                    Data.SoundData.Get(Datas.UserId).OrderFailSound.Play();
+                    SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 }
                 sb.AppendLine();
             }

@@ -88,7 +88,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// </summary>
         protected override void OnActive(object sender, object messageSender, dynamic datas, ControlEvents events)
         {
-            base.OnActive(sender, messageSender, datas, events);
+            base.OnActive(sender, messageSender, (object)datas, events);
 
             // OnActive requires datas to be a Datas. Otherwise the cast gives null and the
             // subscriptions below throw.

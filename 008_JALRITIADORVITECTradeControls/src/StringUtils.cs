@@ -1,6 +1,4 @@
 using System;
-using Com.Garranex.TradeData.Protocol;
-using Com.Garranex.TradeData.Model;
 
 namespace JALRITIA.DORVITEC.Trade.Controls
 {
@@ -108,12 +106,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         }
 
 
-        public static string AsMoney(long money)
+        public static string AsMoney(this long money)
         {
             return string.Format(MONEY_NFORMAT, StringUtils.StorageToDisplay(money));
         }
 
-        public static string AsMoney(long? money)
+        public static string AsMoney(this long? money)
         {
             return money == null ? EMPTY_FILL : AsMoney(money.Value);
         }
@@ -124,12 +122,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             return DisplayToStorage(double.Parse(money));
         }
 
-        public static string AsPrice(long? price, int decimalPlaces)
+        public static string AsPrice(this long? price, int decimalPlaces)
         {
             return price == null ? EMPTY_FILL : AsPrice(price.Value, decimalPlaces);
         }
 
-        public static string AsPrice(long price, int decimalPlaces)
+        public static string AsPrice(this long price, int decimalPlaces)
         {
             double p = StorageToDisplay(price);
             string format = "{0:n" + decimalPlaces + "}";
@@ -137,37 +135,37 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             return r;
         }
 
-        public static string AsString(object obj)
+        public static string AsString(this object obj)
         {
             return obj == null ? EMPTY_FILL : obj.ToString();
         }
 
-        public static string AsTime(DateTime date)
+        public static string AsTime(this DateTime date)
         {
             return date.ToString(TIME_FORMAT);
         }
 
-        public static string AsTime(DateTime? date)
+        public static string AsTime(this DateTime? date)
         {
             return date == null ? EMPTY_FILL : AsTime(date.Value);
         }
 
-        public static string AsDate(DateTime date)
+        public static string AsDate(this DateTime date)
         {
             return date.ToString(DATE_FORMAT);
         }
 
-        public static string AsDate(DateTime? date)
+        public static string AsDate(this DateTime? date)
         {
             return date == null ? EMPTY_FILL : AsDate(date.Value);
         }
 
-        public static string AsDateTime(DateTime date)
+        public static string AsDateTime(this DateTime date)
         {
             return date.ToString(DATE_TIME_FORMAT);
         }
 
-        public static string AsDateTime(DateTime? date)
+        public static string AsDateTime(this DateTime? date)
         {
             return date == null ? EMPTY_FILL : AsDateTime(date.Value);
         }

@@ -10,6 +10,9 @@ namespace Stubs
         private static void Main(string[] args)
         {
             // Each stand-in adds its own start line here.
+            UpdateServer.Start(17001, AppDomain.CurrentDomain.BaseDirectory + "update", "trade2/Login.exe TradeClient");
+            QuotationServer.Start(17004, AppDomain.CurrentDomain.BaseDirectory + "contracts");
+            LoginServer.Start(17002, AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17003", "127.0.0.1:17004");
             Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
             if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
             Console.ReadLine();

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using JALRITIA.Net.Message;
+using JALRITIA.Net;
 
 namespace JALRITIA.DORVITEC.Trade.Data
 {

@@ -1,4 +1,4 @@
-using JALRITIA.Net.Message;
+using JALRITIA.Net;
 
 namespace JALRITIA.DORVITEC.Trade.Data
 {

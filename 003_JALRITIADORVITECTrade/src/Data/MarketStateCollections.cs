@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using JALRITIA.Net.Message;
+using JALRITIA.Net;
 
 namespace JALRITIA.DORVITEC.Trade.Data
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JALRITIA.DORVITEC.Trade.Bulletin;
 
 namespace JALRITIA.DORVITEC.Trade.Data
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using JALRITIA.Logging.Serialize;
 using JALRITIA.DORVITEC.Trade;
 
 namespace JALRITIA.DORVITEC.Trade.Data
@@ -226,7 +225,7 @@ namespace JALRITIA.DORVITEC.Trade.Data
                         // The key joins the exchange and the contract with a '\0' separator, so
                         // that, for example, "AB"+"C" and "A"+"BC" do not collide. The same key
                         // form is used for removal and in balancePriceCache.
-                        if (QuotaionItems[ct.ExchangeId, ct.ContractId] == null && ct.IsValid && ct.Status != Status.Finished) 
+                        if (QuotaionItems[ct.ExchangeId, ct.ContractId] == null && ct.IsValid && ct.Status != ContractStatus.Finished) 
                             contractQuotationInit[ct.ExchangeId + '\0' + ct.ContractId] = new string[] { ct.ExchangeId, ct.ContractId };
                     }
                 }
@@ -253,6 +252,9 @@ namespace JALRITIA.DORVITEC.Trade.Data
         }
         protected void InitAccountInfo(AccountInfo[] infos)
         {
+            // Each account shows its currency, which arrives before the accounts.
+            foreach (var a in infos)
+                a.CurrencyInfo = CurrencyItems[a.CurId];
             AccountItems.Init(infos);
             FireIniting(MessageType.AccountInfo);
         }
@@ -1072,7 +1074,7 @@ namespace JALRITIA.DORVITEC.Trade.Data
                         info.OppMemberId,info.DeliveryPlace,0);
                     // The new detail is revalued at the last cached balance price, if one exists,
                     // before it is added to the collections.
-                    QuotaionItems.Look(q =>
+                    QuotaionItems.Look((QuotationInfoCollections q) =>
                         {
                             CountBalanceOnDeal(info.DealPrice, detail);
                         });
@@ -1115,7 +1117,7 @@ namespace JALRITIA.DORVITEC.Trade.Data
                             // only when the trade mode and the fill both say T5.
                             PositionDetail detail = PositionDetailItems.OnCloseDeal(info.DetailSeq, !info.BuyDirection, info.DepositWay, info.DealPrice, info.DealQtt, tradeMode == TradeMode.T5 && info.IsT5, out all);
 
-                            QuotaionItems.Look(q =>
+                            QuotaionItems.Look((QuotationInfoCollections q) =>
                             {
                                 CountBalanceOnDeal(info.DealPrice,detail);
                             });

@@ -51,7 +51,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                         Fund = row.GetLong(FUND),
                         CurId = row.GetString(CUR_ID),
                         Remark = row.GetString(REMARK),
-                        Status = (Data.MemberOutsStates)row.GetInt(STATUS)
+                        Status = (MemberOutsStates)row.GetInt(STATUS)
                     };
                 }
 

@@ -13,6 +13,7 @@ using JALRITIA.Net;
 using JALRITIA.Logs;
 using BankData.Data;
 using Message = JALRITIA.Net.Message;
+using DateTimePicker = JALRITIA.DORVITEC.Controls.DateTimePicker;
 
 namespace BankFund
 {

@@ -103,7 +103,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// <param name="msg"></param>
         protected void contractPdfDownloadError(string msg)
         {
-            MessageBox.Show(msg);
+            System.Windows.Forms.MessageBox.Show(msg);
         }
         /// <summary>
         /// 显示当前窗口的PDF文件

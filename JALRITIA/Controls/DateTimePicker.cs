@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace BankFund
+namespace JALRITIA.DORVITEC.Controls
 {
     /// <summary>
     /// Date picker whose Value can be null. While it is null, the box shows NullText through a
