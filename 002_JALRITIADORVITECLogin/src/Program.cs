@@ -98,7 +98,7 @@ namespace JALRITIA.DORVITEC.Login
                     {
                         Process process = new Process();
                         process.StartInfo.UseShellExecute = true;
-                        process.StartInfo.FileName = "\"" + successRunPath + "\"";
+                        process.StartInfo.FileName = successRunPath;
                         process.StartInfo.Arguments = LaunchArguments(loginWindow);
                         process.Start();
                     }

@@ -844,22 +844,22 @@ namespace JALRITIA.DORVITEC.Trade
         {
             bool changed = false;
             if (!changed)
-                changed = BuyBalance == bc.BuyBalance;
+                changed = BuyBalance != bc.BuyBalance;
             BuyBalance = bc.BuyBalance;
             if (!changed)
-                changed = BuyBalanceToday == bc.BuyBalanceToday;
+                changed = BuyBalanceToday != bc.BuyBalanceToday;
             BuyBalanceToday = bc.BuyBalanceToday;
             if (!changed)
-                changed = SellBalanceDpst == bc.SellBalanceDpst;
+                changed = SellBalanceDpst != bc.SellBalanceDpst;
             SellBalanceDpst = bc.SellBalanceDpst;
             if (!changed)
-                changed = SellBalanceDpstToday == bc.SellBalanceDpstToday;
+                changed = SellBalanceDpstToday != bc.SellBalanceDpstToday;
             SellBalanceDpstToday = bc.SellBalanceDpstToday;
             if (!changed)
-                changed = SellBalanceRcpt == bc.SellBalanceRcpt;
+                changed = SellBalanceRcpt != bc.SellBalanceRcpt;
             SellBalanceRcpt = bc.SellBalanceRcpt;
             if (!changed)
-                changed = SellBalanceRcptToday == bc.SellBalanceRcptToday;
+                changed = SellBalanceRcptToday != bc.SellBalanceRcptToday;
             SellBalanceRcptToday = bc.SellBalanceRcptToday;
             return changed;
         }

@@ -522,7 +522,8 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             e.Graphics.DrawString(this.text, this.Font, new SolidBrush(this.ForeColor), new PointF(0, 0));
         }
 
-        string text;
+        // Starts empty, not null: Mono cannot create the label's window with a null caption.
+        string text = string.Empty;
         public override string Text
         {
             get

@@ -2,9 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using JALRITIA.NET.BankData;
-using JALRITIA.NET.BankData.BankFund;
-using JALRITIA.NET.TradeData;
 
 namespace JALRITIA.DORVITEC.Trade.Controls
 {

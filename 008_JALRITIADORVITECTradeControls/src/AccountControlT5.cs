@@ -2,7 +2,6 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 {
 
 	using JALRITIA.DORVITEC.Controls;
-	using JALRITIA.DORVITEC.Utils;
 
 	using System;
 	using System.Windows.Forms;

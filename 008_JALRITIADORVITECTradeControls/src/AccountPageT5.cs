@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using BankData;
-using JALRITIA.DORVITEC.Trade.Business;
 using JALRITIA.DORVITEC.Trade.Data;
 
 namespace JALRITIA.DORVITEC.Trade.Controls

@@ -99,7 +99,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// </summary>
         private ListViewItem CreateItem(ContractInfo info)
         {
-            geWinPC.TraderItem.QuotationInfo quotation = Datas.QuotaionItems[info.ExchangeId, info.ContractId];
+            QuotationInfo quotation = Datas.QuotaionItems[info.ExchangeId, info.ContractId];
             try
             {
                 // Each deposit or fee cell is shown as a rate when its ratio flag is set, and as

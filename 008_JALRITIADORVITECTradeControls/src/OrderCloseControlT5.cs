@@ -162,7 +162,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 this.cmbGoodsId.Items.Add("请选择品种");
                 if (o != null)
                 {
-                    foreach (JALRITIA.DORVITEC.Trade.Data.ContractInfo c in o)
+                    foreach (ContractInfo c in o)
                     {
                         JALRITIA.DORVITEC.Trade.Data.GoodsInfo g = Datas.GoodsItems[c.GoodsId];
                         if (g != null)

@@ -5,9 +5,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 	using System.Reflection;
 	using System.Collections.Generic;
 	using System.Windows.Forms;
-	using BankFund;
-	using IUserData = JALRITIA.DORVITEC.Trade.Data.IUserData;
-	using CancelOrderResponse = JALRITIA.DORVITEC.Trade.Data.CancelOrderResponse;
+	using IUserData = JALRITIA.DORVITEC.Trade.IUserData;
+	using CancelOrderResponse = JALRITIA.DORVITEC.Trade.CancelOrderResponse;
 
 	/// <summary>
 	/// 挂牌控件

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using JALRITIA.DORVITEC.Controls;
-using JALRITIA.DORVITEC.Utils;
 using JALRITIA.DORVITEC.Trade.Data;
 using MessageBox = JALRITIA.DORVITEC.Controls.MessageBox;
 using Form = JALRITIA.DORVITEC.Controls.Form;

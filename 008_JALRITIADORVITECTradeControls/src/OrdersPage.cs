@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using JALRITIA.DORVITEC.Controls;
-using JALRITIA.DORVITEC.Resources;
-using JALRITIA.DORVITEC.Trade.BankFund;
 using JALRITIA.DORVITEC.Trade.Data;
-using JALRITIA.DORVITEC.Utils;
 
 namespace JALRITIA.DORVITEC.Trade.Controls
 {

@@ -1,4 +1,3 @@
-using TradeData;
 using System.Windows.Forms;
 
 namespace JALRITIA.DORVITEC.Trade.Controls

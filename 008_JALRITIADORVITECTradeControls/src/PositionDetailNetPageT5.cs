@@ -5,10 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using JALRITIA.DORVITEC.Controls;
 using JALRITIA.DORVITEC.Trade.Data;
-using JALRITIA.DORVITEC.Trade.Commands;
-using JALRITIA.DORVITEC.Trade.Tasks;
-using JALRITIA.DORVITEC.Trade.Models;
-using JALRITIA.DORVITEC.TradeData;
 
 namespace JALRITIA.DORVITEC.Trade.Controls
 {

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using JALRITIA.Utils;
-using JALRITIA.DORVITEC.Data;
-using JALRITIA.DORVITEC.Bank.Data;
 using JALRITIA.DORVITEC.Trade.Data;
 using JALRITIA.DORVITEC.Controls;
-using JALRITIA.DORVITEC.Trade.Bank.Data;
 
 namespace JALRITIA.DORVITEC.Trade.Controls
 {

@@ -1,4 +1,3 @@
-using JALRITIA.DORVITEC.Controller;
 using JALRITIA.DORVITEC.Trade.Data;
 using System;
 using System.Text;

@@ -31,11 +31,11 @@ namespace JALRITIA.DORVITEC.Controls
     {
         private const int EDGE = 4;
         private readonly WindowTopBar topBar = new WindowTopBar();
-        private readonly ToolStripLabel iconItem = new ToolStripLabel { DisplayStyle = ToolStripItemDisplayStyle.Image, ImageScaling = ToolStripItemImageScaling.None };
+        private readonly ToolStripLabel iconItem = new ToolStripLabel { DisplayStyle = ToolStripItemDisplayStyle.Image, ImageScaling = ToolStripItemImageScaling.SizeToFit };
         private readonly ToolStripLabel captionItem = new ToolStripLabel();
         private readonly ToolStripButton closeItem = new ToolStripButton("×") { Alignment = ToolStripItemAlignment.Right, ToolTipText = "关闭" };
         private readonly ToolStripButton maxItem = new ToolStripButton("□") { Alignment = ToolStripItemAlignment.Right, ToolTipText = "最大化" };
-        private readonly ToolStripButton minItem = new ToolStripButton("_") { Alignment = ToolStripItemAlignment.Right, ToolTipText = "最小化" };
+        private readonly ToolStripButton minItem = new ToolStripButton("—") { Alignment = ToolStripItemAlignment.Right, ToolTipText = "最小化" };
         private bool resizeable = true;
 
         public Form()
@@ -117,7 +117,7 @@ namespace JALRITIA.DORVITEC.Controls
             maxItem.Available = MaximizeBox && resizeable;
             minItem.Available = MinimizeBox;
             captionItem.Text = Text;
-            iconItem.Image = Icon == null ? null : new Icon(Icon, 16, 16).ToBitmap();
+            iconItem.Image = Icon == null ? null : Icon.ToBitmap();
         }
 
         protected override void OnTextChanged(EventArgs e)

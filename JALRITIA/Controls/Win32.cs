@@ -12,8 +12,8 @@ namespace JALRITIA.DORVITEC.Controls
     /// </summary>
     public static class Win32
     {
-        public const int WM_NCLBUTTONDOWN = 0xA1;
-        public const int HTCAPTION = 2;
+        internal const int WM_NCLBUTTONDOWN = 0xA1;
+        internal const int HTCAPTION = 2;
 
         internal static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
 

@@ -55,7 +55,7 @@ namespace Stubs
                         if (result != 0)
                         {
                             Message error = Packet.CreateResponseMessage(request, result);
-                            error.NewRow().SetString("1", result == 10001 ? "验证码错误" : "用户名或密码错误");
+                            error.NewRow().SetString("1", result == 10001 ? "请重新输入验证码" : "请检查用户名和密码");
                             conn.Send(error);
                             break;
                         }

@@ -13,6 +13,7 @@ namespace Stubs
             UpdateServer.Start(17001, AppDomain.CurrentDomain.BaseDirectory + "update", "trade2/Login.exe TradeClient");
             QuotationServer.Start(17004, AppDomain.CurrentDomain.BaseDirectory + "contracts");
             LoginServer.Start(17002, AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17003", "127.0.0.1:17004");
+            GatewayServer.Start(17003, AppDomain.CurrentDomain.BaseDirectory + "gateway", AppDomain.CurrentDomain.BaseDirectory + "contracts", AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17004");
             Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
             if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
             Console.ReadLine();

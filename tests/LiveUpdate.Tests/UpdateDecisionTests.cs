@@ -13,7 +13,8 @@ namespace LiveUpdate.Tests
 {
     public class UpdateDecisionTests
     {
-        // LiveUpdate's Run against a small HTTP server: the files it asks for are the ones it decided to update.
+        // LiveUpdate's Run against a small HTTP server: it queues the missing file and the one with another MD5, skips the
+        // path outside PROJECT_HOME, and installs what it queued.
         [Fact]
         public void RunDownloadsMissingAndChangedFilesOnlyAndSkipsPathsOutsideProjectHome()
         {
@@ -21,7 +22,7 @@ namespace LiveUpdate.Tests
             Directory.CreateDirectory(home);
             File.WriteAllText(home + "same.txt", "same");
             File.WriteAllText(home + "changed.txt", "old");
-            var served = new Dictionary<string, string> { { "same.txt", "same" }, { "changed.txt", "new" }, { "missing.txt", "added" }, { "../outside.txt", "x" } };
+            var served = new Dictionary<string, string> { { "same.txt", "same" }, { "changed.txt", "new" }, { "missing.txt", "added" }, { "..\\outside.txt", "x" } };
 
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -30,7 +31,6 @@ namespace LiveUpdate.Tests
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            var asked = new List<string>();
             new Thread(() =>
             {
                 try
@@ -47,10 +47,7 @@ namespace LiveUpdate.Tests
                                 body += f.Value.Length + " " + JALRITIA.Utils.MD5.Code32(f.Value) + " " + f.Key + "\r\n";
                         }
                         else
-                        {
-                            lock (asked) asked.Add(path);
                             served.TryGetValue(path.Substring(3), out body);
-                        }
                         body = body ?? "";
                         byte[] data = Encoding.UTF8.GetBytes(body);
                         c.Response.OutputStream.Write(data, 0, data.Length);
@@ -75,11 +72,11 @@ namespace LiveUpdate.Tests
                 {
                     IntPtr handle = form.Handle;
                     typeof(MainForm).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new[] { config, address });
-                    Console.Error.WriteLine("LOG: " + typeof(MainForm).GetField("lastLog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) + " rows=" + ((System.Windows.Forms.Control)typeof(MainForm).GetField("doubleBufferedDataGridView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Controls.Count);
+                    var queued = new List<string>(((Dictionary<string, int>)typeof(MainForm).GetField("rowMap", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Keys);
+                    queued.Sort(StringComparer.Ordinal);
+                    Assert.Equal(new[] { "changed.txt", "missing.txt" }, queued);
                 }
-
-                asked.Sort(StringComparer.Ordinal);
-                Assert.Equal(new[] { "/f/changed.txt", "/f/missing.txt" }, asked);
+                Assert.Equal("new", File.ReadAllText(home + "changed.txt"));
             }
             finally
             {

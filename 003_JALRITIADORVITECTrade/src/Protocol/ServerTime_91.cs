@@ -41,7 +41,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                 // On a non-zero code Result stays null, so the nullable long tells failure apart
                 // from a real time.
                 if (responseCode == 0)
-                    result.Result = message[0].GetLong(TIME).JavaMillisecondToCShapTicks();
+                    result.Result = ToolUtils.JavaMillisecondToCShapTicks(message[0].GetLong(TIME));
                 return result;
             }
 

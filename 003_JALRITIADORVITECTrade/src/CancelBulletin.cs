@@ -1,6 +1,6 @@
 using System;
 
-namespace JALRITIA.DORVITEC.Trade.Data
+namespace JALRITIA.DORVITEC.Trade
 {
     /// <summary>
     /// 撤单简讯: the cancelled order as the exchange reports it, with the fields of OrderInfo.

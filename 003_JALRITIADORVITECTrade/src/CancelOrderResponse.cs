@@ -1,6 +1,6 @@
 using System;
 
-namespace JALRITIA.DORVITEC.Trade.Data
+namespace JALRITIA.DORVITEC.Trade
 {
     /// <summary>
     /// 撤单结果: one row of a cancel reply. ResultCode 0 means the cancel was accepted.

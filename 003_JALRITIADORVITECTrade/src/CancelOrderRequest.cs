@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace JALRITIA.DORVITEC.Trade.Data
+namespace JALRITIA.DORVITEC.Trade
 {
     /// <summary>
     /// 撤单请求: the ids of the orders to cancel for one client, in the order they are sent.
