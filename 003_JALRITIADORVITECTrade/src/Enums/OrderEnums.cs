@@ -71,6 +71,7 @@ namespace JALRITIA.DORVITEC.Trade
         REQUEST_SENDED = WaitDeal,
         NotDeal = 1,
         未成交 = NotDeal,
+        申报 = NotDeal,
         NotDealed = NotDeal,
         PartDealed = 2,
         部分成交 = PartDealed,
@@ -94,6 +95,7 @@ namespace JALRITIA.DORVITEC.Trade
         ORDER_UNDONE = 14,
         ORDER_UNDONE_CHANGE = 15,
         WAITING_REPORT = 16,
+        已拒绝 = 17,
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ using JALRITIA;
 using JALRITIA.Utils;
 using JALRITIA.Net;
 using JALRITIA.Logs;
-using BankData.Data;
+using static BankData.Data;
 using Message = JALRITIA.Net.Message;
 using DateTimePicker = JALRITIA.DORVITEC.Controls.DateTimePicker;
 

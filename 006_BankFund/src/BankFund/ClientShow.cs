@@ -1,9 +1,6 @@
 using System;
 using JALRITIA.Utils;
 using System.Windows.Forms;
-using JALRITIA.Instance;
-using JALRITIA.Business;
-using JALRITIA.Core;
 using JALRITIA.Net;
 using System.Drawing;
 using BankData;

@@ -7,9 +7,10 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using JALRITIA.Net;
-using BankData.Data;
+using static BankData.Data;
 using BankData;
-using UtilClass;
+using static BankFund.UtilClass;
+using Client = BankData.Client;
 using JALRITIA.Logs;
 using Message = JALRITIA.Net.Message;
 
