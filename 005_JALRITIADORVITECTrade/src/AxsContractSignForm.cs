@@ -65,10 +65,10 @@ namespace JALRITIA.DORVITEC.Trade
         /// Any other bizType loads nothing, so the spinner stays up.
         /// </summary>
         protected void openContractPdf() {
-            if (bizType == AxsContractData.AxsContractBizType.TradeContract)
+            if (bizType == AxsContractData.AxsContractBizType.TradeAgreement)
             {
                 OpenTradeAgreement();
-            } else if(bizType == AxsContractData.AxsContractBizType.SStkAgreement)
+            } else if(bizType == AxsContractData.AxsContractBizType.ContractAgreement)
             {
                 OpenContractAgreement();
             }

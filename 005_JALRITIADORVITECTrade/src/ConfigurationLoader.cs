@@ -1,4 +1,5 @@
 using System;
+using JALRITIA.Utils;
 
 namespace JALRITIA.DORVITEC.Trade
 {

@@ -102,9 +102,9 @@ namespace JALRITIA.DORVITEC.Trade
             datas.ExchangeBulletined += new EventHandler<DataEventArgs<ExchangeBulletin>>(OnExchangeBulletined);
             datas.TimeToReConnect += new EventHandler<DataEventArgs<int>>(datas_TimeToReConnect);
 
-            events.ContractSelected += new EventHandler<DataEventArgs<Data.ContractInfo>>(OnContractSelected);
-            events.GoodsContractSelected += new EventHandler<JALRITIA.DataEventArgs<Data.GoodsInfo, Data.ContractInfo>>(OnGoodsContractSelected);
-            events.QuotationRowClicked += new EventHandler<DataEventArgs<Data.ContractInfo>>(ControlEvents_QuotationRowClicked);
+            events.ContractSelected += new EventHandler<DataEventArgs<ContractInfo>>(OnContractSelected);
+            events.GoodsContractSelected += new EventHandler<JALRITIA.DataEventArgs<Data.GoodsInfo, ContractInfo>>(OnGoodsContractSelected);
+            events.QuotationRowClicked += new EventHandler<DataEventArgs<ContractInfo>>(ControlEvents_QuotationRowClicked);
             
             datas.FundInOutChecked += new EventHandler<JALRITIA.DataEventArgs<int, long, bool>>(datas_FundInOutChecked);
 
@@ -412,7 +412,7 @@ namespace JALRITIA.DORVITEC.Trade
                 {
 
 
-                    Data.ContractInfo cs = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
+                    ContractInfo cs = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
                     if (cs == null) return;
 
                     Data.GoodsInfo goodsInfo = datas.GoodsItems[cs.GoodsId];
@@ -618,9 +618,9 @@ namespace JALRITIA.DORVITEC.Trade
         {
             SoundData sd = SoundData.Get(datas.UserId);
             sd.DealBulletinSound.Play();
-            Data.ContractInfo ci = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
+            ContractInfo ci = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
             String oType = TradeMode.Production == Datas.TradeConfig.TradeMode ? new Controls.OrderTypesT5(e.Data.OffsetFlag, e.Data.DealType, e.Data.OperateType).Text : new Controls.OrderTypes(e.Data.OffsetFlag, e.Data.DealType, e.Data.OperateType).Text;
-            String bullBody = e.Data.OffsetFlag == Data.OffsetFlag.Open
+            String bullBody = e.Data.OffsetFlag == OffsetFlag.Open
                 ? String.Format(dealOpenBulliten, e.Data.ContractId, e.Data.OrderId, StringUtils.AsPrice(e.Data.DealPrice, ci.PriceDecimalPlaces), e.Data.BuyDirection ? "买入" : "卖出", oType, e.Data.DealQtt, StringUtils.AsMoney(e.Data.Poundage), ci.PriceUnitName)
                 : String.Format(dealCloseBulliten, e.Data.ContractId, e.Data.OrderId, StringUtils.AsPrice(e.Data.DealPrice, ci.PriceDecimalPlaces), e.Data.BuyDirection ? "买入" : "卖出", oType, e.Data.DealQtt, StringUtils.AsMoney(e.Data.Poundage), ci.PriceUnitName, StringUtils.AsMoney(e.Data.Balance), ci.PriceUnitName);
             BulletinInfo bulletinInfo = new BulletinInfo(BulletinType.Deal, e.Data.ExchangeId, e.Data.ContractId, "成交回报", bullBody, e.Data.DealTime, true, false);
@@ -669,7 +669,7 @@ namespace JALRITIA.DORVITEC.Trade
                     form.BackgroundImageLayout = BackgroundImageLayout;
                     form.TopWindowBackgroundImage = TopWindowBackgroundImage;
                     form.TopWindowBackgroundImageLayout = TopWindowBackgroundImageLayout;
-                    System.Windows.Forms.WebBrowser browser = new WebBrowser();
+                    System.Windows.Forms.WebBrowser browser = new System.Windows.Forms.WebBrowser();
                     browser.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
                     browser.Size = new Size(form.Width - 2, form.Height - form.TopWindowBarHeight - 1);
                     browser.Location = new Point(1, form.TopWindowBarHeight);
@@ -701,7 +701,7 @@ namespace JALRITIA.DORVITEC.Trade
             initForm.QuotationText("[行情接入] " + e.Data.ToString() + "秒后自动重连");
         }
 
-        private Quotation.QuotationInfo Copy(Data.QuotationInfo info)
+        private Quotation.QuotationInfo Copy(QuotationInfo info)
         {
             // Buy and Sell are assigned by reference. The result shares its depth arrays with the
             // Data-side quotation it came from.
@@ -734,11 +734,11 @@ namespace JALRITIA.DORVITEC.Trade
         }
 
 
-        private Data.QuotationInfo Copy(Quotation.QuotationInfo info)
+        private QuotationInfo Copy(Quotation.QuotationInfo info)
         {
             // Array.Clone is shallow. Only the outer Buy/Sell arrays are new, and the inner
             // per-level arrays are still shared with the source.
-            return new Data.QuotationInfo(info.Sequence, info.DateTime, info.DateTimeTicks, info.ContractId, info.ExchangeId, info.Open, info.High, info.Low, info.New, info.LastClose, info.Average, info.Volume, info.Amount, info.Position, info.Qtt, info.DownLimit, info.UpLimit, info.BalancePrice, info.ContractName, info.BasePrice, info.LastPosition, info.Buy.Clone() as long[][], info.Sell.Clone() as long[][]) { PriceDecimalPlaces = info.PriceDecimalPlaces };
+            return new QuotationInfo(info.Sequence, info.DateTime, info.DateTimeTicks, info.ContractId, info.ExchangeId, info.Open, info.High, info.Low, info.New, info.LastClose, info.Average, info.Volume, info.Amount, info.Position, info.Qtt, info.DownLimit, info.UpLimit, info.BalancePrice, info.ContractName, info.BasePrice, info.LastPosition, info.Buy.Clone() as long[][], info.Sell.Clone() as long[][]) { PriceDecimalPlaces = info.PriceDecimalPlaces };
         }
 
         private void SetContractQuotation()
@@ -754,7 +754,7 @@ namespace JALRITIA.DORVITEC.Trade
 
         }
         #region 改造.
-        private void OnContractSelected(object sender, DataEventArgs<Data.ContractInfo> e)
+        private void OnContractSelected(object sender, DataEventArgs<ContractInfo> e)
         {
             if (e.Data == null)
             {
@@ -766,7 +766,7 @@ namespace JALRITIA.DORVITEC.Trade
             }
         }
 
-        private void OnGoodsContractSelected(object sender, JALRITIA.DataEventArgs<Data.GoodsInfo, Data.ContractInfo> e)
+        private void OnGoodsContractSelected(object sender, JALRITIA.DataEventArgs<Data.GoodsInfo, ContractInfo> e)
         {
             // The single-contract view is used when both goods and contract are given, and always
             // for auto-spot members. Otherwise the list view shows the goods's chosen contract.
@@ -793,7 +793,7 @@ namespace JALRITIA.DORVITEC.Trade
             }
         }
 
-        private void ControlEvents_QuotationRowClicked(object sender, DataEventArgs<Data.ContractInfo> e)
+        private void ControlEvents_QuotationRowClicked(object sender, DataEventArgs<ContractInfo> e)
         {
             if (e.Data == null)
             {
@@ -813,7 +813,7 @@ namespace JALRITIA.DORVITEC.Trade
         /// </summary>
         private void quotation_QuotationChanged(object sender, JALRITIA.DORVITEC.Trade.Quotation.DataEventArgs<JALRITIA.DORVITEC.Trade.Quotation.QuotationInfo> e)
         {
-            Data.ContractInfo cInfo = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
+            ContractInfo cInfo = datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
             if (cInfo != null)
                 e.Data.PriceDecimalPlaces = cInfo.PriceDecimalPlaces;
 
@@ -1082,14 +1082,14 @@ namespace JALRITIA.DORVITEC.Trade
             Dictionary<string, long> _dicGoods = new Dictionary<string, long>();
             datas.QuotaionItems.Look(infos =>
             {
-                foreach (Data.QuotationInfo info in infos)
+                foreach (QuotationInfo info in infos)
                 {
                     // The NUL separator keeps keys distinct where plain concatenation would not:
                     // exchange "A" with contract "BC" and exchange "AB" with contract "C" would
                     // both give "ABC". CreateQuotationControl builds its broker keys the same way,
                     // and the two schemes must stay identical.
                     string key = info.ExchangeId + "\0" + info.ContractId;
-                    Data.ContractInfo c = datas.ContractItems[info.ExchangeId, info.ContractId];
+                    ContractInfo c = datas.ContractItems[info.ExchangeId, info.ContractId];
                     Data.GoodsInfo g = datas.GoodsItems[c.GoodsId];
 
                     dicQuoContractGoodsInfo[key] = new Quotation.GoodsInfo()
@@ -1179,7 +1179,7 @@ namespace JALRITIA.DORVITEC.Trade
             Dictionary<string, bool> dicBrokerContract = new Dictionary<string, bool>();
             datas.ContractItems.Look(cs =>
             {
-                foreach (Data.ContractInfo c in cs)
+                foreach (ContractInfo c in cs)
                 {
                     Data.GoodsInfo goodsInfo = datas.GoodsItems[c.GoodsId];
                     if (goodsInfo != null)
@@ -1222,7 +1222,7 @@ namespace JALRITIA.DORVITEC.Trade
                 List<ContractClassify> cs = new List<ContractClassify>();
                 datas.ContractItems.Look(_cs =>
                 {
-                    foreach (Data.ContractInfo c in _cs)
+                    foreach (ContractInfo c in _cs)
                     {
                         if (datas.MemberInfo.BankId != Datas.BANK_PF && Datas.TradeConfig.GoodsHide.Contains(c.GoodsId)) continue;
                         String goodsName = datas.GoodsItems[c.GoodsId].GoodsName;
@@ -1755,7 +1755,6 @@ namespace JALRITIA.DORVITEC.Trade
         {
             public System.Drawing.Color this[JALRITIA.DORVITEC.Trade.Quotation.Colors colors]
             {
-                // Looking up a colour other than the four listed throws KeyNotFoundException.
                 get { return this.colors[colors]; }
             }
 
@@ -1765,6 +1764,10 @@ namespace JALRITIA.DORVITEC.Trade
                 { JALRITIA.DORVITEC.Trade.Quotation.Colors.Text, System.Drawing.Color.Black },
                 { JALRITIA.DORVITEC.Trade.Quotation.Colors.Up, System.Drawing.Color.Green },
                 { JALRITIA.DORVITEC.Trade.Quotation.Colors.BalancePirce, System.Drawing.Color.DarkGoldenrod },
+                { JALRITIA.DORVITEC.Trade.Quotation.Colors.White, JALRITIA.DORVITEC.Trade.Quotation.DefaultColors.White },
+                { JALRITIA.DORVITEC.Trade.Quotation.Colors.Red, JALRITIA.DORVITEC.Trade.Quotation.DefaultColors.Red },
+                { JALRITIA.DORVITEC.Trade.Quotation.Colors.Green, JALRITIA.DORVITEC.Trade.Quotation.DefaultColors.Green },
+                { JALRITIA.DORVITEC.Trade.Quotation.Colors.Gold, JALRITIA.DORVITEC.Trade.Quotation.DefaultColors.Gold },
             };
         }
 

@@ -1,7 +1,5 @@
-using JALRITIA.DORVITEC.Trade.Account;
 using JALRITIA.DORVITEC.Trade.Data;
 using JALRITIA.DORVITEC.Trade.Properties;
-using JALRITIA.DORVITEC.Utils;
 using PRINETOR;
 using System;
 using System.Drawing;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using JALRITIA.DORVITEC.Trade;
 using JALRITIA.DORVITEC.Trade.Controls;
+using JALRITIA.DORVITEC.Trade.Quotation;
 
 namespace EvvoVo.Trading.Strategy {
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using JALRITIA.DORVITEC.Trade;
+using JALRITIA.DORVITEC.Trade.Controls;
 
 namespace EvvoVo.Trading.Strategy {
     /// <summary>

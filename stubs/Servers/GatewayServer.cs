@@ -188,7 +188,7 @@ namespace Stubs
                 OnOrder(session, request);
             else if (type == "81")
                 OnCancel(session, request);
-            else
+            else if (!GatewayBank.Handle(conn, request))
                 OnRequest(session, request);
         }
 

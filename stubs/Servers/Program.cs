@@ -14,6 +14,7 @@ namespace Stubs
             QuotationServer.Start(17004, AppDomain.CurrentDomain.BaseDirectory + "contracts");
             LoginServer.Start(17002, AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17003", "127.0.0.1:17004");
             GatewayServer.Start(17003, AppDomain.CurrentDomain.BaseDirectory + "gateway", AppDomain.CurrentDomain.BaseDirectory + "contracts", AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17004");
+            BillServer.Start(17005, AppDomain.CurrentDomain.BaseDirectory + "bills", AppDomain.CurrentDomain.BaseDirectory + "users");
             Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
             if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
             Console.ReadLine();

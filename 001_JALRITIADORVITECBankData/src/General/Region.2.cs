@@ -6,8 +6,6 @@ namespace JALRITIA.DORVITEC.Bank.Data.General
 	{
 		public List<Region> Children { get; private set; } = new List<Region>();
 
-		private static readonly Dictionary<string, Region> regions;
-		
 		/// <summary>
 		/// Returns null when the id is unknown. A null id makes Dictionary.TryGetValue throw
 		/// ArgumentNullException.

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 using JALRITIA.Utils;
 using System.Text;
@@ -10,7 +13,38 @@ namespace JALRITIA.DORVITEC.Bank.Data.General
     /// </summary>
     public partial class Region
     {
-        private static readonly Dictionary<string, Region> regions;
+        private static readonly Dictionary<string, Region> regions = new Dictionary<string, Region>();
+
+        /// <summary>
+        /// 顶级区域（省）
+        /// </summary>
+        public static readonly List<Region> Root = new List<Region>();
+
+        /// <summary>
+        /// Loads Regions.xml beside the program when it exists: nested &lt;Region Id="…" Name="…"&gt;
+        /// elements under the document element, provinces at the top.
+        /// </summary>
+        static Region()
+        {
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Regions.xml");
+            if (File.Exists(path))
+            {
+                XmlDocument document = new XmlDocument();
+                document.Load(path);
+                Load(document.DocumentElement, null, Root);
+            }
+        }
+
+        private static void Load(XmlElement element, Region parent, List<Region> list)
+        {
+            foreach (XmlElement e in element.SelectNodes("Region"))
+            {
+                Region region = new Region { Id = e.GetAttribute("Id"), Name = e.GetAttribute("Name"), Parent = parent };
+                regions[region.Id] = region;
+                list.Add(region);
+                Load(e, region, region.Children);
+            }
+        }
 
         /// <summary>
         /// 区域的唯一ID

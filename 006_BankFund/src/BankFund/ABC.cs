@@ -816,7 +816,7 @@ namespace BankFund
                     {
                         this.BeginInvoke(new System.Action<Object>((Object o) =>
                         {
-                            HtmlElement ele = webBrowser1.Document.GetElementById("FundIn");
+                            HtmlElement ele = webBrowser2.Document.GetElementById("FundIn");
                             if (ele != null)
                             {
                                 ele.Enabled = true;
@@ -828,7 +828,7 @@ namespace BankFund
                     {
                         this.BeginInvoke(new System.Action<Message>((Message o) =>
                         {
-                            HtmlElement ele = webBrowser1.Document.GetElementById("FundIn");
+                            HtmlElement ele = webBrowser2.Document.GetElementById("FundIn");
                             if (ele != null)
                             {
                                 ele.Enabled = true;
@@ -864,7 +864,7 @@ namespace BankFund
                                 }
                             }
  
-                            HtmlElement ele = webBrowser1.Document.GetElementById("FundIn");
+                            HtmlElement ele = webBrowser2.Document.GetElementById("FundOut");
                             if (ele != null)
                             {
                                 ele.Enabled = true;
@@ -877,7 +877,7 @@ namespace BankFund
                     {
                         this.BeginInvoke(new System.Action<Object>((Object o) =>
                         {
-                            HtmlElement ele = webBrowser1.Document.GetElementById("FundIn");
+                            HtmlElement ele = webBrowser2.Document.GetElementById("FundOut");
                             if (ele != null)
                             {
                                 ele.Enabled = true;
@@ -900,7 +900,7 @@ namespace BankFund
                             if (o == null) { return; }
                             dgvLog.Rows.AddRange(o);
                             dgvLog.Sort(dgvLog.Columns[0], ListSortDirection.Descending);
-                        }), rows);
+                        }), new object[] { rows });
                     }
                     else
                     {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using JALRITIA.Utils;
 using JALRITIA.Net;
-using BankData = JALRITIA.DORVITEC.Bank.Data;
 using Region = JALRITIA.DORVITEC.Bank.Data.General.Region;
 using JALRITIA.DORVITEC.Bank.Data.General;
 using JALRITIA.DORVITEC.Bank.Data.General.Protocol;
@@ -16,6 +15,8 @@ using JALRITIA.DORVITEC.Controls;
 
 namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 {
+	using BankData = JALRITIA.DORVITEC.Bank.Data;
+
 	/// <summary>
 	/// Card-link screen: signing or changing a bank link, showing the clearing account for
 	/// deposits, withdrawing, and querying deposit and withdrawal history. Tab 0 is for signing,
@@ -246,7 +247,7 @@ namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 		/// </summary>
 		private void CheckAreaSelectedItem(string areaCode)
 		{
-			Region area = Region.Get(areaCode);
+			Region area = JALRITIA.DORVITEC.Bank.Data.General.Region.Get(areaCode);
 			if (area != null)
 			{
 				Region[] regions = new Region[3];
@@ -404,7 +405,7 @@ namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 			if (bi != null)
 			{
 				signBankNoTextBox.Text = bi.BankNo;
-				var area = Region.Get(bi.AreaCode);
+				var area = JALRITIA.DORVITEC.Bank.Data.General.Region.Get(bi.AreaCode);
 				if (area != null)
 				{
 					var path = new List<Region>();
@@ -465,7 +466,7 @@ namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 			{
 				BankInfo bi = signBankNameComboBox.SelectedItem as BankInfo;
 				signBankNoTextBox.Text = bi.BankNo;
-				var area = Region.Get(bi.AreaCode);
+				var area = JALRITIA.DORVITEC.Bank.Data.General.Region.Get(bi.AreaCode);
 				if (area != null)
 				{
 					var path = new List<Region>();

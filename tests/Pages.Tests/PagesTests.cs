@@ -1,0 +1,164 @@
+using System.Linq;
+using System.Windows.Forms;
+using JALRITIA;
+using JALRITIA.DORVITEC.Trade;
+using JALRITIA.DORVITEC.Trade.Controls;
+using JALRITIA.DORVITEC.Trade.Data;
+using Xunit;
+
+namespace Pages.Tests
+{
+    /// <summary>
+    /// The pages of issue 10 against a logged-in Datas, opened as the main window and the pages
+    /// that call them open them.
+    /// </summary>
+    public class PagesTests : System.IDisposable
+    {
+        private readonly TradeGateway trade = new TradeGateway();
+
+        public void Dispose() { trade.Dispose(); }
+
+        private static void Click(Control page, string text)
+        {
+            Descendants(page).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in Descendants(child)) yield return d;
+            }
+        }
+
+        private static TextBox Box(Control page, int index)
+        {
+            return Descendants(page).OfType<TextBox>().ElementAt(index);
+        }
+
+        private OrderInfo Sent(string orderId)
+        {
+            OrderInfo order = null;
+            Assert.True(TradeGateway.Pump(() => (order = trade.Datas.OrderItems[orderId]) != null));
+            return order;
+        }
+
+        [Fact]
+        public void DelistingTakesABuyLevelBySellingAtItsPrice()
+        {
+            var page = trade.Open(new OrderControlT5Zp(new DelistingInfo { ExchangeId = "001", ContractId = "CT1", Price = 12500, Qtt = 5, BuyDirection = true }));
+            Box(page, 0).Text = "6";
+            Click(page, "摘牌");
+            Assert.Null(trade.Datas.OrderItems["O1"]);
+
+            Box(page, 0).Text = "2";
+            Click(page, "摘牌");
+            OrderInfo order = Sent("O1");
+            Assert.False(order.BuyDirection);
+            Assert.Equal(OffsetFlag.FUTURE, order.OffsetFlag);
+            Assert.Equal(12500, order.OrderPrice);
+            Assert.Equal(2, order.OrderQtt);
+            Assert.True(TradeGateway.Pump(() => Descendants(page).Any(c => c.Text == "摘牌成功.[O1]")));
+        }
+
+        [Fact]
+        public void SpotBillIsListedAsASaleOfAtMostItsAvailableQuantity()
+        {
+            var page = trade.Open(new OrderControlSpot(new SpotInInfo { ContractId = "CT1", BuyDirection = true, DepositWay = false, SpotAvlbQtt = 3 }));
+            Box(page, 0).Text = "12.5";
+            Box(page, 1).Text = "4";
+            Click(page, "挂牌");
+            Assert.Null(trade.Datas.OrderItems["O1"]);
+
+            Box(page, 1).Text = "3";
+            Click(page, "挂牌");
+            OrderInfo order = Sent("O1");
+            Assert.False(order.BuyDirection);
+            Assert.Equal(OffsetFlag.SPOT, order.OffsetFlag);
+            Assert.False(order.DepositWay);
+            Assert.Equal(StringUtils.DisplayToStorage(12.5), order.OrderPrice);
+            Assert.Equal(3, order.OrderQtt);
+        }
+
+        [Fact]
+        public void SpotOutConfirmsTheQuantityWithinTheAvailable()
+        {
+            var page = new SpotOutControl(new SpotOutInfo { ExchangeId = "001", ContractId = "CT1", BuyDirection = true, DepositWay = true, Qtt = 4 });
+            SpotOutInfo confirmed = null;
+            page.Confirmed += (s, e) => confirmed = e.Data;
+            Box(page, 0).Text = "5";
+            Click(page, "确定");
+            Assert.Null(confirmed);
+
+            Box(page, 0).Text = "3";
+            Click(page, "确定");
+            Assert.Equal(3, confirmed.Qtt);
+        }
+
+        [Fact]
+        public void UpdateOrderFormHandsOnANewPrice()
+        {
+            OrderInfo order = trade.Datas.CreateOrderRequest(trade.Datas.ContractItems["001", "CT1"], TradeGateway.Client, true, OffsetFlag.FUTURE, OrderType.PAYMENT, true, 10000, 2, "");
+            UpdateOrderInfo update = null;
+            using (var form = new UpdateOrderForm(order))
+            {
+                form.OnUpdateOrder += (s, e) => update = e.Data2;
+                form.Show();
+                Click(form, "确定");
+                Assert.Null(update);
+
+                Box(form, 0).Text = "11.5";
+                Click(form, "确定");
+            }
+            Assert.Same(order, update.Order);
+            Assert.Equal(StringUtils.DisplayToStorage(11.5), update.UpdatePrice);
+        }
+
+        [Fact]
+        public void OrderDealPageListsTheOrderPlaced()
+        {
+            var page = trade.Open(new OrderDealPage());
+            trade.Datas.Order(trade.Datas.CreateOrderRequest(trade.Datas.ContractItems["001", "CT1"], TradeGateway.Client, true, OffsetFlag.FUTURE, OrderType.PAYMENT, true, 10000, 2, ""), null, null);
+            var orders = TradeGateway.Find<ListView>(page, "orders");
+            Assert.True(TradeGateway.Pump(() => orders.Items["O1"] != null));
+        }
+
+        [Fact]
+        public void OrdersPageT5ListsTheOrderPlaced()
+        {
+            var page = trade.Open(new OrdersPageT5());
+            trade.Datas.Order(trade.Datas.CreateOrderRequest(trade.Datas.ContractItems["001", "CT1"], TradeGateway.Client, false, OffsetFlag.FUTURE, OrderType.PAYMENT, true, 10000, 1, ""), null, null);
+            Assert.True(TradeGateway.Pump(() => Descendants(page).OfType<ListView>().Any(l => l.Items["O1"] != null)));
+        }
+
+        [Fact]
+        public void PositionPageListsThePositionWithoutTheDeliveryButton()
+        {
+            var page = trade.Open(new PositionPage { DeliveryButtonVisble = false });
+            var positions = TradeGateway.Find<ListView>(page, "positions");
+            Assert.True(TradeGateway.Pump(() => positions.Items.Count == 2));
+            Assert.Equal("4", positions.Items[0].SubItems["TotalQtt"].Text);
+            Assert.False(TradeGateway.Find<Button>(page, "btnSpotOut").Visible);
+        }
+
+        [Fact]
+        public void AdvanceOrderPageSendsTheSavedPreOrder()
+        {
+            UserSet set = UserSetData.GetUserSet(trade.User);
+            set.IsCheckOnOrder = false;
+            UserSetData.Save(trade.User, set);
+            AdvanceOrderData.Clear(trade.User, "001");
+            AdvanceOrderData.Append(trade.User, new AdvanceOrder("001", "CT1", TradeGateway.Client, true,
+                OffsetFlag.FUTURE, OrderType.PAYMENT, true, 9000, 1, System.DateTime.Now));
+            var page = trade.Open(new AdvanceOrderPage());
+            var orders = TradeGateway.Find<ListView>(page, "orders");
+            Assert.Equal(1, orders.Items.Count);
+
+            Click(page, "全选");
+            Click(page, "下单");
+            Assert.Equal(9000, Sent("O1").OrderPrice);
+            Assert.Equal(0, orders.Items.Count);
+        }
+    }
+}
