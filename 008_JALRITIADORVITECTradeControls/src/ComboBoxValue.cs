@@ -3,7 +3,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
     /// <summary>
     /// Pairs a value with its display text; list controls show the text through ToString.
     /// </summary>
-    class ComboBoxValue<T>
+    public class ComboBoxValue<T>
     {
         public string Text { get; private set; }
         public T Value { get; private set; }

@@ -42,9 +42,9 @@ namespace Bills.Tests
         private readonly Listener gateway = new Listener(IPAddress.Loopback, 0);
         private readonly HttpListener bills = new HttpListener();
         private readonly ConcurrentQueue<string> requests = new ConcurrentQueue<string>();
-        private readonly Form host = new Form();
         private readonly Datas datas;
-        private readonly BillPage page = new BillPage();
+        private Form host;
+        private BillPage page;
         private readonly string user = "b" + Guid.NewGuid().ToString("N").Substring(0, 10);
 
         public BillPageTests()
@@ -75,10 +75,6 @@ namespace Bills.Tests
             bills.Start();
             new Thread(Serve) { IsBackground = true }.Start();
             BillPage.BillConfig = new Bill { Url = url + "list", DownloadUrl = url + "download" };
-
-            host.Controls.Add(page);
-            host.Show();
-            TradeControl.FireActive(page, host, datas, datas, new ControlEvents());
         }
 
         private void Serve()
@@ -117,13 +113,17 @@ namespace Bills.Tests
             return (T)page.Controls.Find(name, true)[0];
         }
 
+        /// <summary>Shows the page and activates it as MainForm does (on the test's own thread, which runs the messages).</summary>
         private ComboBox Search()
         {
+            host = new Form();
+            host.Controls.Add(page = new BillPage());
+            host.Show();
+            TradeControl.FireActive(page, host, datas, datas, new ControlEvents());
             Find<DateTimePicker>("date").Value = new DateTime(2024, 6, 13);
-            var errs = new ConcurrentQueue<string>(); AppDomain.CurrentDomain.FirstChanceException += (s, e) => errs.Enqueue(e.Exception.GetType().Name + ":" + e.Exception.Message + e.Exception.StackTrace);
             Find<Button>("searchButton").PerformClick();
             ComboBox reports = Find<ComboBox>("reports");
-            Assert.True(Pump(() => reports.Items.Count == 3), "DBG " + requests.Count + " " + Find<Control>("mark").Text + " " + reports.Items.Count + " " + page.Enabled + " " + Find<Button>("searchButton").CanSelect + string.Join("\n", errs));
+            Assert.True(Pump(() => reports.Items.Count == 3)));
             return reports;
         }
 
@@ -163,7 +163,7 @@ namespace Bills.Tests
 
         public void Dispose()
         {
-            host.Dispose();
+            if (host != null) host.Dispose();
             datas.Close();
             gateway.Stop();
             bills.Close();

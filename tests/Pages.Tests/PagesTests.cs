@@ -119,7 +119,7 @@ namespace Pages.Tests
         public void OrderDealPageListsTheOrderPlaced()
         {
             var page = trade.Open(new OrderDealPage());
-            trade.Datas.Order(trade.Datas.CreateOrderRequest(trade.Datas.ContractItems["001", "CT1"], TradeGateway.Client, true, OffsetFlag.FUTURE, OrderType.PAYMENT, true, 10000, 2, ""), null, null);
+            trade.Datas.Order(trade.Datas.CreateOrderRequest(trade.Datas.ContractItems["001", "CT1"], TradeGateway.Client, false, OffsetFlag.FUTURE, OrderType.PAYMENT, true, 10000, 2, ""), null, null);
             var orders = TradeGateway.Find<ListView>(page, "orders");
             Assert.True(TradeGateway.Pump(() => orders.Items["O1"] != null));
         }
@@ -137,7 +137,7 @@ namespace Pages.Tests
         {
             var page = trade.Open(new PositionPage { DeliveryButtonVisble = false });
             var positions = TradeGateway.Find<ListView>(page, "positions");
-            Assert.True(TradeGateway.Pump(() => positions.Items.Count == 2));
+            Assert.True(TradeGateway.Pump(() => positions.Items.Count == 3));
             Assert.Equal("4", positions.Items[0].SubItems["TotalQtt"].Text);
             Assert.False(TradeGateway.Find<Button>(page, "btnSpotOut").Visible);
         }
@@ -149,7 +149,7 @@ namespace Pages.Tests
             set.IsCheckOnOrder = false;
             UserSetData.Save(trade.User, set);
             AdvanceOrderData.Clear(trade.User, "001");
-            AdvanceOrderData.Append(trade.User, new AdvanceOrder("001", "CT1", TradeGateway.Client, true,
+            AdvanceOrderData.Append(trade.User, new AdvanceOrder("001", "CT1", TradeGateway.Client, false,
                 OffsetFlag.FUTURE, OrderType.PAYMENT, true, 9000, 1, System.DateTime.Now));
             var page = trade.Open(new AdvanceOrderPage());
             var orders = TradeGateway.Find<ListView>(page, "orders");

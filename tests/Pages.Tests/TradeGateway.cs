@@ -81,7 +81,7 @@ namespace Pages.Tests
                         r => r.SetLong("1", 30).SetInt("3", (int)ItemId.ClosePoundage).SetLong("4", 500).SetLong("6", 500)));
                     conn.Send(Push("68", r => r.SetString("1", "001").SetString("2", "CT1").SetInt("3", 1)));
                     conn.Send(Push("57", r => r.SetString("1", Client).SetString("3", "001").SetString("4", "CT1").SetBool("5", true).SetBool("6", true)
-                        .SetLong("7", 4).SetLong("9", 4000).SetLong("10", 4)));
+                        .SetLong("7", 4).SetLong("9", 4000).SetLong("10", 4).SetLong("23", 4)));
                     break;
                 case "80":
                     reply.NewRow().SetString("11", "O" + Interlocked.Increment(ref orders)).SetInt("93", 0);

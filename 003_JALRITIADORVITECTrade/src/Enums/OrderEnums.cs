@@ -39,6 +39,7 @@ namespace JALRITIA.DORVITEC.Trade
         YD = Limited,
         Order = Limited,
         Transation = Limited,
+        OFFSET = Limited,
         CloseToday = 1,
         Today = CloseToday,
         TODAY = CloseToday,
