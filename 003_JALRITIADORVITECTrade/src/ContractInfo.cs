@@ -387,6 +387,16 @@ namespace JALRITIA.DORVITEC.Trade
             info.PriceDecimalPlaces = PriceDecimalPlaces;
         }
 
+        private bool riskAccepted;
+
+        /// <summary>
+        /// 风险揭示：合约首次选用前由 checker 询问一次，接受后不再询问；没有 checker 时不询问。
+        /// </summary>
+        public bool RiskStatement(RiskStatemenetAction checker)
+        {
+            return riskAccepted || checker == null || (riskAccepted = checker(this));
+        }
+
 
         /// <summary>
         /// 金额转换因子

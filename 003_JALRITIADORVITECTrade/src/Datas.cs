@@ -303,6 +303,20 @@ namespace JALRITIA.DORVITEC.Trade
 
         public int TimerWaiting { get; private set; }
 
+        /// <summary>
+        /// 询问用户是否接受合约的风险揭示（ContractInfo.RiskStatement 每个合约只问一次）。
+        /// </summary>
+        public RiskStatemenetAction RiskStatemenetChecker
+        {
+            get
+            {
+                return info => System.Windows.Forms.MessageBox.Show(
+                    string.Format("合约 {0} {1} 的交易存在风险，是否已阅读并接受风险揭示书？", info.ContractId, info.ContractName),
+                    "风险揭示", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning)
+                    == System.Windows.Forms.DialogResult.Yes;
+            }
+        }
+
         public event EventHandler<DataEventArgs<int>> TimeToReConnect;
 
         public event System.Action<BoxMessage> BoxMessaged;

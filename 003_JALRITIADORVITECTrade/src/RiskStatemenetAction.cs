@@ -1,7 +1,7 @@
 namespace JALRITIA.DORVITEC.Trade
 {
     /// <summary>
-    /// Returns a bool decision for the given contract info.
+    /// Asks whether the contract's risk statement is accepted (Datas.RiskStatemenetChecker).
     /// </summary>
     public delegate bool RiskStatemenetAction(ContractInfo info);
 }

@@ -22,6 +22,16 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         }
 
         public override string ToString(){return Text;}
+        /// <summary>
+        /// 订立或变更：开仓为本方向的订立，平仓变更的是对方向的持仓，如卖出平仓为“采购变更”。
+        /// </summary>
+        public static string ToString(bool buyDirection, OffsetFlag offsetFlag)
+        {
+            if (offsetFlag == OffsetFlag.Open)
+                return buyDirection ? "采购订立" : "销售订立";
+            return buyDirection ? "销售变更" : "采购变更";
+        }
+
         public static readonly BuyOrSell Buy = new BuyOrSell(true);
         public static readonly BuyOrSell Sell = new BuyOrSell(false);
 

@@ -976,7 +976,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         SoundData.Get(Datas.UserId).OrderFailSound.Play();
                         return;
                     }
-                    Trade.Data.Position position = Datas.PositionItems[clientId
+                    Position position = Datas.PositionItems[clientId
                         , contract.ExchangeId, contract.ContractId];
                     if (position != null)
                     {//限制委托单提单

@@ -34,6 +34,7 @@ namespace JALRITIA.DORVITEC.Trade
         PositionDetailCollections PositionDetailItems { get; }
         DateTime ServerTime { get; }
         string Ticket { get; }
+        RiskStatemenetAction RiskStatemenetChecker { get; }
         event EventHandler ContractDepositAndFeeChanged;
     }
 
