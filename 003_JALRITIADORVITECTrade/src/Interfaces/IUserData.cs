@@ -29,7 +29,7 @@ namespace JALRITIA.DORVITEC.Trade
     /// <summary>
     /// The gateway session's data (Datas) as the trade screens see it.
     /// </summary>
-    public interface IDatas : IUserData
+    public interface IDatas : IUserData, BankData.Client
     {
         PositionDetailCollections PositionDetailItems { get; }
         DateTime ServerTime { get; }
