@@ -28,6 +28,12 @@ namespace JALRITIA.Net
 
         public string ConnectId { get; set; }
 
+        /// <summary>True when no session is open (never connected, or all closed).</summary>
+        public bool Closed
+        {
+            get { lock (sessions) return sessions.Count == 0; }
+        }
+
         public string ConnectKey { get; set; }
 
         public event EventHandler<DataEventArgs<string>> Connecting;

@@ -126,7 +126,7 @@ namespace Bills.Tests
             Find<Button>("searchButton").PerformClick();
             ComboBox reports = Find<ComboBox>("reports");
             var errs = new ConcurrentQueue<string>(); AppDomain.CurrentDomain.FirstChanceException += (s, e) => errs.Enqueue(e.Exception.GetType().Name + ":" + e.Exception.Message + e.Exception.StackTrace);
-            bool flag = false; ThreadPool.QueueUserWorkItem(_ => reports.BeginInvoke(new Action(() => flag = true)));
+            bool flag = false; ThreadPool.QueueUserWorkItem(_ => reports.BeginInvoke(new Action<string[]>(a => flag = true), new string[] { "a", "b" }));
             bool ok = Pump(() => flag);
             Assert.True(Pump(() => reports.Items.Count == 3), "DBG " + ok + " " + reports.IsHandleCreated + " " + reports.Items.Count + Find<Control>("mark").Text + string.Join("\n", errs) + "TE:" + string.Join("\n", errs2));
             return reports;
