@@ -174,6 +174,16 @@ namespace JALRITIA.DORVITEC.Trade
         public string SignBankBranchCode { get; private set; }
 
         /// <summary>
+        /// 安心签手机号 (empty when the server sends none)
+        /// </summary>
+        public string AxsMobile { get; internal set; }
+
+        /// <summary>
+        /// 实名认证剩余宽限天数 (0 when the server sends none)
+        /// </summary>
+        public int RealNameDelayDays { get; internal set; }
+
+        /// <summary>
         /// The exchange-to-client map starts out empty, so the indexer returns an empty string for
         /// every exchange until SetExchangeInfos has run.
         /// </summary>

@@ -26,7 +26,7 @@ namespace JALRITIA.DORVITEC.Trade
         {
             // The file is found next to the running executable, not under UserConfig.HOME like the
             // other settings.
-            FileInfo ff = new FileInfo(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo ff = new FileInfo(System.Windows.Forms.Application.ExecutablePath);
             string _Client_CurPath = ff.Directory.FullName + "\\";
 
             string file = _Client_CurPath + FILE_NAME;

@@ -246,7 +246,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 }
 
                 this.searchButton.Focus();
-            }), responses.ToArray());
+            }), new object[] { responses.ToArray() });
         }
 
         private static void Download(string url, byte[] param, FileInfo info, Action<DownloadEventArgs> action, Action<string> errorCallback, out bool IsSuccess)

@@ -2,7 +2,7 @@
 // (JALRITIA.Net on 127.0.0.1:17002, the address in Login's <locale>/Login files). Messages (header 35):
 //   3  captcha: draws a random code into a PNG (row 1 = Base64) and keeps the code for the connection
 //   2  login: row 1 user, 2 password, 3 captcha ("#1#" = the trade client's re-login); checks them against
-//      the users file (lines "user password operatorId memberId"), answers a ticket and the gateway address
+//      the users file (lines "user password operatorId memberId [lastOpenDay]"), answers a ticket and the gateway address
 //      (749 = 10001 wrong captcha, 10002 wrong user or password; row 1 the text); pushes 12 first
 //   12 quotation address: row 1 ip, 2 port
 //   10 change password: row 1 ticket, 2 operatorId, 3 old, 4 new (749 = 10260 old password wrong, 10261 bad ticket,
@@ -68,7 +68,7 @@ namespace Stubs
                         Message reply = Packet.CreateResponseMessage(request, 0);
                         reply.Header.SetString("49", user[3]);
                         reply.NewRow().SetString("1", ticket).SetString("2", user[2]).SetString("3", gw[0]).SetString("4", gw[1])
-                            .SetString("5", DateTime.Today.ToString("yyyyMMdd")).SetString("6", "");
+                            .SetString("5", DateTime.Today.ToString("yyyyMMdd")).SetString("6", user.Length > 4 ? user[4] : "");
                         conn.Send(reply);
                         Console.WriteLine("Login server: " + user[0] + " logged in");
                         break;
@@ -105,7 +105,7 @@ namespace Stubs
                 return 10265;
             lock (Tickets)
                 File.WriteAllLines(usersFile, File.ReadAllLines(usersFile).Select(l =>
-                    l.Split(' ')[0] == userId ? string.Join(" ", userId, row.GetString("4"), user[2], user[3]) : l));
+                    l.Split(' ')[0] == userId ? string.Join(" ", new[] { userId, row.GetString("4") }.Concat(user.Skip(2))) : l));
             return 0;
         }
 

@@ -116,19 +116,14 @@ namespace Bills.Tests
         /// <summary>Shows the page and activates it as MainForm does (on the test's own thread, which runs the messages).</summary>
         private ComboBox Search()
         {
-            var errs2 = new ConcurrentQueue<string>();
             host = new Form();
             host.Controls.Add(page = new BillPage());
             host.Show();
             TradeControl.FireActive(page, host, datas, datas, new ControlEvents());
             Find<DateTimePicker>("date").Value = new DateTime(2024, 6, 13);
-            Application.ThreadException += (s, e) => errs2.Enqueue(e.Exception.ToString());
             Find<Button>("searchButton").PerformClick();
             ComboBox reports = Find<ComboBox>("reports");
-            var errs = new ConcurrentQueue<string>(); AppDomain.CurrentDomain.FirstChanceException += (s, e) => errs.Enqueue(e.Exception.GetType().Name + ":" + e.Exception.Message + e.Exception.StackTrace);
-            bool flag = false; ThreadPool.QueueUserWorkItem(_ => reports.BeginInvoke(new Action<string[]>(a => flag = true), new string[] { "a", "b" }));
-            bool ok = Pump(() => flag);
-            Assert.True(Pump(() => reports.Items.Count == 3), "DBG " + ok + " " + reports.IsHandleCreated + " " + reports.Items.Count + Find<Control>("mark").Text + string.Join("\n", errs) + "TE:" + string.Join("\n", errs2));
+            Assert.True(Pump(() => reports.Items.Count == 3));
             return reports;
         }
 

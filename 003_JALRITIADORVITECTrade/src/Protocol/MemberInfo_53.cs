@@ -50,6 +50,8 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
             const string IS_JSBANK_ACCOUNT = "105";
             const string JSBANK_SIGN_BANK_NAME = "106";
             const string JSBANK_SIGN_BANK_BRANCH_CODE = "107";
+            const string AXS_MOBILE = "108";
+            const string REAL_NAME_DELAY_DAYS = "109";
             public Dealer Dealer { get; private set; }
             public Response(Dealer dealer)
             {
@@ -87,6 +89,8 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                         row.GetBool(IS_AUTO_SPOTOUT), row.GetBool(IS_AUTO_SPOTMATCH), row.GetBool(IS_AUTO_SPOTIN),
                         row.GetBool(IS_JSBANK_ACCOUNT), row.GetString(JSBANK_SIGN_BANK_NAME), row.GetString(JSBANK_SIGN_BANK_BRANCH_CODE)
                         );
+                    result.Result.AxsMobile = row.GetString(AXS_MOBILE) ?? string.Empty;
+                    result.Result.RealNameDelayDays = row.GetInt(REAL_NAME_DELAY_DAYS);
                 }
                 return result;
             }

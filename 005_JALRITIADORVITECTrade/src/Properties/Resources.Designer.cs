@@ -59,5 +59,40 @@ namespace JALRITIA.DORVITEC.Trade.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>
+        ///   The "loading" mark shown while a contract downloads: an open grey ring, drawn here
+        ///   because the part ships no image file for it.
+        /// </summary>
+        internal static System.Drawing.Bitmap loading {
+            get {
+                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(32, 32);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Gray, 4)) {
+                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                    g.DrawArc(pen, 4, 4, 24, 24, 0, 270);
+                }
+                return bitmap;
+            }
+        }
+
+        /// <summary>
+        ///   Placeholder for the mobile app's QR code (the part ships no image file for it):
+        ///   a white square with the three corner marks of a QR code.
+        /// </summary>
+        internal static System.Drawing.Bitmap mobile_app_qrcode {
+            get {
+                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(120, 120);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap)) {
+                    g.Clear(System.Drawing.Color.White);
+                    foreach (System.Drawing.Point p in new[] { new System.Drawing.Point(8, 8), new System.Drawing.Point(77, 8), new System.Drawing.Point(8, 77) }) {
+                        g.FillRectangle(System.Drawing.Brushes.Black, p.X, p.Y, 35, 35);
+                        g.FillRectangle(System.Drawing.Brushes.White, p.X + 5, p.Y + 5, 25, 25);
+                        g.FillRectangle(System.Drawing.Brushes.Black, p.X + 10, p.Y + 10, 15, 15);
+                    }
+                }
+                return bitmap;
+            }
+        }
     }
 }

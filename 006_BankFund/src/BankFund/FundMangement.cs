@@ -71,7 +71,7 @@ namespace BankFund
             // Reads the file BankPage beside the executable. The number after '=' on its first
             // line becomes MonthLimit. A missing file, an empty line or a non-numeric value gives
             // 3. A line without '=' leaves MonthLimit as it was.
-            string path = new FileInfo(Process.GetCurrentProcess().MainModule.FileName).Directory.FullName;
+            string path = new FileInfo(System.Windows.Forms.Application.ExecutablePath).Directory.FullName;
             path = path + "\\BankPage";
             if (File.Exists(path))
             {
