@@ -264,6 +264,9 @@ namespace Stubs
                 if (eq > 0)
                     member.SetString(pair.Substring(0, eq), pair.Substring(eq + 1));
             }
+            foreach (string tag in new[] { "101", "102", "103", "104" })
+                if (Setting(s.MemberId, tag) != null)
+                    member.SetString(tag, Setting(s.MemberId, tag));
             DataGroup clientIds = new DataGroup();
             foreach (string[] e in exchanges)
                 clientIds.NewRow().SetString("1", e[1] + s.MemberId);
