@@ -705,7 +705,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     }
                 }
 
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
         }
 
         private void OnUserContractChanged(object sender, DataEventArgs<string[]> e)

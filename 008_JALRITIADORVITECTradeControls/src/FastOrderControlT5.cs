@@ -457,7 +457,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         }
                     }
                 }
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
         }
 
         /// <summary>
@@ -491,7 +491,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     }
                 }
 
-            }), Datas.ContractItems[Datas.LocalExchange.ExchangeId]);
+            }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
 
         private void contractId_SelectedIndexChanged(object sender, EventArgs e)

@@ -547,7 +547,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         this.cmbGoodsId.SelectedIndex = 0;
                     }
                 }
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
 
             //加载意向交割地列表
             this.cmbDeliveryPlace.BeginInvoke(new Action<List<String>>((ids) =>
@@ -1399,7 +1399,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     // contractId_SelectedIndexChanged, which refreshes _contract and the quote.
                     this.cmbContractId.SelectedIndex = index;
                 }
-            }), this.Datas.ContractItems[this.Datas.LocalExchange.ExchangeId]);
+            }), new object[] { this.Datas.ContractItems[this.Datas.LocalExchange.ExchangeId] });
         }
 
         private void cmbGoodsId_SelectedIndexChanged(object sender, EventArgs e)

@@ -404,7 +404,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         cmbGoodsId.SelectedIndex = 0;
                     }
                 }
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
 
             cmbDeliveryPlace.BeginInvoke(new Action<List<string>>(delegate(List<string> ids)
             {
@@ -1201,7 +1201,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     // risk check and AutoMark.
                     cmbContractId.SelectedIndex = index;
                 }
-            }), Datas.ContractItems[Datas.LocalExchange.ExchangeId]);
+            }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
 
         private void cmbGoodsId_SelectedIndexChanged(object sender, EventArgs e)

@@ -166,7 +166,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 // contract is the last selection saved by contractId_SelectedIndexChanged. It
                 // restores the choice after the list is rebuilt.
                 if(contract == null) contractId.SelectedIndex = 0; else contractId.SelectedItem = contract;
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
         }
 
         private void OnUserContractChanged(object sender, DataEventArgs<String[]> e) {
@@ -184,7 +184,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                         } else contractId.Items.Add(ci);
                     }
                 }
-            }), Datas.ContractItems[Datas.LocalExchange.ExchangeId]);
+            }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
         #endregion
 

@@ -338,7 +338,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     if (dicGoods.TryGetValue(_goods.GoodsId, out goods)) cmbGoodsId.SelectedItem = goods;
                     else { cmbGoodsId.SelectedIndex = 0; }
                 }
-            }), e.Data.Contracts);
+            }), new object[] { e.Data.Contracts });
             cmbDeliveryPlace.BeginInvoke(new Action<List<string>>(ids =>
             {
                 cmbDeliveryPlace.Items.Clear();
@@ -1075,7 +1075,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     // the risk check and AutoMark.
                     cmbContractId.SelectedIndex = index;
                 }
-            }), Datas.ContractItems[Datas.LocalExchange.ExchangeId]);
+            }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
 
         private void cmbGoodsId_SelectedIndexChanged(object sender, EventArgs e)

@@ -135,6 +135,13 @@ namespace JALRITIA.DORVITEC.Controls
             Win32.AnimateWindow(Handle, WindowAnimateDelay, WindowAnimateShowType);
         }
 
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            if (IsHandleCreated)
+                Win32.EnableWindow(Handle, Enabled);
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);

@@ -47,6 +47,17 @@ namespace JALRITIA.DORVITEC.Controls
                 NativeAnimateWindow(hWnd, time, flags);
         }
 
+        /// <summary>
+        /// Mono leaves the native window of a form that runs a message loop as it was created (its modal loops
+        /// own that state), so a form that is created disabled and enabled later stays deaf to input there.
+        /// </summary>
+        internal static void EnableWindow(IntPtr hWnd, bool enable)
+        {
+            if (!IsWindows)
+                typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")?.GetMethod("EnableWindow",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.Invoke(null, new object[] { hWnd, enable });
+        }
+
         private static Timer tracking;
 
         /// <summary>
