@@ -92,9 +92,10 @@ namespace Pages.Tests
 
         public void Dispose()
         {
-            closer.Dispose();
-            host.Dispose();
+            // The closer outlives the host: a reply still queued may show its box while the host goes.
             datas.Close();
+            host.Dispose();
+            closer.Dispose();
             gateway.Stop();
             auth.Stop();
         }

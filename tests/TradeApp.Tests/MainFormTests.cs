@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using JALRITIA.DORVITEC.Trade;
+using JALRITIA.Net;
+using Message = JALRITIA.Net.Message;
+using Xunit;
+
+namespace TradeApp.Tests
+{
+    public class MainFormTests
+    {
+        /// <summary>
+        /// The client reads its files at the base directory plus the file name (UserConfig.HOME), which ends with
+        /// the separator when Trade.exe runs but not in the test runner's domain: the window runs in a domain
+        /// based on the output folder as Trade.exe's is. A failed step comes back as the exception's message.
+        /// </summary>
+        [Fact]
+        public void AnOrderIsListedAndItsFillShowsInDealsAndPositions()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Trade", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/" });
+            domain.DoCallBack(TradeSession.Run);
+        }
+    }
+
+    /// <summary>
+    /// The main window as Program builds it, against an in-test gateway (the ticket check answered with the
+    /// start-up pushes of one member, exchange 001 and contract CT1; orders acknowledged as O1) and an
+    /// in-test quotation host (one quote of CT1 after the login).
+    /// </summary>
+    internal class TradeSession
+    {
+        private const string Client = "001M1";
+        private readonly Listener gateway = new Listener(IPAddress.Loopback, 0), quotations = new Listener(IPAddress.Loopback, 0);
+        private MainForm form;
+        private SocketStandard trader;
+        private System.Threading.Timer watchdog;
+
+        public static void Run()
+        {
+            new TradeSession().Trade();
+        }
+
+        private static Message Push(string type, params Action<DataRow>[] rows)
+        {
+            Message m = Packet.CreateRequestMessage(type);
+            foreach (var row in rows)
+                row(m.NewRow());
+            return m;
+        }
+
+        private void Answer(SocketStandard conn, Message request)
+        {
+            Message reply = Packet.CreateResponseMessage(request, 0);
+            switch (request.Header.GetString("35"))
+            {
+                case "4":
+                    reply.NewRow().SetString("1", "1").SetString("2", "M1");
+                    conn.Send(reply);
+                    var clients = new DataGroup();
+                    clients.NewRow().SetString("1", Client);
+                    foreach (Message m in new[] {
+                        Push("69", r => r.SetString("1", "001").SetString("2", DateTime.Today.ToString("yyyyMMdd"))),
+                        Push("70", r => r.SetString("1", "001").SetString("2", "G1").SetString("3", "大豆")),
+                        Push("53", r => r.SetString("1", "M1").SetGroup("38", clients)),
+                        Push("51", r => r.SetString("1", "086").SetString("2", "人民币")),
+                        Push("52", r => r.SetString("1", "001").SetString("2", "E").SetString("3", "086")),
+                        Push("54", r => r.SetString("1", "001").SetString("2", "CT1").SetString("5", "G1").SetInt("10", 7).SetBool("39", true)),
+                        Push("55", r => r.SetString("1", "M1").SetString("2", "086").SetLong("3", 100000000)),
+                        Push("61"),
+                        Push("62", r => r.SetLong("1", 7).SetInt("3", (int)PrivilegeType.Deposit).SetLong("4", 20),
+                            r => r.SetLong("1", 7).SetInt("3", (int)PrivilegeType.Fee).SetLong("4", 30)),
+                        Push("63", r => r.SetLong("1", 20).SetInt("3", 1).SetLong("4", 10000).SetLong("6", 10000).SetBool("5", false).SetBool("7", false)),
+                        Push("64", r => r.SetLong("1", 30).SetInt("3", (int)ItemId.OpenPoundage).SetLong("4", 500).SetLong("6", 500)),
+                        Push("66"),
+                        Push("67", r => r.SetString("1", "S.000.000000000.BALANCE").SetString("2", "0"),
+                            r => r.SetString("1", "S.000.000000000.BALANCE_SUM").SetString("2", "0"),
+                            r => r.SetString("1", "S.000.000000000.BALANCE_WRECEIPT").SetString("2", "0")),
+                        Push("68", r => r.SetString("1", "001").SetString("2", "CT1").SetInt("3", 1)),
+                        Push("56"), Push("57"), Push("58"), Push("59"), Push("60"),
+                        Push("134", r => r.SetString("1", "M1").SetGroup("2", new DataGroup())) })
+                        conn.Send(m);
+                    break;
+                case "80":
+                    trader = conn;
+                    reply.NewRow().SetString("11", "O1").SetInt("93", 0).SetLong("15", 10000).SetLong("18", 500);
+                    conn.Send(reply);
+                    break;
+            }
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Runs the window messages until cond holds (the init dialog runs its own loop meanwhile).</summary>
+        private static void Pump(string step, Func<bool> cond)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!cond())
+            {
+                if (DateTime.Now > end) throw new Exception("not seen: " + step);
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Selects the left tab page as the user does and waits for its list to show a row with the sub-item.</summary>
+        private void Lists(string tabPage, string subItem, string text)
+        {
+            Field<TabControl>("leftTools").SelectedTab = Field<TabPage>(tabPage);
+            Pump(tabPage + " " + subItem + " " + text, () => Descendants(Field<TabPage>(tabPage)).OfType<ListView>()
+                .SelectMany(l => l.Items.Cast<ListViewItem>()).Any(i => i.SubItems[subItem] != null && i.SubItems[subItem].Text == text));
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in Descendants(child)) yield return d;
+            }
+        }
+
+        private void Trade()
+        {
+            gateway.DataReceived += (s, e) => Answer(e.Data1, e.Data2);
+            gateway.Start();
+            quotations.DataReceived += (s, e) =>
+            {
+                e.Data1.Send(Packet.CreateResponseMessage(e.Data2, 0));
+                e.Data1.Send(Push("1006", r => r.SetString("1", "001").SetString("2", "CT1").SetLong("10", 10000).SetLong("16", 1)));
+            };
+            quotations.Start();
+            try
+            {
+                // Program: the trade settings shipped with 005 (TradeMode=1, the T5 pages), then the main window.
+                IPEndPoint auth = new IPEndPoint(IPAddress.Loopback, 1);
+                Datas.TradeConfig = (ITradeConfig)typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig")
+                    .GetMethod("Load").Invoke(null, new object[] { auth });
+                form = new MainForm("ticket", "t" + Guid.NewGuid().ToString("N").Substring(0, 10), "pw", 1, "127.0.0.1", gateway.Port,
+                    Language.zh_CN, "127.0.0.1", auth.Port, new IPEndPoint(IPAddress.Loopback, quotations.Port), 5, "1.0");
+                form.Show();
+                // A dialog the client raises on a fault (or the init dialog, never done) runs its own loop: such
+                // dialogs are closed after the waits' time, so the waits below fail instead of hanging.
+                watchdog = new System.Threading.Timer(_ => form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close();
+                })), null, 30000, 1000);
+                // The init dialog closes once the gateway and the quotations are loaded, and enables the window.
+                Pump("session loaded", () => form.Enabled && Field<bool>("gatewayInited"));
+
+                Datas datas = Field<Datas>("datas");
+                if (datas.Order(datas.CreateOrderRequest(datas.ContractItems["001", "CT1"], Client, true,
+                    OffsetFlag.Open, OrderType.Limited, true, 10000, 2, ""), null, null) != 0)
+                    throw new Exception("order refused");
+                Lists("ordersTabPageT5", "OrderId", "O1");
+
+                trader.Send(Push("953", r => r.SetString("1", "DL1").SetString("2", "001").SetString("3", "CT1")
+                    .SetString("4", Client).SetBool("6", true).SetInt("7", (int)OffsetFlag.Open).SetLong("10", 10000)
+                    .SetLong("11", 2).SetLong("14", 5).SetString("18", "D1").SetString("20", "O1").SetLong("22", 10000)
+                    .SetBool("25", true).SetLong("37", 2000)));
+                Lists("dealsTabPageT5", "DealId", "DL1");
+                Lists("positionTabPageT5", "TotalQtt", "2");
+            }
+            finally
+            {
+                if (watchdog != null) watchdog.Dispose();
+                if (form != null)
+                {
+                    typeof(MainForm).GetField("hideClose", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                    form.Close();
+                    form.Dispose();
+                }
+                gateway.Stop();
+                quotations.Stop();
+            }
+        }
+    }
+}
