@@ -51,7 +51,7 @@ namespace Pages.Tests
             datas.LocalExchange = datas.ExchangeItems["001"];
             closer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "MessageBox");
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Name == "MessageBox"); // the innermost of nested boxes first
                 if (box == null) return;
                 shown = string.Join("|", Descendants(box).Select(c => c.Text));
                 box.Close();
