@@ -81,7 +81,7 @@ namespace JALRITIA.DORVITEC.Login
 
                 Properities config = new Properities();
                 config.ReLoad(baseDir + "Login");
-                string successRunPath = baseDir + config["SUCCESS_RUN"];
+                string successRunPath = Path.Combine(exeFile.Directory.FullName, config["SUCCESS_RUN"]);
                 string[] users = null;
                 string usersFile = baseDir + "login.users";
                 if (File.Exists(usersFile))

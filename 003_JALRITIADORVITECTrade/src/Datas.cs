@@ -789,7 +789,12 @@ namespace JALRITIA.DORVITEC.Trade
 
         public void ChangePassword(string oldPassword, string newPassword, System.Action<BoxMessage> callback)
         {
-            ClientForAuthenticate.ChangePassword(AuthIP, AuthPort, Ticket, OperatorId, oldPassword, newPassword, callback);
+            // A later re-login (after a failed ticket check on reconnect) logs in with the new password.
+            ClientForAuthenticate.ChangePassword(AuthIP, AuthPort, Ticket, OperatorId, oldPassword, newPassword, m =>
+            {
+                if (m == BoxMessage.ChangePasswordSuccess) Password = newPassword;
+                if (callback != null) callback(m);
+            });
         }
 
         /// <summary>

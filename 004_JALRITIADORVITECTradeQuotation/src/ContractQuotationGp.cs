@@ -485,6 +485,13 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             }
         }
 
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            // The same cap when a docking parent sets the bounds, so that the parent's layout and
+            // OnSizeChanged don't answer each other without end (Mono runs the nested layout at once).
+            base.SetBoundsCore(x, y, width, Math.Min(height, 30 + buy.Count * 30 + sell.Count * 30), specified);
+        }
+
 
         public QuotationInfo QuotationInfo
         {

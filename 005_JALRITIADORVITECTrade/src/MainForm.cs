@@ -107,6 +107,8 @@ namespace JALRITIA.DORVITEC.Trade
             events.QuotationRowClicked += new EventHandler<DataEventArgs<ContractInfo>>(ControlEvents_QuotationRowClicked);
             
             datas.FundInOutChecked += new EventHandler<JALRITIA.DataEventArgs<int, long, bool>>(datas_FundInOutChecked);
+            userSetPage.IsShowPositionChanged += UserSetPage_IsShowPositionChanged;
+            userSetPage.IsShowPositionNetChanged += UserSetPage_IsShowPositionNetChanged;
 
             // There is one two-element row per quotation level. A level count of zero gives an
             // empty book, and a negative count throws when the array is allocated.

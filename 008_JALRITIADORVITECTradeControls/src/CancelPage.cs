@@ -215,7 +215,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 }
 
                 Enabled = true;
-            }), items.ToArray());
+            }), new object[] { items.ToArray() });
 
             // Subscribing after the reload is queued means every event's UI update is queued
             // behind the list replacement.

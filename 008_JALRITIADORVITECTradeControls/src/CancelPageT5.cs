@@ -236,7 +236,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 					}
 				}
 				this.Enabled = true;
-			}), items.ToArray());
+			}), new object[] { items.ToArray() });
 			
 			((IUserData)this.Datas).OrderItems.Ordered += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
 			((IUserData)this.Datas).OrderItems.Canceling += new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);

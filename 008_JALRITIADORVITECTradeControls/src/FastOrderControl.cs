@@ -730,7 +730,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         else contractId.Items.Add(p);
                     }
                 }
-            }), ((IUserData)Datas).ContractItems[((IUserData)Datas).LocalExchange.ExchangeId]);
+            }), new object[] { ((IUserData)Datas).ContractItems[((IUserData)Datas).LocalExchange.ExchangeId] });
         }
 
         /// <summary>

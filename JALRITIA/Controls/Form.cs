@@ -24,8 +24,8 @@ namespace JALRITIA.DORVITEC.Controls
     }
 
     /// <summary>
-    /// A borderless window with its own top bar. The bar is the first child, so the designers'
-    /// SetChildIndex(x, 0) calls dock their controls below it.
+    /// A borderless window with its own top bar. The bar is kept the last child, so it docks first and
+    /// every docked control, added at any time, stands below it.
     /// </summary>
     public class Form : System.Windows.Forms.Form
     {
@@ -49,6 +49,8 @@ namespace JALRITIA.DORVITEC.Controls
             MouseEventHandler drag = (s, e) =>
             {
                 if (e.Button != MouseButtons.Left) return;
+                // Mono raises the bar's MouseDown for a press on an item too: a button keeps its click.
+                if (s == topBar && topBar.GetItemAt(e.Location) is ToolStripButton) return;
                 topBar.Capture = false;
                 Win32.SendMessage(Handle, Win32.WM_NCLBUTTONDOWN, Win32.HTCAPTION, 0);
             };
@@ -133,6 +135,13 @@ namespace JALRITIA.DORVITEC.Controls
             if (CanSaveAttribute)
                 AttributeSaver.Active(this, this);
             Win32.AnimateWindow(Handle, WindowAnimateDelay, WindowAnimateShowType);
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != topBar && Controls.Contains(topBar))
+                Controls.SetChildIndex(topBar, Controls.Count - 1);
         }
 
         protected override void OnEnabledChanged(EventArgs e)

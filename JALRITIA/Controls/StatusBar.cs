@@ -107,10 +107,14 @@ namespace JALRITIA.DORVITEC.Controls
             set { bulletinCountValue = value; UI(() => bulletinCount.Text = value.ToString()); }
         }
 
-        /// <summary>Queues a bulletin for the scrolling line; important ones are shown in red.</summary>
+        /// <summary>
+        /// Queues a bulletin for the scrolling line; important ones (the market's, kept unread) are shown in red
+        /// and counted in BulletinCount until read.
+        /// </summary>
         public void AddBulletin(string text, bool important)
         {
             lock (bulletins) bulletins.Enqueue(new KeyValuePair<string, bool>(text, important));
+            if (important) BulletinCount++;
         }
 
         /// <summary>Shows each link's delay text and flashes it for a moment.</summary>

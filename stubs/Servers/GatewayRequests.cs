@@ -2,8 +2,9 @@
 // cancels, answered from the member's state kept here:
 //   91 server time (row 3); 51 currency list (rows 1 curId, 2 name)
 //   137 listed offers: the open orders of all members matching goods, contract, price and side (group 104, 99 start, 100 limit)
-//   135 spot-in query: the member's positions with their spot quantities (group 104); 138 spot in / 139 spot out move
-//   position quantity into / out of spot (749 = 10206 when there is not enough)
+//   135 spot-in query: the member's positions with their spot quantities (group 104); 139 converts position quantity to
+//   spot delivery (matched at once), 138 imports matched quantity as spot bills; both push the changes as 151
+//   (749 = 10206 when there is not enough)
 //   149 count of members with automatic spot settings (1 count, 2 limit); 150 sets them (read again as 53's 102-104)
 //   88 lock position for delivery, 89 its query (1 contract, 2 applied, 3 locked), 90 the auto-close setting (53's 101)
 //   126 adjustment reserve query with the saved plan; 127 adjust / 128 save / 129 delete the plan
@@ -20,7 +21,7 @@ namespace Stubs
     {
         private class Spot
         {
-            public long Total, Frz;
+            public long Total, Frz, Delivery, Match;
         }
 
         private static readonly Dictionary<string, Spot> spots = new Dictionary<string, Spot>();
@@ -69,7 +70,7 @@ namespace Stubs
                             Detail d = g.First();
                             Spot spot = SpotOf(g.Key);
                             group.NewRow().SetString("1", s.MemberId).SetString("2", d.ContractId).SetBool("3", d.Buy).SetBool("4", d.DepositWay)
-                                .SetLong("5", 0).SetLong("6", g.Sum(x => x.Left - x.Frozen) - spot.Total).SetLong("7", spot.Total).SetLong("8", spot.Frz);
+                                .SetLong("5", spot.Match).SetLong("6", spot.Total - spot.Frz).SetLong("7", spot.Total).SetLong("8", spot.Frz);
                         }
                         reply.NewRow().SetGroup("104", group);
                     }
@@ -82,11 +83,26 @@ namespace Stubs
                         string key = SpotKey(s.MemberId, row.GetString("2"), buy, way);
                         Spot spot = SpotOf(key);
                         long held = details.Where(d => SpotKey(d.MemberId, d.ContractId, d.Buy, d.DepositWay) == key).Sum(d => d.Left - d.Frozen);
-                        bool ok = qtt > 0 && (type == "138" ? held - spot.Total >= qtt : spot.Total >= qtt);
-                        if (ok)
-                            spot.Total += type == "138" ? qtt : -qtt;
-                        else
+                        bool ok = qtt > 0 && (type == "138" ? spot.Match >= qtt : held - spot.Delivery >= qtt);
+                        if (!ok)
+                        {
                             reply = Failure(request, 10206, "持仓不足");
+                            break;
+                        }
+                        long sign = type == "138" ? 0 : 1, import = type == "138" ? qtt : 0;
+                        spot.Delivery += sign * qtt;
+                        spot.Match += sign * qtt - import;
+                        spot.Total += import;
+                        // 151 carries the changes, which the client adds to the position (8 available, 9 delivery,
+                        // 10 matched, 11 total, 12 spot available, 13 frozen).
+                        Message push = Push("151");
+                        push.NewRow().SetString("1", s.MemberId).SetString("2", exchangeId + s.MemberId).SetString("3", s.MemberId)
+                            .SetString("4", row.GetString("2")).SetBool("5", buy).SetBool("6", way).SetString("7", exchangeId)
+                            .SetLong("8", -sign * qtt).SetLong("9", sign * qtt).SetLong("10", sign * qtt - import).SetLong("11", import)
+                            .SetLong("12", import).SetLong("13", 0);
+                        s.Conn.Send(reply);
+                        s.Conn.Send(push);
+                        return;
                     }
                     break;
                 case "149":

@@ -97,7 +97,7 @@ namespace Stubs
         private static readonly object locker = new object();
         private static readonly Dictionary<SocketStandard, Session> sessions = new Dictionary<SocketStandard, Session>();
         private static readonly List<Contract> contracts = new List<Contract>();
-        private static readonly List<string[]> currencies = new List<string[]>(), exchanges = new List<string[]>(), configs = new List<string[]>();
+        private static readonly List<string[]> currencies = new List<string[]>(), exchanges = new List<string[]>(), configs = new List<string[]>(), bulletins = new List<string[]>();
         private static readonly Dictionary<string, string[]> members = new Dictionary<string, string[]>();
         private static readonly List<Account> accounts = new List<Account>();
         private static readonly List<Receipt> receipts = new List<Receipt>();
@@ -152,6 +152,7 @@ namespace Stubs
                     case "currency": currencies.Add(f); break;
                     case "exchange": exchanges.Add(f); break;
                     case "config": configs.Add(f); break;
+                    case "bulletin": bulletins.Add(f); break;
                     case "member": members[f[1]] = f; break;
                     case "fund": accounts.Add(new Account { MemberId = f[1], CurId = f[2], Avlb = L(f[3]) }); break;
                     case "receipt": receipts.Add(new Receipt { MemberId = f[1], GoodsId = f[2], Total = L(f[3]), Avlb = L(f[3]) }); break;
@@ -371,14 +372,20 @@ namespace Stubs
                     operators.NewRow().SetString("3", u[2]).SetString("4", u[0]);
             m.NewRow().SetString("1", s.MemberId).SetGroup("2", operators);
             yield return m;
+
+            m = Push("910");
+            foreach (string[] b in bulletins)
+                m.NewRow().SetLong("1", L(b[1])).SetString("2", s.MemberId).SetString("3", b[2]).SetString("4", b[3])
+                    .SetInt("5", int.Parse(b[4])).SetDate("6", DateTime.Today);
+            yield return m;
         }
 
         private static void ContractRow(DataRow row, Contract c)
         {
             string month = c.ContractId.Length >= 4 ? c.ContractId.Substring(c.ContractId.Length - 4) : "0001";
             row.SetString("1", c.ExchangeId).SetString("2", c.ContractId).SetString("3", c.Name).SetString("4", "0")
-                .SetString("5", c.GoodsId).SetLong("6", c.LastClose).SetString("7", DateTime.Today.AddYears(-1).ToString("yyyyMMdd"))
-                .SetString("8", "20" + month + "15").SetString("9", exchanges.First(e => e[1] == c.ExchangeId)[4]).SetInt("10", c.Id)
+                .SetString("5", c.GoodsId).SetLong("6", c.LastClose).SetString("7", DateTime.Today.AddYears(-1).ToString("yyyyMMdd") + "0900")
+                .SetString("8", "20" + month + "151500").SetString("9", exchanges.First(e => e[1] == c.ExchangeId)[4]).SetInt("10", c.Id)
                 .SetLong("14", c.LastClose == 0 ? 0 : (c.Up - c.LastClose) * 100 / c.LastClose)
                 .SetLong("15", c.LastClose == 0 ? 0 : (c.LastClose - c.Down) * 100 / c.LastClose).SetBool("16", true)
                 .SetString("20", "0").SetInt("22", 0).SetLong("24", 1000).SetInt("25", 1).SetString("26", "1").SetString("27", "手")
@@ -400,14 +407,15 @@ namespace Stubs
         {
             Detail f = ds[0];
             Func<Detail, bool> today = d => d.DealTime.Date == DateTime.Today;
-            long avlb = ds.Sum(d => d.Left - d.Frozen);
+            Spot spot = SpotOf(SpotKey(f.MemberId, f.ContractId, f.Buy, f.DepositWay));
+            long avlb = ds.Sum(d => d.Left - d.Frozen) - spot.Delivery;
             row.SetString("1", f.ClientId).SetString("2", f.ClientId).SetString("3", f.ExchangeId).SetString("4", f.ContractId)
                 .SetBool("5", f.Buy).SetBool("6", f.DepositWay).SetLong("7", ds.Sum(d => d.Left)).SetLong("8", ds.Where(today).Sum(d => d.Left))
                 .SetLong("9", ds.Sum(d => d.Left * d.OpenPrice)).SetLong("10", avlb).SetLong("11", ds.Where(today).Sum(d => d.Left - d.Frozen))
                 .SetLong("12", ds.Sum(d => DetailDeposit(d, d.Left))).SetLong("13", ds.Sum(d => d.Frozen)).SetLong("14", 0).SetLong("15", 0)
                 .SetLong("16", ds.Where(today).Sum(d => d.Frozen)).SetLong("17", ds.Where(d => !today(d)).Sum(d => d.Frozen)).SetLong("18", 0)
                 .SetLong("19", 0).SetLong("21", 0).SetLong("23", t5 ? ds.Where(d => Days(d) >= 5).Sum(d => d.Left - d.Frozen) : avlb)
-                .SetLong("24", 0).SetLong("27", 0);
+                .SetLong("24", spot.Delivery).SetLong("27", spot.Total - spot.Frz);
         }
 
         private static int Days(Detail d)

@@ -3,7 +3,8 @@
 //   3  captcha: draws a random code into a PNG (row 1 = Base64) and keeps the code for the connection
 //   2  login: row 1 user, 2 password, 3 captcha ("#1#" = the trade client's re-login); checks them against
 //      the users file (lines "user password operatorId memberId [lastOpenDay]"), answers a ticket and the gateway address
-//      (749 = 10001 wrong captcha, 10002 wrong user or password; row 1 the text); pushes 12 first
+//      (749 = 10001 wrong captcha, 10002 wrong user or password; row 1 the text); pushes 12 first, but not
+//      to a re-login, whose connection ends with the first message it receives
 //   12 quotation address: row 1 ip, 2 port
 //   10 change password: row 1 ticket, 2 operatorId, 3 old, 4 new (749 = 10260 old password wrong, 10261 bad ticket,
 //      10265 new password empty or with a space)
@@ -59,10 +60,13 @@ namespace Stubs
                             conn.Send(error);
                             break;
                         }
-                        Message address = Packet.CreateRequestMessage("12");
-                        address.Header.SetInt("749", 0);
-                        address.NewRow().SetString("1", qt[0]).SetString("2", qt[1]);
-                        conn.Send(address);
+                        if (verCode != "#1#")
+                        {
+                            Message address = Packet.CreateRequestMessage("12");
+                            address.Header.SetInt("749", 0);
+                            address.NewRow().SetString("1", qt[0]).SetString("2", qt[1]);
+                            conn.Send(address);
+                        }
                         string ticket = Guid.NewGuid().ToString("N");
                         Tickets[ticket] = user[0];
                         Message reply = Packet.CreateResponseMessage(request, 0);

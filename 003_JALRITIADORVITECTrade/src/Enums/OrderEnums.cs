@@ -20,7 +20,8 @@ namespace JALRITIA.DORVITEC.Trade
         CloseToday = 3,
         CloseMatchToday = CloseToday,
         CloseYesterday = 4,
-        FUTURE = 5,
+        // The T5 listing (订货) opens a forward position, as OPEN (订立) did in the older T5 screens.
+        FUTURE = Open,
         SPOT = 6,
         STransfer = 7,
     }
@@ -68,12 +69,13 @@ namespace JALRITIA.DORVITEC.Trade
         WaitDeal = 0,
         新订单 = WaitDeal,
         Ordering = WaitDeal,
-        New = WaitDeal,
         REQUEST_SENDED = WaitDeal,
         NotDeal = 1,
         未成交 = NotDeal,
         申报 = NotDeal,
         NotDealed = NotDeal,
+        // The cancel page of the other screens lists New as CancelPage lists 申报.
+        New = NotDeal,
         PartDealed = 2,
         部分成交 = PartDealed,
         PartialFilled = PartDealed,
