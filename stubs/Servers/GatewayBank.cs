@@ -54,7 +54,7 @@ namespace Stubs
             {
                 string file = AppDomain.CurrentDomain.BaseDirectory + "bank";
                 bankData = File.ReadAllLines(file, Encoding.UTF8).Where(l => !l.StartsWith("#") && l.Contains("|")).Select(l => l.Split('|')).ToList();
-                bankAccounts = bankData.Where(f => f[0] == "account").ToDictionary(f => f[1], f => new BankAccount { Balance = L(f[2]) });
+                bankAccounts = bankData.Where(f => f[0] == "account").ToDictionary(f => f[1], f => new BankAccount { Balance = L(f[2]), Password = f.Length > 3 ? f[3] : null });
             }
             BankAccount a;
             if (!bankAccounts.TryGetValue(memberId, out a))
