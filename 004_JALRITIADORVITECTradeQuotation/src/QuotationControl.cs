@@ -823,7 +823,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             // 
             this.contractQuotation.BackColor = System.Drawing.Color.Black;
             this.contractQuotation.Colors = defaultColors3;
-            this.contractQuotation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.contractQuotation.Dock = System.Windows.Forms.DockStyle.Top;
             this.contractQuotation.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.contractQuotation.Location = new System.Drawing.Point(0, 0);
             this.contractQuotation.Margin = new System.Windows.Forms.Padding(0);

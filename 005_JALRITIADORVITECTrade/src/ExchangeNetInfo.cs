@@ -57,19 +57,17 @@ namespace JALRITIA.DORVITEC.Trade
         }
 
         /// <summary>
-        /// Gives the session's exchanges followed by the other exchanges of the list at url. With a url
-        /// the list is read on another thread, and a list that can't be read leaves only the session's.
+        /// Gives the session's exchanges at once. With a url the list is read on another thread, and when it
+        /// names or adds exchanges they are given again, followed by the other exchanges of the list.
         /// </summary>
         public static void Load(Datas datas, string url, Action<ExchangeNetInfo[]> callback)
         {
             List<ExchangeNetInfo> list = new List<ExchangeNetInfo>();
             foreach (ExchangeInfo e in datas.ExchangeItems.Exchanges ?? new ExchangeInfo[0])
                 list.Add(new ExchangeNetInfo() { Id = list.Count, DisplayName = e.Name, ExchangeInfo = e, QuotationAddresses = new IPEndPoint[0] });
+            callback(list.ToArray());
             if (string.IsNullOrEmpty(url))
-            {
-                callback(list.ToArray());
                 return;
-            }
             new Thread(() =>
             {
                 try
@@ -80,11 +78,13 @@ namespace JALRITIA.DORVITEC.Trade
                     using (WebResponse response = request.GetResponse())
                     using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                         text = reader.ReadToEnd();
+                    bool changed = false;
                     foreach (string raw in text.Split('\n'))
                     {
                         string line = raw.Trim();
                         if (line.Length == 0 || line.StartsWith("#")) continue;
                         string[] f = line.Split('|');
+                        changed = true;
                         ExchangeInfo local = datas.ExchangeItems[f[0]];
                         ExchangeNetInfo known = list.Find(x => x.ExchangeInfo != null && x.ExchangeInfo == local);
                         if (known != null)
@@ -100,12 +100,12 @@ namespace JALRITIA.DORVITEC.Trade
                         }
                         list.Add(new ExchangeNetInfo() { Id = list.Count, DisplayName = f[1], ContractsUrl = f[2], QuotationAddresses = addrs.ToArray(), Client = f.Length > 4 ? f[4].Trim() : null });
                     }
+                    if (changed) callback(list.ToArray());
                 }
                 catch (Exception ex)
                 {
                     logger.Error("ExchangeMultiUrl " + url + ": " + ex.Message, ex);
                 }
-                callback(list.ToArray());
             }) { IsBackground = true, Name = "ExchangeNetInfo.Load" }.Start();
         }
     }

@@ -41,6 +41,8 @@ namespace JALRITIA.DORVITEC.Controls
         public Form()
         {
             FormBorderStyle = FormBorderStyle.None;
+            // The screens are laid out for this font (their AutoScaleDimensions, 7 x 17, are its size) and scale from it.
+            Font = new Font("微软雅黑", 9F);
             WindowAnimateDelay = 200;
             topBar.Items.AddRange(new ToolStripItem[] { iconItem, captionItem, closeItem, maxItem, minItem });
             closeItem.Click += (s, e) => Close();

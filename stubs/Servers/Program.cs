@@ -15,6 +15,7 @@ namespace Stubs
             LoginServer.Start(17002, AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17003", "127.0.0.1:17004");
             GatewayServer.Start(17003, AppDomain.CurrentDomain.BaseDirectory + "gateway", AppDomain.CurrentDomain.BaseDirectory + "contracts", AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17004");
             BillServer.Start(17005, AppDomain.CurrentDomain.BaseDirectory + "bills", AppDomain.CurrentDomain.BaseDirectory + "users");
+            ExchangeListServer.Start(17005, AppDomain.CurrentDomain.BaseDirectory + "exchanges", AppDomain.CurrentDomain.BaseDirectory + "contracts");
             Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
             if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
             Console.ReadLine();
