@@ -498,10 +498,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 }
             }), e.Data.ClientId);
 
-            // The dictionaries are cleared on the calling thread; dicGoods is refilled inside the
-            // posted goods update.
+            // dicContracts is cleared on the calling thread; dicGoods is cleared and refilled inside
+            // the posted goods update, so two updates posted back to back each list every goods.
             dicContracts.Clear();
-            dicGoods.Clear();
 
             List<String> ucs = new List<string>(UserContractData.Load(this.Datas.UserId, e.Data.ExchangeInfo.ExchangeId));
 
@@ -509,6 +508,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             this.cmbGoodsId.BeginInvoke(new Action<ContractInfo[]>((o) =>
             {
                 this.cmbGoodsId.Items.Clear();
+                dicGoods.Clear();
                 this.cmbGoodsId.Items.Add("请选择品种");
                 if (o != null)
                 {
