@@ -7,7 +7,8 @@
 //   (749 = 10206 when there is not enough)
 //   149 count of members with automatic spot settings (1 count, 2 limit); 150 sets them (read again as 53's 102-104)
 //   88 lock position for delivery, 89 its query (1 contract, 2 applied, 3 locked), 90 the auto-close setting (53's 101)
-//   126 adjustment reserve query with the saved plan; 127 adjust / 128 save / 129 delete the plan
+//   126 adjustment reserve query: the fund, per adjustment type the part the saved plan reserves;
+//   127 adjust / 128 save / 129 delete the plan
 //   161 financing allotment query (1 member, 2 rate, 3 available, 4 amount, 5 type); 162 sets rate and type
 // Other types are answered 749 = 10001 with the text in 750.
 using System;
@@ -137,12 +138,25 @@ namespace Stubs
                 case "126":
                     foreach (Account a in accounts.Where(a => a.MemberId == (row.GetString("1") ?? s.MemberId) && (row.GetString("2") == null || a.CurId == row.GetString("2"))))
                     {
-                        DataRow r = reply.NewRow().SetString("1", a.MemberId).SetString("2", Member(a.MemberId, "3")).SetString("3", a.CurId)
-                            .SetLong("5", a.Avlb).SetLong("6", a.Avlb);
                         DataRow plan;
-                        if (plans.TryGetValue(a.MemberId + "|" + a.CurId, out plan))
-                            r.SetString("4", plan.GetString("3")).SetString("7", plan.GetString("4")).SetGroup("8", plan.GetGroup("5"))
-                                .SetString("9", plan.GetString("6"));
+                        plans.TryGetValue(a.MemberId + "|" + a.CurId, out plan);
+                        bool total = plan != null && plan.GetBool("3");
+                        // One detail row per adjustment type of the 126 layout (0 Asia1St .. 8 SpotFrz): the part of
+                        // the fund the plan's rate (ten-thousandths) reserves for it, and what is left of the fund.
+                        DataGroup detail = new DataGroup();
+                        long used = total ? a.Avlb * plan.GetLong("4") / 10000 : 0;
+                        for (int t = 0; t <= 8; t++)
+                        {
+                            DataGroup rates = plan == null || total ? null : plan.GetGroup("5");
+                            DataRow p = rates == null ? null : rates.Cast<DataRow>().FirstOrDefault(x => x.GetInt("1") == t);
+                            long rate = p == null ? 0 : p.GetLong("2"), amount = a.Avlb * rate / 10000;
+                            used += amount;
+                            detail.NewRow().SetInt("1", t).SetLong("2", amount).SetLong("3", a.Avlb - amount).SetLong("4", rate);
+                        }
+                        DataRow r = reply.NewRow().SetString("1", a.MemberId).SetString("2", Member(a.MemberId, "3")).SetString("3", a.CurId)
+                            .SetLong("5", a.Avlb).SetLong("6", a.Avlb - used).SetGroup("8", detail);
+                        if (plan != null)
+                            r.SetString("4", plan.GetString("3")).SetString("7", plan.GetString("4")).SetString("9", plan.GetString("6"));
                     }
                     break;
                 case "127":

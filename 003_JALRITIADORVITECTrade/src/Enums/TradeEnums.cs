@@ -121,6 +121,15 @@ namespace JALRITIA.DORVITEC.Trade
 
     public enum AdjustType
     {
+        Asia1St = 0,
+        AsiaPM = 1,
+        Europe1St = 2,
+        EuropePM = 3,
+        America1St = 4,
+        AmericaPM = 5,
+        Wednesday = 6,
+        PayMargin = 7,
+        SpotFrz = 8,
     }
 }
 
