@@ -20,11 +20,11 @@ namespace JALRITIA.DORVITEC.Trade
                 {
                     ExchangeNetInfo local = Array.Find(exs, x => x.ExchangeInfo != null && x.ExchangeInfo.ExchangeId == localId)
                         ?? Array.Find(exs, x => x.ExchangeInfo != null);
-                    // The new entries are selected before the old ones go, so the selection never falls empty.
-                    int old = exchanges.Items.Count;
+                    // Cleared first: under Mono, removing an entry before the selected one reports another entry
+                    // as chosen, and the combo's handler would take it for the user's choice.
+                    exchanges.Items.Clear();
                     exchanges.Items.AddRange(exs);
-                    if (local != null) exchanges.SelectedIndex = old + Array.IndexOf(exs, local);
-                    for (; old > 0; old--) exchanges.Items.RemoveAt(0);
+                    if (local != null) exchanges.SelectedIndex = Array.IndexOf(exs, local);
 
                     if (lastLeftPage != null) DORVITECControl.FireInactive(lastLeftPage, this);
                     if (lastRightPage != null) DORVITECControl.FireInactive(lastRightPage, this);

@@ -4,6 +4,8 @@ using System.Net.Sockets;
 using System.Threading;
 using JALRITIA.Utils;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Trade.Tests")]
+
 namespace JALRITIA.Net
 {
     /// <summary>
@@ -56,8 +58,10 @@ namespace JALRITIA.Net
             }
         }
 
-        private readonly object sendLock = new object(), speedLock = new object();
+        private readonly object sendLock = new object(), speedLock = new object(), sentLock = new object();
         private Socket socket;
+        /// <summary>Sends whose write has not ended or whose callback has not yet returned.</summary>
+        private int unsent;
         private bool inited;
         private long windowStart, windowBytes, lastSecondBytes;
 
@@ -115,7 +119,8 @@ namespace JALRITIA.Net
         /// <summary>
         /// Takes the next sequence into header 34, asks beforePack, packs and starts the write.
         /// False when the session is not ready or beforePack vetoed. The callback runs on an
-        /// I/O thread once the frame is written.
+        /// I/O thread once the frame is written, and Read hands on no frame while a callback is
+        /// due, so a request's callback has run before its reply is dispatched.
         /// </summary>
         public bool Send(Message message, BeforePack beforePack, AsyncCallback callback, object state)
         {
@@ -132,12 +137,15 @@ namespace JALRITIA.Net
                 if (beforePack != null && !beforePack(seq, message))
                     return false;
                 byte[] frame = message.Pack();
+                lock (sentLock)
+                    unsent++;
                 try
                 {
                     s.BeginSend(frame, 0, frame.Length, SocketFlags.None, ia => Sent(s, ia, message, callback), state);
                 }
                 catch (Exception)
                 {
+                    SentDone();
                     return false;
                 }
                 return true;
@@ -157,6 +165,19 @@ namespace JALRITIA.Net
                 // A broken link is noticed by the reader; only the caller's own faults are reported.
                 if (!(ex is SocketException || ex is ObjectDisposedException) && Failed != null)
                     Failed(ex);
+            }
+            finally
+            {
+                SentDone();
+            }
+        }
+
+        private void SentDone()
+        {
+            lock (sentLock)
+            {
+                unsent--;
+                Monitor.PulseAll(sentLock);
             }
         }
 
@@ -225,6 +246,9 @@ namespace JALRITIA.Net
             byte[] payload = new byte[Message.FrameLength(prefix)];
             if (!Fill(payload, progress))
                 throw new EndOfStreamException("Connection closed inside a frame");
+            lock (sentLock)
+                while (unsent > 0)
+                    Monitor.Wait(sentLock);
             return Message.Unpack(payload);
         }
 

@@ -326,6 +326,13 @@ namespace Stubs
             m = Push("66");
             foreach (string[] e in exchanges)
                 m.NewRow().SetString("1", e[1]).SetString("2", e[1]).SetString("3", e[5]).SetString("4", e[5]);
+            // One row a contract as well, in its exchange's state, so that the client works out its price limits
+            // whether this or the contract's first quote arrives first.
+            foreach (Contract c in contracts)
+            {
+                string state = exchanges.First(e => e[1] == c.ExchangeId)[5];
+                m.NewRow().SetString("1", c.ContractId).SetString("2", c.ExchangeId).SetString("3", state).SetString("4", state);
+            }
             yield return m;
 
             m = Push("67");

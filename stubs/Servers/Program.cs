@@ -16,6 +16,7 @@ namespace Stubs
             GatewayServer.Start(17003, AppDomain.CurrentDomain.BaseDirectory + "gateway", AppDomain.CurrentDomain.BaseDirectory + "contracts", AppDomain.CurrentDomain.BaseDirectory + "users", "127.0.0.1:17004");
             BillServer.Start(17005, AppDomain.CurrentDomain.BaseDirectory + "bills", AppDomain.CurrentDomain.BaseDirectory + "users");
             ExchangeListServer.Start(17005, AppDomain.CurrentDomain.BaseDirectory + "exchanges", AppDomain.CurrentDomain.BaseDirectory + "contracts");
+            ArbitrageServer.Start(17006, AppDomain.CurrentDomain.BaseDirectory + "arbitrage");
             Console.WriteLine("Stand-in servers running; press Enter or Ctrl+C to stop.");
             if (Console.IsInputRedirected) Thread.Sleep(Timeout.Infinite);
             Console.ReadLine();

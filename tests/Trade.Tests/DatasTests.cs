@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Net;
 using System.Threading;
 using JALRITIA.DORVITEC.Trade;
@@ -81,6 +82,10 @@ namespace Trade.Tests
                     reply.NewRow().SetString("11", "K1").SetString("12", request[0].GetString("44")).SetInt("93", 0);
                     conn.Send(reply);
                     break;
+                case "91":
+                    reply.NewRow().SetDate("3", DateTime.Now);
+                    conn.Write(reply);
+                    break;
             }
         }
 
@@ -111,6 +116,47 @@ namespace Trade.Tests
             Assert.Equal(OrderState.NotDeal, order.State);
             Assert.Equal(1000000 - 200, datas.AccountItems["086"].AvlbFund);
             Assert.Equal(200, datas.AccountItems["086"].FrzOrder);
+        }
+
+        /// <summary>
+        /// The gateway answers the server time at once, so a reply can be read before the send
+        /// callback that records its request's time has run; each synced time must still be
+        /// measured from its own request (a missing record puts the clock centuries ahead).
+        /// </summary>
+        [Fact]
+        public void ServerTimeRepliesAreTimedFromTheirRequests()
+        {
+            var times = new List<DateTime>();
+            datas.ServerTimeSync += (s, e) => { lock (times) times.Add(e.Data); };
+            // Other work keeps the thread pool busy, as in the running client, so a send's
+            // callback waits there while the reply is read.
+            int workers, ports, busy = 0;
+            ThreadPool.GetMinThreads(out workers, out ports);
+            bool sending = true;
+            new Thread(() =>
+            {
+                while (Volatile.Read(ref sending))
+                    if (Volatile.Read(ref busy) < 2 * workers)
+                    {
+                        Interlocked.Increment(ref busy);
+                        ThreadPool.QueueUserWorkItem(o =>
+                        {
+                            for (var t = Stopwatch.StartNew(); t.ElapsedMilliseconds < 5;) { }
+                            Interlocked.Decrement(ref busy);
+                        });
+                    }
+                    else
+                        Thread.Sleep(0);
+            }) { IsBackground = true }.Start();
+            for (int i = 0; i < 50; i++)
+            {
+                datas.SyncServerTime();
+                Thread.Sleep(10);
+            }
+            Volatile.Write(ref sending, false);
+            Assert.True(SpinWait.SpinUntil(() => { lock (times) return times.Count == 50; }, 30000));
+            lock (times)
+                Assert.DoesNotContain(times, t => t > DateTime.Now.AddMinutes(1));
         }
 
         [Fact]
