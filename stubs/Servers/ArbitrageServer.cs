@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 
 namespace Stubs
 {
@@ -14,17 +13,7 @@ namespace Stubs
     {
         public static void Start(int port, string membersFile)
         {
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/arbitrage/");
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context, membersFile));
-                }
-            }) { IsBackground = true }.Start();
+            HttpStandIn.Listen(port, "/arbitrage/", context => Serve(context, membersFile));
             Console.WriteLine("Arbitrage server: http://127.0.0.1:" + port + "/arbitrage/check");
         }
 

@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Web;
 
 namespace Stubs
@@ -22,17 +21,7 @@ namespace Stubs
         public static void Start(int port, string folder, string usersFile)
         {
             string root = new DirectoryInfo(folder).FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/bill/");
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context, root, usersFile));
-                }
-            }) { IsBackground = true }.Start();
+            HttpStandIn.Listen(port, "/bill/", context => Serve(context, root, usersFile));
             Console.WriteLine("Bill server: http://127.0.0.1:" + port + "/bill/ serving " + root);
         }
 

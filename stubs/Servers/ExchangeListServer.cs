@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 
 namespace Stubs
 {
@@ -18,17 +17,7 @@ namespace Stubs
     {
         public static void Start(int port, string exchangesFile, string contractsFile)
         {
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/exchanges/");
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context, exchangesFile, contractsFile));
-                }
-            }) { IsBackground = true }.Start();
+            HttpStandIn.Listen(port, "/exchanges/", context => Serve(context, exchangesFile, contractsFile));
             Console.WriteLine("Exchange list: http://127.0.0.1:" + port + "/exchanges/list and /exchanges/contracts");
         }
 

@@ -8,7 +8,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading;
 using JALRITIA.Utils;
 
 namespace Stubs
@@ -18,17 +17,7 @@ namespace Stubs
         public static void Start(int port, string folder, string main)
         {
             string root = new DirectoryInfo(folder).FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/liveupdate/");
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Serve(context, root, main));
-                }
-            }) { IsBackground = true }.Start();
+            HttpStandIn.Listen(port, "/liveupdate/", context => Serve(context, root, main));
             Console.WriteLine("Update server: http://127.0.0.1:" + port + "/liveupdate/ serving " + root);
         }
 

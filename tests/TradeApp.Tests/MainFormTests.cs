@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using JALRITIA.DORVITEC.Trade;
@@ -19,31 +21,121 @@ namespace TradeApp.Tests
         /// the separator when Trade.exe runs but not in the test runner's domain: the window runs in a domain
         /// based on the output folder as Trade.exe's is. A failed step comes back as the exception's message.
         /// </summary>
-        [Fact]
-        public void AnOrderIsListedAndItsFillShowsInDealsAndPositions()
+        private static void InDomain(CrossAppDomainDelegate job)
         {
             AppDomain domain = AppDomain.CreateDomain("Trade", null,
                 new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/" });
-            domain.DoCallBack(TradeSession.Run);
+            domain.DoCallBack(job);
+        }
+
+        [Fact]
+        public void AnOrderIsListedAndItsFillShowsInDealsAndPositions()
+        {
+            InDomain(TradeSession.Run);
+        }
+
+        /// <summary>The main window's check through the arbitrage plug-in (ExtendsCall) shows 套利 only when the check allows.</summary>
+        [Fact]
+        public void ArbitrageShowsOnlyForAMemberTheCheckAllows()
+        {
+            InDomain(TradeSession.ArbitrageAllowed);
+            InDomain(TradeSession.ArbitrageRefused);
+        }
+
+        /// <summary>The exchanges combo refilled at the first init and again after a reconnect.</summary>
+        [Fact]
+        public void AReconnectKeepsTheLocalExchangeChosenAndAsksNothing()
+        {
+            InDomain(TradeSession.Reconnect);
         }
     }
 
     /// <summary>
     /// The main window as Program builds it, against an in-test gateway (the ticket check answered with the
     /// start-up pushes of one member, exchange 001 and contract CT1; orders acknowledged as O1) and an
-    /// in-test quotation host (one quote of CT1 after the login).
+    /// in-test quotation host (one quote of CT1 after the login), and an in-test web host: the exchange list
+    /// (one other exchange, 异地交易所) and the arbitrage check (allowed or refused as the session is made).
     /// </summary>
     internal class TradeSession
     {
         private const string Client = "001M1";
         private readonly Listener gateway = new Listener(IPAddress.Loopback, 0), quotations = new Listener(IPAddress.Loopback, 0);
+        private readonly HttpListener web = new HttpListener();
         private MainForm form;
-        private SocketStandard trader;
+        private SocketStandard trader, signedIn;
         private System.Threading.Timer watchdog;
+        private bool arbitrageAllowed, arbitrageAsked;
+        private int asked;
 
         public static void Run()
         {
-            new TradeSession().Trade();
+            new TradeSession().Trade(s => s.OrderAndFill());
+        }
+
+        public static void ArbitrageAllowed()
+        {
+            new TradeSession { arbitrageAllowed = true }.Trade(s => s.Pump("套利 shown", () => s.Field<Button>("btnArbitrage").Visible && s.Field<ComboBox>("cmbArbitrage").Visible));
+        }
+
+        public static void ArbitrageRefused()
+        {
+            new TradeSession().Trade(s =>
+            {
+                s.Pump("arbitrage check", () => s.arbitrageAsked);
+                DateTime settled = DateTime.Now.AddMilliseconds(500);
+                s.Pump("answer handled", () => DateTime.Now > settled);
+                if (s.Field<Button>("btnArbitrage").Visible || s.Field<ComboBox>("cmbArbitrage").Visible)
+                    throw new Exception("套利 shown for a refused member");
+            });
+        }
+
+        public static void Reconnect()
+        {
+            new TradeSession().Trade(s => s.ReconnectKeepsTheLocalExchange());
+        }
+
+        /// <summary>TradeConfig's settings with the in-test exchange list.</summary>
+        private class ListedExchanges : ITradeConfig
+        {
+            public ITradeConfig Config;
+            public string Url;
+            public TradeMode TradeMode { get { return Config.TradeMode; } }
+            public string ExchangeMultiUrl { get { return Url; } }
+            public List<string> GoodsHide { get { return Config.GoodsHide; } }
+            public List<string> QuoGoodsOrder { get { return Config.QuoGoodsOrder; } }
+        }
+
+        private int StartWeb()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            web.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            web.Start();
+            new Thread(() =>
+            {
+                while (web.IsListening)
+                {
+                    HttpListenerContext c;
+                    try { c = web.GetContext(); }
+                    catch (HttpListenerException) { return; }
+                    string path = c.Request.Url.AbsolutePath, text = "";
+                    if (path == "/exchanges/list")
+                        text = "QTJ|异地交易所|http://127.0.0.1:" + port + "/exchanges/contracts|127.0.0.1:" + quotations.Port + "|Trade.exe";
+                    else if (path == "/exchanges/contracts")
+                        text = "[]";
+                    else if (path == "/arbitrage/check")
+                    {
+                        text = arbitrageAllowed && c.Request.QueryString["member"] == "M1" ? "1" : "0";
+                        arbitrageAsked = true;
+                    }
+                    byte[] data = Encoding.UTF8.GetBytes(text);
+                    c.Response.OutputStream.Write(data, 0, data.Length);
+                    c.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return port;
         }
 
         private static Message Push(string type, params Action<DataRow>[] rows)
@@ -60,6 +152,7 @@ namespace TradeApp.Tests
             switch (request.Header.GetString("35"))
             {
                 case "4":
+                    signedIn = conn;
                     reply.NewRow().SetString("1", "1").SetString("2", "M1");
                     conn.Send(reply);
                     var clients = new DataGroup();
@@ -100,7 +193,7 @@ namespace TradeApp.Tests
         }
 
         /// <summary>Runs the window messages until cond holds (the init dialog runs its own loop meanwhile).</summary>
-        private static void Pump(string step, Func<bool> cond)
+        private void Pump(string step, Func<bool> cond)
         {
             DateTime end = DateTime.Now.AddSeconds(15);
             while (!cond())
@@ -109,6 +202,7 @@ namespace TradeApp.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+            if (asked > 0) throw new Exception("asked to open another exchange's client, by: " + step);
         }
 
         /// <summary>Selects the left tab page as the user does and waits for its list to show a row with the sub-item.</summary>
@@ -128,7 +222,7 @@ namespace TradeApp.Tests
             }
         }
 
-        private void Trade()
+        private void Trade(Action<TradeSession> job)
         {
             gateway.DataReceived += (s, e) => Answer(e.Data1, e.Data2);
             gateway.Start();
@@ -142,32 +236,41 @@ namespace TradeApp.Tests
             {
                 // Program: the trade settings shipped with 005 (TradeMode=1, the T5 pages), then the main window.
                 IPEndPoint auth = new IPEndPoint(IPAddress.Loopback, 1);
-                Datas.TradeConfig = (ITradeConfig)typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig")
-                    .GetMethod("Load").Invoke(null, new object[] { auth });
+                int webPort = StartWeb();
+                Datas.TradeConfig = new ListedExchanges
+                {
+                    Config = (ITradeConfig)typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig")
+                        .GetMethod("Load").Invoke(null, new object[] { auth }),
+                    Url = "http://127.0.0.1:" + webPort + "/exchanges/list"
+                };
+                // The shipped plug-in settings, asking the in-test check.
+                ArbitrageConfig.Load();
+                ArbitrageConfig.ConfigData.IpPort = "127.0.0.1:" + webPort;
                 form = new MainForm("ticket", "t" + Guid.NewGuid().ToString("N").Substring(0, 10), "pw", 1, "127.0.0.1", gateway.Port,
                     Language.zh_CN, "127.0.0.1", auth.Port, new IPEndPoint(IPAddress.Loopback, quotations.Port), 5, "1.0");
                 form.Show();
                 // A dialog the client raises on a fault (or the init dialog, never done) runs its own loop: such
-                // dialogs are closed after the waits' time, so the waits below fail instead of hanging.
-                watchdog = new System.Threading.Timer(_ => form.BeginInvoke(new MethodInvoker(() =>
+                // dialogs are closed after the waits' time, so the waits below fail instead of hanging. The question
+                // whether to open another exchange's client is counted and closed (its default: cancel) at once.
+                DateTime giveUp = DateTime.Now.AddSeconds(30);
+                watchdog = new System.Threading.Timer(_ =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close();
-                })), null, 30000, 1000);
+                    try
+                    {
+                        form.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && (f.Text == "询问" || DateTime.Now > giveUp)).ToList())
+                            {
+                                if (f.Text == "询问") asked++;
+                                f.Close();
+                            }
+                        }));
+                    }
+                    catch (InvalidOperationException) { }
+                }, null, 100, 100);
                 // The init dialog closes once the gateway and the quotations are loaded, and enables the window.
                 Pump("session loaded", () => form.Enabled && Field<bool>("gatewayInited"));
-
-                Datas datas = Field<Datas>("datas");
-                if (datas.Order(datas.CreateOrderRequest(datas.ContractItems["001", "CT1"], Client, true,
-                    OffsetFlag.Open, OrderType.Limited, true, 10000, 2, ""), null, null) != 0)
-                    throw new Exception("order refused");
-                Lists("ordersTabPageT5", "OrderId", "O1");
-
-                trader.Send(Push("953", r => r.SetString("1", "DL1").SetString("2", "001").SetString("3", "CT1")
-                    .SetString("4", Client).SetBool("6", true).SetInt("7", (int)OffsetFlag.Open).SetLong("10", 10000)
-                    .SetLong("11", 2).SetLong("14", 5).SetString("18", "D1").SetString("20", "O1").SetLong("22", 10000)
-                    .SetBool("25", true).SetLong("37", 2000)));
-                Lists("dealsTabPageT5", "DealId", "DL1");
-                Lists("positionTabPageT5", "TotalQtt", "2");
+                job(this);
             }
             finally
             {
@@ -180,7 +283,38 @@ namespace TradeApp.Tests
                 }
                 gateway.Stop();
                 quotations.Stop();
+                web.Close();
             }
+        }
+
+        private void OrderAndFill()
+        {
+            Datas datas = Field<Datas>("datas");
+            if (datas.Order(datas.CreateOrderRequest(datas.ContractItems["001", "CT1"], Client, true,
+                OffsetFlag.Open, OrderType.Limited, true, 10000, 2, ""), null, null) != 0)
+                throw new Exception("order refused");
+            Lists("ordersTabPageT5", "OrderId", "O1");
+
+            trader.Send(Push("953", r => r.SetString("1", "DL1").SetString("2", "001").SetString("3", "CT1")
+                .SetString("4", Client).SetBool("6", true).SetInt("7", (int)OffsetFlag.Open).SetLong("10", 10000)
+                .SetLong("11", 2).SetLong("14", 5).SetString("18", "D1").SetString("20", "O1").SetLong("22", 10000)
+                .SetBool("25", true).SetLong("37", 2000)));
+            Lists("dealsTabPageT5", "DealId", "DL1");
+            Lists("positionTabPageT5", "TotalQtt", "2");
+        }
+
+        /// <summary>
+        /// After the exchange list the combo holds this session's exchange (E, chosen) and 异地交易所; the gateway
+        /// then drops the link, the client signs in again after its countdown and refills the combo.
+        /// </summary>
+        private void ReconnectKeepsTheLocalExchange()
+        {
+            ToolStripComboBox exchanges = Field<ToolStripComboBox>("exchanges");
+            Func<bool> listed = () => exchanges.Items.Count == 2 && exchanges.SelectedItem != null && exchanges.SelectedItem.ToString() == "E";
+            Pump("exchanges listed", listed);
+            object[] before = exchanges.Items.Cast<object>().ToArray();
+            signedIn.Close();
+            Pump("exchanges listed again", () => listed() && !exchanges.Items.Cast<object>().Intersect(before).Any());
         }
     }
 }
