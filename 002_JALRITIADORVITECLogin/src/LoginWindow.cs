@@ -290,8 +290,9 @@ namespace JALRITIA.DORVITEC.Login
                 }
                 else
                 {
-                    dicClients.Clear();
+                    dicClients = new Dictionary<Client, ServerAddress>();
                 }
+                var probes = dicClients;
                 services.Enabled = false;
 
                 //延时关闭连接
@@ -306,9 +307,9 @@ namespace JALRITIA.DORVITEC.Login
                             {
                                 services.Enabled = true;
                             }
-                            lock (dicClients)
+                            lock (probes)
                             {
-                                foreach (var item in dicClients.Keys)
+                                foreach (var item in probes.Keys)
                                 {
                                     item.Close();
                                 }
@@ -351,6 +352,11 @@ namespace JALRITIA.DORVITEC.Login
                         {
                             this.Invoke(new Action<Client>(o =>
                             {
+                                if (!dicClients.ContainsKey(o))
+                                {
+                                    o.Close();
+                                    return;
+                                }
                                 if (this.services.SelectedItem == null)
                                 {
                                     dicClients[o].Describe = "[最快]";
@@ -546,7 +552,7 @@ namespace JALRITIA.DORVITEC.Login
             // redraws the "Loading" placeholder just before the request is packed.
             InvokeControlText(this.state2, "请求验证码...", false);
             client[sessionId].Send(VerCode.CreateRequest(),
-                new BeforePack((seq, m) => { InitVcode(); return true; }),
+                new BeforePack((seq, m) => { this.BeginInvoke(new MethodInvoker(InitVcode)); return true; }),
                 new AsyncCallback(ie => { InvokeControlText(this.state2, "验证码请求发送成功."); }));
         }
 
