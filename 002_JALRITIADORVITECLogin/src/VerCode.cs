@@ -20,8 +20,9 @@ namespace JALRITIA.DORVITEC.Login
         {
             string code = message[0][CODE] as string;
             using (MemoryStream stream = new MemoryStream(Coder64.Decode(Encoding.UTF8.GetBytes(code))))
+            using (Image image = Image.FromStream(stream))
             {
-                return Image.FromStream(stream);
+                return new Bitmap(image);
             }
         }
     }
