@@ -89,7 +89,7 @@ namespace JALRITIA.DORVITEC.Trade
                 if (auth != null)
                 {
                     dataReceived(new DataEventArgs<AuthBaseData, Message>(auth, e.Data2));
-                    Close(s);
+                    Close(c);
                 }
             };
             // This callback stores e.Data2 on the socket as ActionAttr and keeps the socket on d.
