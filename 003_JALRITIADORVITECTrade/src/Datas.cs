@@ -987,9 +987,9 @@ namespace JALRITIA.DORVITEC.Trade
                         AccountItems.OnOutsChecked(info.CurId, info.Fund);
                         break;
                 }
-                // The fund-out event always reports success here, whatever the review status.
+                // The fund-out event reports success only when the review status is Success.
                 if (FundInOutChecked != null && info.BankId > 0)
-                    FundInOutChecked(this, new DataEventArgs<int, long, bool>(2, info.Fund, true));
+                    FundInOutChecked(this, new DataEventArgs<int, long, bool>(2, info.Fund, info.Status == MemberOutsStates.Success));
             }
         }
 
