@@ -65,17 +65,17 @@ namespace JALRITIA.DORVITEC.Trade.Data
         {
             // Only the token is escaped; contract numbers placed in paths elsewhere are inserted
             // unescaped.
-            return BaseUrl + TRADE_AGREEMENT_GET_PATH + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + TRADE_AGREEMENT_GET_PATH + "?token=" + Uri.EscapeDataString(token);
         }
         public static String CreateContractAgreement(String token)
         {
-            return BaseUrl + CONTRACT_AGREEMENT_GET_PATH + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + CONTRACT_AGREEMENT_GET_PATH + "?token=" + Uri.EscapeDataString(token);
         }
 
 
         public static String ContractDownloadUrl(String contractNo, String token)
         {
-            return BaseUrl + String.Format(CONTRACT_DOWNLOAD_PATH, contractNo) + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + String.Format(CONTRACT_DOWNLOAD_PATH, contractNo) + "?token=" + Uri.EscapeDataString(token);
         }
 
         public static String GetContractsHomeUnsigned(String userId)
@@ -106,15 +106,15 @@ namespace JALRITIA.DORVITEC.Trade.Data
 
         public static String GetSmsCheckCodeUrl(String contractNo, String token)
         {
-            return BaseUrl + String.Format(SMS_CHECK_CODE_SEND_PATH, contractNo) + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + String.Format(SMS_CHECK_CODE_SEND_PATH, contractNo) + "?token=" + Uri.EscapeDataString(token);
         }
         public static String GetSignContractUrl(String contractNo, String token)
         {
-            return BaseUrl + String.Format(SIGN_CONTRACT_PATH, contractNo) + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + String.Format(SIGN_CONTRACT_PATH, contractNo) + "?token=" + Uri.EscapeDataString(token);
         }
         public static String GetCommonContractAgeUrl(String contractNo, String token)
         {
-            return BaseUrl + String.Format(COMMOM_CONTRACT_ARE_VIEW_PATH, contractNo) + "?token=" + Uri.EscapeUriString(token);
+            return BaseUrl + String.Format(COMMOM_CONTRACT_ARE_VIEW_PATH, contractNo) + "?token=" + Uri.EscapeDataString(token);
         }
 
         public static String GetContractsUrl()

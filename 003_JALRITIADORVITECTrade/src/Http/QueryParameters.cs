@@ -36,7 +36,7 @@ namespace JALRITIA.DORVITEC.Trade.Http
             {
                 // Only values are escaped, so keys must already be URL-safe.
                 stringBuilder.Append(name).Append("=")
-                    .Append(Uri.EscapeUriString(this.parameters[name]))
+                    .Append(Uri.EscapeDataString(this.parameters[name]))
                     .Append("&");
             }
 
