@@ -73,6 +73,8 @@ namespace JALRITIA.DORVITEC.Trade
         {
             if (responseCallback == null)
                 responseCallback = new HttpResponseCallback<T>((obj, ex) => { });
+            if (this.data != null)
+                this.request.ContentLength = Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(this.data)).Length;
             // With no body the request goes straight to the response; with a body the request
             // stream is obtained first.
             return this.data == null ?
@@ -91,7 +93,6 @@ namespace JALRITIA.DORVITEC.Trade
                     {
                         string jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(this.data);
                         byte[] postData = Encoding.UTF8.GetBytes(jsonString);
-                        this.request.ContentLength = postData.Length;
 
                         reqStream.Write(postData, 0, postData.Length);
                     }
@@ -117,6 +118,10 @@ namespace JALRITIA.DORVITEC.Trade
             catch (WebException ex)
             {
                 responseCallback.Invoke(default(T), ex);
+            }
+            catch (Newtonsoft.Json.JsonException ex)
+            {
+                responseCallback.Invoke(default(T), new WebException(ex.Message, ex));
             }
         }
     }
