@@ -143,9 +143,9 @@ namespace JALRITIA.DORVITEC.Trade
         public BalanceConfig BalanceConfig(string exchangeId, string goodsId, string contractId)
         {
             BalanceConfig balanceConfig;
-            // Locks the cache itself, not locker, so this can run alongside Init or Clear mutating
-            // infos.
-            lock (contractBalanceCache)
+            // Locks locker, the same lock Init and Clear take, so infos and the cache are not
+            // read while they are being changed.
+            lock (locker)
             {
                 // The '\0' separator keeps ids that concatenate to the same text, like "A"+"BC"
                 // and "AB"+"C", from sharing a cache entry.
