@@ -17,8 +17,8 @@ namespace JALRITIA.DORVITEC.Trade
                     long now = DateTime.Now.Ticks;
                     // When the clock has not advanced past the last value, the value is bumped by
                     // one tick. Example: last 100, now 100 gives 101.
-                    while (now <= ticks)
-                        now += 1;
+                    if (now <= ticks)
+                        now = ticks + 1;
                     ticks = now;
                     return now;
                 }
