@@ -232,7 +232,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation {
                     mre.Reset();
                 }
 
-                if (q == null) continue;
+                if (q == null || !this.IsHandleCreated) continue;
                 // A null snapshot is skipped, and the first non-null one is always drawn. Fields
                 // that Equals does not compare (High, Low, Average, BasePrice, name) only reach
                 // the screen together with a change in a compared field.
@@ -254,14 +254,14 @@ namespace JALRITIA.DORVITEC.Trade.Quotation {
 
         #region TableLayoutManager
         /// <summary>
-        /// Rebuilds the depth grid only when the total row count changes. For example, going from
-        /// 5/5 levels to 4/6 keeps the old grid, so buy.Count and sell.Count may then differ from
-        /// the incoming arrays.
+        /// Rebuilds the depth grid only when the buy or sell row count changes. For example, going
+        /// from 5/5 levels to 4/6 rebuilds the grid, so buy.Count and sell.Count then match the
+        /// incoming arrays.
         /// </summary>
         private void LevelInit(Int32 buyLevel, Int32 sellLevel) {
             // Both arguments must be at least 1. With 0, the 50.0F / level split below divides by
             // zero, giving Infinity.
-            if (buyLevel + sellLevel == buy.Count + sell.Count) return;
+            if (buyLevel == buy.Count && sellLevel == sell.Count) return;
 
             if (panel != null) Controls.Remove(panel);
             buy.Clear();
