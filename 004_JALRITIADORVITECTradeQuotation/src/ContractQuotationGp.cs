@@ -269,7 +269,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
         void LevelInit(int buyLevel, int sellLevel)
         {
             // 根据行情的档数来初始化表格。
-            if (buyLevel + sellLevel == buy.Count + sell.Count)
+            if (buyLevel == buy.Count && sellLevel == sell.Count)
                 return;
 
             #region 如果行数是固定不变的，这个函数还是省略吧
