@@ -323,9 +323,9 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
                     }
                 }
                 // When the chosen level is missing or zero, the row falls back to the top buy
-                // level and then the top sell level. These lines index [0] without a length check,
-                // so Buy and Sell must each have at least one level.
-                if (price == 0 || qty == 0)
+                // level and then the top sell level. Each fallback is skipped when that side has
+                // no levels.
+                if ((price == 0 || qty == 0) && info.Buy.Length > 0)
                 {
                     price = info.Buy[0][0];
                     if (info.Qtt == 0)
@@ -333,7 +333,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
                     else
                         qty = info.Buy[0][1] % info.Qtt == 0 ? info.Qtt : info.Buy[0][1] % info.Qtt;
                 }
-                if (price == 0 || qty == 0)
+                if ((price == 0 || qty == 0) && info.Sell.Length > 0)
                 {
                     price = info.Sell[0][0];
                     if (info.Qtt == 0)
