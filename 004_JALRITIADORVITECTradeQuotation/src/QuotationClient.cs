@@ -39,7 +39,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
 
         /// <summary>
         /// Copy of TimeToReConnect taken when the countdown starts, so handlers added later wait
-        /// for the next countdown. Nulling it turns a tick that is already running into a no-op.
+        /// for the next countdown. Disposing the timer turns a tick that is already running into a no-op.
         /// </summary>
         private EventHandler<DataEventArgs<int>> connectTimeHandler;
         //毫秒
@@ -274,11 +274,14 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
                 timerWaiting = TimerWaiting;
                 connectTimer.Elapsed += delegate(object s, System.Timers.ElapsedEventArgs e)
                 {
-                    // The countdown only advances if a TimeToReConnect handler was captured; with
-                    // none, no redial happens.
-                    if (connectTimeHandler != null)
+                    // The countdown advances and redials whether or not a TimeToReConnect handler
+                    // was captured.
+                    if (connectTimer == s)
                     {
-                        connectTimeHandler(this, new DataEventArgs<int>(timerWaiting--));
+                        var h = connectTimeHandler;
+                        int left = timerWaiting--;
+                        if (h != null)
+                            h(this, new DataEventArgs<int>(left));
                         if (timerWaiting <= -1)
                             Connect();
                     }

@@ -108,5 +108,14 @@ namespace Quotation.Tests
             Assert.Equal("AG2506:780300:4", Next());
             Assert.False(events.TryTake(out _, 300));
         }
+
+        [Fact]
+        public void DialsAgainAfterTheLinkDropsWithNoCountdownSubscriber()
+        {
+            // The other-exchange window's clients have no TimeToReConnect handler.
+            Assert.True(logins.TryTake(out _, 5000));
+            connection.Close();
+            Assert.True(logins.TryTake(out _, 12000), "no second login");
+        }
     }
 }
