@@ -205,10 +205,17 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
                     // No timeout: this thread waits until some server delivers its first quotes.
                     mre.WaitOne();
                     //关闭其余行情连接
-                    foreach (QuotationClient qc in qcs)
+                    List<QuotationClient> others;
+                    lock (qcs)
                     {
                         // The winning client was removed from qcs before mre was set, so only the
                         // others are closed.
+                        others = new List<QuotationClient>(qcs);
+                    }
+                    // Closed outside the lock: Close waits for the client's read thread, which may
+                    // be waiting for the lock in OnQuotation.
+                    foreach (QuotationClient qc in others)
+                    {
                         qc.Close();
                     }
                     #endregion
@@ -217,7 +224,17 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             };
             // Runs the delegate on a pool thread, so the download and the wait do not block the
             // UI. Controls are created later through Invoke.
-            uiDelegate.BeginInvoke(null, null);
+            uiDelegate.BeginInvoke(ar =>
+            {
+                try
+                {
+                    uiDelegate.EndInvoke(ar);
+                }
+                catch (Exception ex)
+                {
+                    this.BeginInvoke((MethodInvoker)delegate { System.Windows.Forms.MessageBox.Show(this, ex.Message); });
+                }
+            }, null);
         }
 
         /// <summary>
@@ -292,6 +309,8 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
                     qc.StateChanged -= OnQuotation;
                     lock (qcs)
                     {
+                        if (mre.WaitOne(0))
+                            return;
                         qcs.Remove(qc);
                         // Runs on the client's read thread, since ConnectInited is raised there;
                         // the callback moves the work to the UI thread.
