@@ -92,7 +92,7 @@ namespace JALRITIA.DORVITEC.Trade
 
                 // The key has the same "authIp:port urlIp:port" form as in BillConfig, and only
                 // the first alternate is ever used.
-                var list = AddressExtendConfig.GetExtendAddress(string.Format("{0}:{1} {2}:{3}", authIpp.Address.ToString(), authIpp.Port.ToString(), addr.Address.ToString(), addr.Port.ToString()));
+                var list = null == addr ? null : AddressExtendConfig.GetExtendAddress(string.Format("{0}:{1} {2}:{3}", authIpp.Address.ToString(), authIpp.Port.ToString(), addr.Address.ToString(), addr.Port.ToString()));
                 if (null != list && list.Count>0)
                     config.DeliveryDeclareURL = config.DeliveryDeclareURL.Replace(string.Format("{0}:{1}", addr.Address.ToString(), addr.Port.ToString()),
                         string.Format("{0}:{1}", list[0].Address.ToString(), list[0].Port.ToString()));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -48,6 +49,23 @@ namespace TradeApp.Tests
         {
             InDomain(TradeSession.Reconnect);
         }
+
+        /// <summary>Trade.exe starts only when its settings load, also with a delivery URL that names a host and no port.</summary>
+        [Fact]
+        public void TradeSettingsLoadWhenTheDeliveryUrlNamesAHost()
+        {
+            string file = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + "/TradeConfig";
+            byte[] shipped = File.ReadAllBytes(file);
+            try
+            {
+                File.WriteAllText(file, Encoding.UTF8.GetString(shipped).Replace("http://127.0.0.1:17005/delivery", "http://localhost/delivery"));
+                InDomain(TradeSession.LoadSettings);
+            }
+            finally
+            {
+                File.WriteAllBytes(file, shipped);
+            }
+        }
     }
 
     /// <summary>
@@ -58,6 +76,12 @@ namespace TradeApp.Tests
     /// </summary>
     internal class TradeSession
     {
+        public static void LoadSettings()
+        {
+            Assert.NotNull(typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig").GetMethod("Load")
+                .Invoke(null, new object[] { new IPEndPoint(IPAddress.Loopback, 1) }));
+        }
+
         private const string Client = "001M1";
         private readonly Listener gateway = new Listener(IPAddress.Loopback, 0), quotations = new Listener(IPAddress.Loopback, 0);
         private readonly HttpListener web = new HttpListener();
