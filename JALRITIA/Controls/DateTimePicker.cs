@@ -21,8 +21,9 @@ namespace JALRITIA.DORVITEC.Controls
         {
             this.nullText = " ";
             // Remembers the starting format so that it can be restored when a date is set again.
-            this.format = this.Format;
-            this.formatString = this.CustomFormat;
+            this.format = base.Format;
+            this.formatString = base.CustomFormat;
+            this.SetNullText();
         }
 
         [Browsable(true)]
