@@ -658,6 +658,12 @@ namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 				outAmountTextBox.SelectAll();
 				return;
 			}
+			if (currencyComboBox.SelectedItem == null)
+			{
+				AutoInvokeShowMessageBox(this, "没有可用的出金币种", "错误",
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			FundOutRequest(amount, (currencyComboBox.SelectedItem as ComboBoxData).Value,
 				remarkTextBox.Text);
 		}
@@ -729,13 +735,15 @@ namespace JALRITIA.DORVITEC.Bank.Controls.Payment
 				ComboBoxData[] inoutStates = inoutType == ComboBoxData.InoutType_In ? ComboBoxData.InState
 					: inoutType == ComboBoxData.InoutType_Out ? ComboBoxData.OutState
 					: new ComboBoxData[0];
+				ComboBoxData currency = currenciesComboData == null ? null
+					: ComboBoxData.Find(currenciesComboData, inout.Currency);
 
 				// count is incremented before the modulo, so the first row gets Window and the
 				// rows then alternate. Deposits are red and everything else green. The time format
 				// sorts correctly as text.
 				details[count++] = new ListViewItem(new String[]{
 					inout.TransferTime == null ? "-" : inout.TransferTime.Value.ToString("yyyy/MM/dd HH:mm:ss"),
-					ComboBoxData.Find(currenciesComboData, inout.Currency).Text,
+					currency == null ? Convert.ToString(inout.Currency) : currency.Text,
 					MoneyTransfer.StorageToAccountDisplay(inout.Amount),
 					inoutType.Text,
 					ComboBoxData.Find(inoutStates, inout.State).Text,
