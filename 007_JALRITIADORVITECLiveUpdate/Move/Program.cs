@@ -43,8 +43,13 @@ namespace JALRITIA.DORVITEC.LiveUpdate.Move
                     catch (IOException)
                     {
                         // LiveUpdate may still be closing and holding the file.
+                        // After the last try the old file goes back in place.
                         if (tries == 20)
+                        {
+                            if (!File.Exists(to) && File.Exists(back))
+                                File.Move(back, to);
                             throw;
+                        }
                         Thread.Sleep(500);
                     }
                 }

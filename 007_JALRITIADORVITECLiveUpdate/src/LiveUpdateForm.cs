@@ -27,6 +27,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
 
         System.Threading.ManualResetEvent mre = new System.Threading.ManualResetEvent(false);
         bool IsReturn;
+        int failCount;
         #region 初始化
         public MainForm()
         {
@@ -126,6 +127,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
             if (addrList != null && addrList.Length > 0)
             {
                 this.IsReturn = false;
+                this.failCount = 0;
                 foreach (UpdateAddress address in addrList)
                 {
                     System.Threading.Thread t = new System.Threading.Thread((o) =>
@@ -169,7 +171,8 @@ namespace JALRITIA.DORVITEC.LiveUpdate
                             catch (Exception)
                             {
                                 //访问出错，说明该地址不可用
-
+                                if (System.Threading.Interlocked.Increment(ref this.failCount) == addrList.Length)
+                                    PrintLog("更新失败!访问地址错误!");
                             }
                         }
                     });
@@ -190,7 +193,16 @@ namespace JALRITIA.DORVITEC.LiveUpdate
         {
             this.Invoke(new MethodInvoker(InitToDownLoad));
             PrintLog("获取版本...");
-            String version = GetVesion(config, address);
+            String version;
+            try
+            {
+                version = GetVesion(config, address);
+            }
+            catch (Exception e0)
+            {
+                PrintLog(lastLog + " 获取版本失败:" + e0.Message);
+                return;
+            }
             PrintLog("获取文件列表...");
             try
             {
@@ -298,6 +310,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
                     {
                         //正常移动
                         PrintLog("安装 " + file_p + " ...");
+                        Boolean moved = false;
                         if (tfx.Exists)
                         {
                             if (fbx.Exists)
@@ -305,6 +318,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
                             else if (!fbx.Directory.Exists)
                                 fbx.Directory.Create();
                             tfx.MoveTo(fbx.FullName);
+                            moved = true;
                         }
 
                         if (!tfx.Directory.Exists)
@@ -316,6 +330,9 @@ namespace JALRITIA.DORVITEC.LiveUpdate
                         catch (Exception ec)
                         {
                             String aa = ec.Message;
+                            if (moved && !File.Exists(tfx_p))
+                                File.Move(fbx.FullName, tfx_p);
+                            throw;
                         }
                     }
                 }
