@@ -596,7 +596,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // change. Drawing is posted to the interface thread, which makes this safe to call
             // from a data thread. BeginInvoke needs the window handle to exist, so set this only
             // after the control has been created.
-            set { BeginInvoke(new Action<AccountInfo>(SetAccountInfo), accountInfo = value); }
+            set
+            {
+                accountInfo = value;
+                if (value != null)
+                    BeginInvoke(new Action<AccountInfo>(SetAccountInfo), value);
+            }
         }
 
         /// <summary>

@@ -637,7 +637,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 				// once, while the text boxes update later on the UI thread. BeginInvoke needs the
 				// control's window handle to exist, so this setter should only be used after the
 				// handle is created.
-				this.BeginInvoke(new Action<AccountInfo>(SetAccountInfo), accountInfo = value);
+				accountInfo = value;
+				if (value != null)
+					this.BeginInvoke(new Action<AccountInfo>(SetAccountInfo), value);
 			}
 		}
 
