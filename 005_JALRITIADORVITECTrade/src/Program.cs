@@ -400,7 +400,7 @@ namespace JALRITIA.DORVITEC.Trade
 				{
 					using (Stream i = response.GetResponseStream())
 					{
-						using (Stream o = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read))
+						using (Stream o = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
 						{
 							byte[] buffer = new byte[1024];
 							int read;

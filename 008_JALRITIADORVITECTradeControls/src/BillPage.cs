@@ -266,7 +266,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     // Data goes to a ".tmp" file and is moved to the real name only after the
                     // stream ends. An interrupted download therefore never leaves a file at the
                     // path that the selection handler tests with Exists.
-                    using (Stream file = new FileStream(info.FullName + ".tmp", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read))
+                    using (Stream file = new FileStream(info.FullName + ".tmp", FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
                     {
                         byte[] buffer = new byte[1024];
 
@@ -330,10 +330,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 bool isSuccess = false;
                 Download(BillConfig.DownloadUrl, Encoding.UTF8.GetBytes(param), info, OnDownload, OnDownLoadError, out isSuccess);
 
-                // On success the selection handler runs again from this worker thread. It now
-                // finds the file and shows it through LoadFile, which marshals to the UI thread.
+                // On success the selection handler runs again, posted to the UI thread. It now
+                // finds the file and shows it through LoadFile.
                 if (isSuccess)
-                    callback(res, new EventArgs());
+                    BeginInvoke(callback, res, new EventArgs());
             }).BeginInvoke(res, null, null);
         }
 
@@ -433,11 +433,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             Enabled = false;
 
+            var time = date.Value;
+
             new MethodInvoker(() =>
             {
-                Search(date.Value, OnWebResponse, OnRequestError);
+                Search(time, OnWebResponse, OnRequestError);
 
-                Enabled = true;
+                BeginInvoke(new MethodInvoker(() => Enabled = true));
             }).BeginInvoke(null, null);
         }
 

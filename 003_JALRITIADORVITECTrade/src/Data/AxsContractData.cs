@@ -210,7 +210,7 @@ namespace JALRITIA.DORVITEC.Trade.Data
 
                         // Data is written to a .tmp file and moved into place afterwards, so a
                         // partial download never appears under the final name.
-                        using (Stream fileStream = new FileStream(targetSave + ".tmp", FileMode.OpenOrCreate,
+                        using (Stream fileStream = new FileStream(targetSave + ".tmp", FileMode.Create,
                                 FileAccess.ReadWrite, FileShare.Read))
                         {
                             byte[] buffer = new byte[1024];
