@@ -300,6 +300,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 // Attached to the loaded document's window, so every scroll re-checks whether ok
                 // may be enabled.
                 document.Window.Scroll += (ss, ee) => EnableOk();
+                // A page that already fits the window never scrolls, so check once now.
+                EnableOk();
             }
         }
 
