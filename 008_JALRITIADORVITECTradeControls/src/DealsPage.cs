@@ -225,8 +225,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             // 检查是否显示我下的单产生的成交
             UserSet userSet = UserSetData.GetUserSet(Datas.UserId);
-            // The same own-order check as the initial load, keyed on IsShowMyselfOrder.
-            if (userSet != null && userSet.IsShowMyselfOrder && !string.IsNullOrEmpty(e.Data.OrderId) && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
+            // The same own-order check as the initial load, keyed on IsShowMyselfDeal.
+            if (userSet != null && userSet.IsShowMyselfDeal && !string.IsNullOrEmpty(e.Data.OrderId) && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
             {
                 bool IsShow = false;
                 Datas.OrderItems.Look(e.Data.ClientId, (ICollection<OrderInfo> infos) =>
