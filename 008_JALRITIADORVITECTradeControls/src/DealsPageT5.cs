@@ -285,7 +285,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         private void DealItems_Dealed(object sender, DataEventArgs<DealInfo> e)
         {
             var userset = UserSetData.GetUserSet(Datas.UserId);
-            if (userset != null && userset.IsShowMyselfOrder == true && string.IsNullOrEmpty(e.Data.OrderId) == false && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
+            if (userset != null && userset.IsShowMyselfDeal == true && string.IsNullOrEmpty(e.Data.OrderId) == false && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
             {
                 bool IsShow = false;
                 Datas.OrderItems.Look(e.Data.ClientId, delegate(ICollection<OrderInfo> infos)
