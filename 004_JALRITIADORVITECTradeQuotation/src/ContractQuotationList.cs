@@ -519,7 +519,7 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
             // Draws the stored text at the top-left corner, so the TextAlign set on these labels
             // has no effect.
-            e.Graphics.DrawString(this.text, this.Font, new SolidBrush(this.ForeColor), new PointF(0, 0));
+            using (var brush = new SolidBrush(this.ForeColor)) e.Graphics.DrawString(this.text, this.Font, brush, new PointF(0, 0));
         }
 
         // Starts empty, not null: Mono cannot create the label's window with a null caption.

@@ -87,14 +87,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 // the middle third holds the caption. With a height of 56, topY is about 18.7, the
                 // line is at 19.7, and the caption band runs from 18.7 to 37.3.
                 RectangleF rect = new RectangleF((Width - size.Width) / 2, (topY - size.Height) / 2 + 2, ClientSize.Width, topY);
-                pevent.Graphics.DrawString(TopText, TopFont, new SolidBrush(ForeColor), rect);
-                pevent.Graphics.DrawLine(new Pen(ForeColor), new PointF(4, topY + 1),
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(TopText, TopFont, brush, rect);
+                using (var pen = new Pen(ForeColor)) pevent.Graphics.DrawLine(pen, new PointF(4, topY + 1),
                     new PointF(ClientSize.Width - 5, topY + 1));
                 size = pevent.Graphics.MeasureString(BottomText, BottomFont);
                 float middleY = topY;
                 topY = ClientSize.Height * 2 / 3F;
                 rect = new RectangleF((Width - size.Width) / 2, middleY + (topY - size.Height) / 2 + 2, ClientSize.Width, middleY +  topY);
-                pevent.Graphics.DrawString(BottomText, BottomFont, new SolidBrush(ForeColor), rect);
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(BottomText, BottomFont, brush, rect);
             }
             public int ContractPriceDecimalPlaces { get; set; }
             [DefaultValue(null)]

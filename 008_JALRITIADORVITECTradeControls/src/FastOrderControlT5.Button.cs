@@ -102,17 +102,26 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 var rect = new RectangleF((this.Width - size.Width) / 2.0f,
                     (top - size.Height) / 2.0f + 2.0f,
                     this.ClientSize.Width, top);
-                pevent.Graphics.DrawString(this.TopText, this.TopFont, new SolidBrush(this.ForeColor), rect);
+                using (var topBrush = new SolidBrush(this.ForeColor))
+                {
+                    pevent.Graphics.DrawString(this.TopText, this.TopFont, topBrush, rect);
+                }
 
-                pevent.Graphics.DrawLine(new Pen(this.ForeColor), new PointF(4.0f, top + 1.0f),
-                    new PointF(this.ClientSize.Width - 5, top + 1.0f));
+                using (var linePen = new Pen(this.ForeColor))
+                {
+                    pevent.Graphics.DrawLine(linePen, new PointF(4.0f, top + 1.0f),
+                        new PointF(this.ClientSize.Width - 5, top + 1.0f));
+                }
 
                 size = pevent.Graphics.MeasureString(this.BottomText, this.BottomFont);
                 float top2 = top;
                 top = 2 * this.ClientSize.Height / 3.0f;
                 rect = new RectangleF((this.Width - size.Width) / 2.0f,
                     top2 + (top - size.Height) / 2 + 2, this.ClientSize.Width, top2 + top);
-                pevent.Graphics.DrawString(this.BottomText, this.BottomFont, new SolidBrush(this.ForeColor), rect);
+                using (var bottomBrush = new SolidBrush(this.ForeColor))
+                {
+                    pevent.Graphics.DrawString(this.BottomText, this.BottomFont, bottomBrush, rect);
+                }
             }
 
             private string topText;

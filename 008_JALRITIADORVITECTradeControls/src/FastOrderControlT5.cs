@@ -1219,9 +1219,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 float f = ClientSize.Height / 3f;
 
                 var rect = new RectangleF((Width - size.Width) / 2, (f - size.Height) / 2 + 2, ClientSize.Width, f);
-                pevent.Graphics.DrawString(TopText, TopFont, new SolidBrush(ForeColor), rect);
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(TopText, TopFont, brush, rect);
 
-                pevent.Graphics.DrawLine(new Pen(ForeColor), new PointF(4, f + 1), new PointF(ClientSize.Width - 5, f + 1));
+                using (var pen = new Pen(ForeColor)) pevent.Graphics.DrawLine(pen, new PointF(4, f + 1), new PointF(ClientSize.Width - 5, f + 1));
 
                 size = pevent.Graphics.MeasureString(BottomText, BottomFont);
 
@@ -1229,7 +1229,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 var f2 = 2 * ClientSize.Height / 3f;
 
                 rect = new RectangleF((Width - size.Width) / 2, f + (f2 - size.Height) / 2 + 2, ClientSize.Width, f + f2);
-                pevent.Graphics.DrawString(BottomText, BottomFont, new SolidBrush(ForeColor), rect);
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(BottomText, BottomFont, brush, rect);
             }
 
             /// <summary>

@@ -1292,14 +1292,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 // of 56, the top band is 18.67 high and the line sits at about y = 19.67.
                 float height = ClientSize.Height / 3f;
                 RectangleF rect = new RectangleF((Width - size.Width) / 2f, (height - size.Height) / 2f + 2f, ClientSize.Width, height);
-                pevent.Graphics.DrawString(TopText, TopFont, new SolidBrush(ForeColor), rect);
-                pevent.Graphics.DrawLine(new Pen(ForeColor), new PointF(4f, height + 1f), new PointF(ClientSize.Width - 5, height + 1f));
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(TopText, TopFont, brush, rect);
+                using (var pen = new Pen(ForeColor)) pevent.Graphics.DrawLine(pen, new PointF(4f, height + 1f), new PointF(ClientSize.Width - 5, height + 1f));
 
                 size = pevent.Graphics.MeasureString(BottomText, BottomFont);
                 float top = height;
                 height = 2 * ClientSize.Height / 3f;
                 rect = new RectangleF((Width - size.Width) / 2f, top + (height - size.Height) / 2f + 2f, ClientSize.Width, top + height);
-                pevent.Graphics.DrawString(BottomText, BottomFont, new SolidBrush(ForeColor), rect);
+                using (var brush = new SolidBrush(ForeColor)) pevent.Graphics.DrawString(BottomText, BottomFont, brush, rect);
             }
 
             public int ContractPriceDecimalPlaces

@@ -495,15 +495,15 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 SizeF sizeF = pevent.Graphics.MeasureString(TopText , TopFont);
                 float height = this.ClientSize.Height / 3f;
                 RectangleF location = new RectangleF((this.Width - sizeF.Width) / 2f, (height - sizeF.Height) / 2f + 2, this.ClientSize.Width, height);
-                pevent.Graphics.DrawString(TopText, TopFont, new SolidBrush(this.ForeColor), location);
+                using (var brush = new SolidBrush(this.ForeColor)) pevent.Graphics.DrawString(TopText, TopFont, brush, location);
                 //将线绘制到控件上面去
-                pevent.Graphics.DrawLine(new Pen(this.ForeColor), new PointF(4, height + 1), new PointF(this.ClientSize.Width - 5, height + 1));
+                using (var pen = new Pen(this.ForeColor)) pevent.Graphics.DrawLine(pen, new PointF(4, height + 1), new PointF(this.ClientSize.Width - 5, height + 1));
                 //将文字绘制到控件上面
                 sizeF = pevent.Graphics.MeasureString(BottomText, BottomFont);
                 float top = height;
                 height = 2 * this.ClientSize.Height / 3f;
                 location = new RectangleF((this.Width - sizeF.Width) / 2f, top + (height - sizeF.Height) / 2f + 2, this.ClientSize.Width, top + height);
-                pevent.Graphics.DrawString(BottomText, BottomFont, new SolidBrush(this.ForeColor), location);
+                using (var brush = new SolidBrush(this.ForeColor)) pevent.Graphics.DrawString(BottomText, BottomFont, brush, location);
             }
 
 
