@@ -154,12 +154,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                                 return false;
                             // Fractional digits are capped at Decimals, and the tail taken
                             // includes the dot. With Decimals 2, "1.2" gives ".2" and allows one
-                            // more digit, while "1.23" gives ".23" and blocks. The caret is
-                            // ignored, so digits before the dot are blocked too once the fraction
-                            // is full.
-                            string t = this.Text;
+                            // more digit, while "1.23" gives ".23" and blocks. Only a caret after
+                            // the dot is blocked, and selected text is left out first, since
+                            // typing replaces it.
+                            string t = this.Text.Remove(this.SelectionStart, this.SelectionLength);
                             int n = t.IndexOf('.');
-                            if (n != -1 && this.DecimalEnabled && this.Decimals >= 0)
+                            if (n != -1 && this.DecimalEnabled && this.Decimals >= 0 && this.SelectionStart > n)
                             {
                                 //获取小数点后部分
                                 t = t.Substring(n);
@@ -186,15 +186,15 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             {
                 if (!this.NumberOnly)
                     return;
-                // The candidate text inserts the character at the caret without removing any
-                // selected text, then must stay within MinValue and MaxValue. A lone "-" or empty
+                // The candidate text puts the character at the caret in place of any selected
+                // text, then must stay within MinValue and MaxValue. A lone "-" or empty
                 // text is not range-checked.
                 e.Handled = !AllowedChar(e.KeyChar);
 
                 if (!char.IsControl(e.KeyChar))
                 {
                     var t = this.Text;
-                    t = t.Insert(this.SelectionStart, e.KeyChar.ToString());
+                    t = t.Remove(this.SelectionStart, this.SelectionLength).Insert(this.SelectionStart, e.KeyChar.ToString());
                     if (!string.IsNullOrEmpty(t) && t != "-")
                     {
                         double p;
