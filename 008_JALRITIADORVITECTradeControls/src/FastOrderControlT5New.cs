@@ -612,10 +612,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             }
 
             // contractChangeEvent is the hint builder installed by the last focus handler, and it
-            // reruns for the new contract. Delegate BeginInvoke runs it asynchronously, so it may
-            // finish after this method returns.
+            // reruns for the new contract. Control BeginInvoke posts it to the UI thread, so it
+            // runs after this method returns.
             if (this.contractChangeEvent != null)
-                this.contractChangeEvent.BeginInvoke(contract, null, null);
+                this.BeginInvoke(this.contractChangeEvent, contract);
         }
 
         private Action<ContractInfo> contractChangeEvent = null;
@@ -691,7 +691,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     this.mark.Text = sb.ToString();
                 }
             });
-            this.contractChangeEvent.BeginInvoke(this.cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(this.contractChangeEvent, this.cmbContractId.SelectedItem as ContractInfo);
         }
 
         private void orderQtt_GotFocus(object sender, EventArgs e)
@@ -704,13 +704,17 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 {
                     StringBuilder sb = new StringBuilder();
                     AccountInfo a = this.Datas.AccountItems[info.ExchangeInfo.CurId];
-                    long price = StringUtils.DisplayToStorage(double.Parse(orderPrice.Text));
-                    // Available funds divided by what TradingUtils.Deposit returns for the typed
-                    // price and MinQtt, cut to a whole number. Funds of 10000 against 3000 give 3.
-                    long qtt = (long)(a.AvlbFund / TradingUtils.Deposit(price, info.MinQtt, (long)info.DepositRate.Buy, info.DepositRate.BuyRatio, info.ExchangeRate));
-                    sb.Append("可订立数量：");
-                    sb.Append(qtt);
-                    sb.Append(Environment.NewLine);
+                    double dp;
+                    long? price = double.TryParse(orderPrice.Text, out dp) ? StringUtils.DisplayToStorage(dp) : this.buyButton.Value;
+                    if (price.HasValue)
+                    {
+                        // Available funds divided by what TradingUtils.Deposit returns for the typed
+                        // price and MinQtt, cut to a whole number. Funds of 10000 against 3000 give 3.
+                        long qtt = (long)(a.AvlbFund / TradingUtils.Deposit(price.Value, info.MinQtt, (long)info.DepositRate.Buy, info.DepositRate.BuyRatio, info.ExchangeRate));
+                        sb.Append("可订立数量：");
+                        sb.Append(qtt);
+                        sb.Append(Environment.NewLine);
+                    }
                     sb.Append("最大挂牌数量：");
                     sb.Append(info.MaxQtt);
                     sb.Append(Environment.NewLine);
@@ -719,7 +723,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     this.mark.Text = sb.ToString();
                 }
             });
-            this.contractChangeEvent.BeginInvoke(this.cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(this.contractChangeEvent, this.cmbContractId.SelectedItem as ContractInfo);
         }
 
         /// <summary>
@@ -1038,7 +1042,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return;
             }
-            if (this.orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            long parsedQtt;
+            if (this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out parsedQtt) || !CheckQttValid(contract))
             {
                 this.mark.Text = "挂牌数量超出范围！";
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
