@@ -151,7 +151,10 @@ namespace JALRITIA.DORVITEC.Trade
 
         protected void contractPdfDownloaded(string filename)
         {
-            // Callbacks are marshalled onto the control's thread before any control is touched.
+            // Callbacks are marshalled onto the control's thread before any control is touched; a
+            // window closed in the meantime needs no result.
+            if (pdfViewer1.IsDisposed || !pdfViewer1.IsHandleCreated)
+                return;
             pdfViewer1.BeginInvoke(new Action<string>((f) =>
             {
                 pdfViewer1.Visible = true;

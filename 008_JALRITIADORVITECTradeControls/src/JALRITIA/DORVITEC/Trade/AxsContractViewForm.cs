@@ -92,10 +92,19 @@ namespace JALRITIA.DORVITEC.Trade
         {
             // The download callback is marshalled to the UI thread here, because ShowPdfFile
             // touches controls.
-            this.pdfViewer.BeginInvoke(new Action<string>((f) =>
+            if (this.pdfViewer.IsDisposed || !this.pdfViewer.IsHandleCreated)
+                return;
+            try
             {
-                ShowPdfFile(f);
-            }), filename);
+                this.pdfViewer.BeginInvoke(new Action<string>((f) =>
+                {
+                    ShowPdfFile(f);
+                }), filename);
+            }
+            catch (InvalidOperationException)
+            {
+                // The window was closed in the meantime; the result is not needed.
+            }
         }
         /// <summary>
         /// 合同PDF下载遇见错误
