@@ -469,7 +469,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Re-runs the hint of whichever input last took focus, for the newly selected
             // contract, asynchronously.
             if (contractChangeEvent != null)
-                contractChangeEvent.BeginInvoke(contractInfo, null, null);
+                BeginInvoke(contractChangeEvent, contractInfo);
         }
 
         private void AutoFireGoodsContract()
@@ -538,7 +538,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = sb.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(cmbContractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, cmbContractId.SelectedItem as ContractInfo);
         }
         private void orderQtt_GotFocus(object sender, EventArgs e)
         {
@@ -567,7 +567,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = sb.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(cmbContractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, cmbContractId.SelectedItem as ContractInfo);
         }
 
         private bool CheckPriceValid(ContractInfo info)
@@ -882,7 +882,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 return false;
             }
 
-            if (orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 mark.Text = "挂单数量超出范围！";
                 SoundData.Get(Datas.UserId).OrderFailSound.Play();
@@ -918,7 +918,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 return;
             }
 
-            if (orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 mark.Text = "挂单数量超出范围！";
                 SoundData.Get(Datas.UserId).OrderFailSound.Play();
@@ -1435,9 +1435,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         {
                             if (Text.StartsWith("-") && SelectionStart == 0)
                                 return false;
-                            string text = Text;
+                            string text = Text.Remove(SelectionStart, SelectionLength);
                             int index = text.IndexOf('.');
-                            if (index != -1 && DecimalEnabled && Decimals >= 0)
+                            if (index != -1 && DecimalEnabled && Decimals >= 0 && SelectionStart > index)
                             {
                                 // The fraction part keeps its point, so with Decimals 2, ".2"
                                 // still accepts a digit but ".23" does not.
@@ -1471,7 +1471,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         string text = Text;
                         // The would-be text is built by inserting the key at the caret, and a key
                         // that would put the value outside [MinValue, MaxValue] is dropped.
-                        text = text.Insert(SelectionStart, e.KeyChar.ToString());
+                        text = text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
                         if (!string.IsNullOrEmpty(text))
                         {
                             double value;
