@@ -86,6 +86,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     if (q > 0)
                     {
                         this.cmbGoodsId.SelectedItem = Datas.GoodsItems[info.GoodsId];
+                        this.cmbContractId.SelectedItem = info;
                         this.orderQtt.Text = q.ToString();
                         this.depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                     }
@@ -102,6 +103,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (q > 0)
                         {
                             this.cmbGoodsId.SelectedItem = Datas.GoodsItems[info.GoodsId];
+                            this.cmbContractId.SelectedItem = info;
                             this.orderQtt.Text = q.ToString();
                             this.depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                         }
@@ -116,6 +118,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (q > 0)
                         {
                             this.cmbGoodsId.SelectedItem = Datas.GoodsItems[info.GoodsId];
+                            this.cmbContractId.SelectedItem = info;
                             this.orderQtt.Text = q.ToString();
                             this.depositReceipt.SelectedItem = DepositReceiptType.RECEIPT;
                         }
@@ -157,6 +160,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             this.cmbGoodsId.BeginInvoke(new Action<ContractInfo[]>((ContractInfo[] o) =>
             {
                 this.cmbGoodsId.Items.Clear();
+                dicGoods.Clear();
                 // Index 0 is a string prompt. SelectedItem as GoodsInfo yields null for it, which
                 // later checks treat as no goods chosen.
                 this.cmbGoodsId.Items.Add("请选择品种");
@@ -253,7 +257,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             });
             // Stored in contractChangeEvent so AutoMark reruns this hint on each contract change.
             // Whichever of price or quantity last took focus decides which hint is shown.
-            this.contractChangeEvent.BeginInvoke(this.cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(this.contractChangeEvent, this.cmbContractId.SelectedItem as ContractInfo);
         }
         /// <summary>
         /// Judged against UpLimit and DownLimit, not the fuse limits shown in the hint and used by
@@ -329,7 +333,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = sb.ToString();
                 }
             });
-            this.contractChangeEvent.BeginInvoke(this.cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(this.contractChangeEvent, this.cmbContractId.SelectedItem as ContractInfo);
         }
         /// <summary>
         /// Quantity must lie in [MinQtt, MaxQtt] and be a whole multiple of MinQtt. With MinQtt 5
@@ -372,7 +376,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Other panels are told of the selection even when it is null.
             if (ControlEvents != null) ControlEvents.FireContractSelected(this, new DataEventArgs<ContractInfo>(info));
 
-            if (contractChangeEvent != null) this.contractChangeEvent.BeginInvoke(info, null, null);
+            if (contractChangeEvent != null) this.BeginInvoke(this.contractChangeEvent, info);
         }
 
         private void btnOrderCloseBuy_Click(object sender, EventArgs e)
@@ -442,7 +446,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
 
             // The empty check is needed because CheckPriceValid accepts text it cannot parse.
-            if (this.orderPrice.Text.Length == 0 || !CheckPriceValid(contract))
+            if (this.orderPrice.Text.Length == 0 || !double.TryParse(this.orderPrice.Text, out _) || !CheckPriceValid(contract))
             {
                 this.orderPrice.Focus();
                 this.orderPrice.SelectAll();
@@ -451,7 +455,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 return;
             }
             // Same as for price: CheckQttValid accepts text it cannot parse.
-            if (this.orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            if (this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 this.orderQtt.Focus();
                 this.mark.AppendText("\r\n转让数量超出范围");
