@@ -258,7 +258,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 					this.mark.Text = sb.ToString();
 				}
 			});
-			this.contractChangeEvent.BeginInvoke(this.contractId.SelectedItem as ContractInfo, null, null);
+			this.BeginInvoke(this.contractChangeEvent, new object[] { this.contractId.SelectedItem as ContractInfo });
 		}
 		/// <summary>
 		/// 判断价格是否在范围内
@@ -268,14 +268,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 		private bool CheckPriceValid(ContractInfo info) {
 			var qi = ((IUserData)this.Datas).QuotaionItems[info.ExchangeId, info.ContractId];
 			double price;
-			// Unparsable or empty text counts as valid here. The comparison is made in storage
-			// units against UpLimit and DownLimit.
+			// Empty text counts as valid here, other unparsable text does not. The comparison is
+			// made in storage units against UpLimit and DownLimit.
 			if(double.TryParse(this.orderPrice.Text, out price)) {
 				var p = StringUtils.DisplayToStorage(price);
 				if(p > qi.UpLimit || p < qi.DownLimit) {
 					return false;
 				}
-			}
+			} else if(this.orderPrice.Text.Length > 0) return false;
 			return true;
 		}
 		/// <summary>
@@ -349,7 +349,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                     this.mark.Text = sb.ToString();
 				}
 			});
-			this.contractChangeEvent.BeginInvoke(this.contractId.SelectedItem as ContractInfo, null, null);
+			this.BeginInvoke(this.contractChangeEvent, new object[] { this.contractId.SelectedItem as ContractInfo });
 		}
 		/// <summary>
 		/// 判断挂牌量是否在范围内
@@ -396,7 +396,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 			ContractInfo info = this.contractId.SelectedItem as ContractInfo;
 			// 当前选择的合同
 			if(this.ControlEvents != null) this.ControlEvents.FireContractSelected(this, new DataEventArgs<ContractInfo>(info));
-			if(this.contractChangeEvent != null) this.contractChangeEvent.BeginInvoke(info, null, null);
+			if(this.contractChangeEvent != null) this.BeginInvoke(this.contractChangeEvent, new object[] { info });
 		}
 		/// <summary>
 		/// 点击挂牌按钮
@@ -437,7 +437,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				this.orderPrice.SelectAll();
 				this.mark.AppendText("\r\n挂牌价格超出范围");
 				SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
-			} else if(this.orderQtt.Text.Length == 0 || !this.CheckQttValid(info)) {
+			} else if(this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out _) || !this.CheckQttValid(info)) {
 				this.orderQtt.Focus();
 				this.mark.AppendText("\r\n挂牌数量超出范围");
 				SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
@@ -794,7 +794,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				this.orderPrice.Focus();
 				this.orderPrice.SelectAll();
 				this.mark.AppendText("\r\n挂牌价格超出范围");
-			} else if(this.orderQtt.Text.Length == 0 || !this.CheckQttValid(info)) {
+			} else if(this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out _) || !this.CheckQttValid(info)) {
 				this.orderQtt.Focus();
 				this.mark.AppendText("\r\n挂牌数量超出范围");
 			} else {
