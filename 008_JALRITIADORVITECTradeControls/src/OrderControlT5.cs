@@ -221,21 +221,21 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                     mark.Text = mb.ToString();
                 }
             });
-            // A delegate's BeginInvoke runs it asynchronously. The hint is computed off the
-            // calling path for the current selection, which is null while the placeholder is
+            // The control's BeginInvoke posts it to the UI thread. The hint is computed after the
+            // current event for the current selection, which is null while the placeholder is
             // selected.
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
 
         private bool CheckPriceValid(ContractInfo info) {
             QuotationInfo qi = Datas.QuotaionItems[info.ExchangeId, info.ContractId];
             double val;
-            // Unparseable text passes. The bounds here are UpLimit/DownLimit, while the hint and
+            // Empty text passes, other unparseable text fails. The bounds here are UpLimit/DownLimit, while the hint and
             // the up/down stepper use FuseUpLimit/FuseDownLimit.
             if(double.TryParse(orderPrice.Text, out val)) {
                 long lv = StringUtils.DisplayToStorage(val);
                 if(lv > qi.UpLimit || lv < qi.DownLimit) return false;
-            }
+            } else if(orderPrice.Text.Length > 0) return false;
             return true;
         }
         #endregion
@@ -313,7 +313,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                     mark.Text = sb.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
         #endregion
 
@@ -358,7 +358,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
             // Broadcasts the selection to other panels, with null when the placeholder is chosen.
             if(ControlEvents != null) ControlEvents.FireContractSelected(this, new DataEventArgs<ContractInfo>(c));
 
-            if(contractChangeEvent != null) contractChangeEvent.BeginInvoke(c, null, null);
+            if(contractChangeEvent != null) BeginInvoke(contractChangeEvent, c);
         }
         #endregion
 
@@ -397,7 +397,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 mark.AppendText("\r\n挂牌价格超出范围");
                 SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
-            } else if(orderQtt.Text.Length == 0 || !CheckQttValid(c)) {
+            } else if(orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(c)) {
                 orderQtt.Focus();
                 mark.AppendText("\r\n挂牌数量超出范围");
                 SoundData.Get(Datas.UserId).OrderFailSound.Play();
@@ -729,7 +729,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 orderPrice.Focus(); orderPrice.SelectAll();
                 mark.AppendText("\r\n挂牌价格超出范围");
                 return;
-            } else if(orderQtt.Text.Length == 0 || !CheckQttValid(c)) {
+            } else if(orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(c)) {
                 orderQtt.Focus();
                 mark.AppendText("\r\n挂牌数量超出范围");
                 return;
