@@ -718,14 +718,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         }
 
         /// <summary>
-        /// Applies the same filter as OnOrderDealBulletin, then puts the deal at the top and adds
+        /// Applies the same filter as OnDealList, then puts the deal at the top and adds
         /// it to the totals.
         /// </summary>
         private void OnDealed(object sender, DataEventArgs<DealInfo> e)
         {
             UserSet set = UserSetData.GetUserSet(this.Datas.UserId);
 
-            if (set != null && set.IsShowMyselfOrder &&
+            if (set != null && set.IsShowMyselfDeal &&
                !string.IsNullOrEmpty(e.Data.OrderId) && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
             {
                 bool IsShow = false;
