@@ -621,9 +621,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (char.IsDigit(c))
                         {
                             if (this.Text.StartsWith("-") && this.SelectionStart == 0) return false;
-                            string text = this.Text;
+                            string text = this.Text.Remove(this.SelectionStart, this.SelectionLength);
                             int i = text.IndexOf('.');
-                            if (i != -1 && DecimalEnabled && Decimals >= 0)
+                            if (i != -1 && DecimalEnabled && Decimals >= 0 && this.SelectionStart > i)
                             {
                                 text = text.Substring(i);
                                 if (text.Length > Decimals) return false;
@@ -657,7 +657,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 if (!char.IsControl(e.KeyChar))
                 {
                     string text = this.Text;
-                    text = text.Insert(this.SelectionStart, e.KeyChar.ToString());
+                    text = text.Remove(this.SelectionStart, this.SelectionLength).Insert(this.SelectionStart, e.KeyChar.ToString());
                     if (!string.IsNullOrEmpty(text))
                     {
                         double value;
