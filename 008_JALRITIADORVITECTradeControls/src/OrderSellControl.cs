@@ -396,9 +396,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 ControlEvents.FireContractSelected(this, new DataEventArgs<ContractInfo>(info));
             }
             // Runs whichever focus hint was set up last (price range or quantity) for the new
-            // contract. Delegate BeginInvoke runs it asynchronously.
+            // contract. It is posted to the UI thread and runs asynchronously.
             if (contractChangeEvent != null)
-                contractChangeEvent.BeginInvoke(info, null, null);
+                this.BeginInvoke(contractChangeEvent, info);
         }
 
         private void AutoFireGoodsContract()
@@ -471,7 +471,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = sb.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(contractChangeEvent, cmbContractId.SelectedItem as ContractInfo);
         }
 
         private void orderQtt_GotFocus(object sender, EventArgs e)
@@ -497,7 +497,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = sb.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(cmbContractId.SelectedItem as ContractInfo, null, null);
+            this.BeginInvoke(contractChangeEvent, cmbContractId.SelectedItem as ContractInfo);
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return false;
             }
-            if (orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 mark.Text = "挂单数量超出范围！";
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
@@ -812,7 +812,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 return;
             }
 
-            if (orderQtt.Text.Length == 0 || !CheckQttValid(contract))
+            if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 mark.Text = "挂单数量超出范围！";
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
