@@ -228,12 +228,16 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     // The totals keep ordered = dealt + remaining + cancelled. Example: ordered
                     // 10, left 4 and cancelled, which gives dealt 6, cancelled 4 and remaining 0.
                     // If the same order were not cancelled, remaining would be 4.
-                    totalOrderQtt += order.OrderQtt;
-                    totalDealQtt += order.OrderQtt - order.LeftQtt;
-                    if (order.State == OrderState.Canceled)
-                        canceledQtt += order.LeftQtt;
-                    else
-                        totalLeftQtt += order.LeftQtt;
+                    // Pending rows are counted when their Ordered event arrives.
+                    if (order.State != OrderState.Ordering)
+                    {
+                        totalOrderQtt += order.OrderQtt;
+                        totalDealQtt += order.OrderQtt - order.LeftQtt;
+                        if (order.State == OrderState.Canceled)
+                            canceledQtt += order.LeftQtt;
+                        else
+                            totalLeftQtt += order.LeftQtt;
+                    }
                     result.Add(CreateItem(order, Datas.ContractItems[order.ExchangeId,order.ContractId].PriceDecimalPlaces));
                 }
             }
