@@ -24,7 +24,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             }
             // The option is stored as its integer value and read back by Load, so renumbering
             // PasswordRemind members changes what existing files mean.
+            file.Attributes = System.IO.FileAttributes.Normal;
             System.IO.File.WriteAllText(file.FullName, ((int)remind).ToString(), Encoding.UTF8);
+            file.Attributes = System.IO.FileAttributes.Hidden | System.IO.FileAttributes.System;
         }
         internal static PasswordRemind Load(string userId)
         {
