@@ -171,7 +171,19 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Totals are updated before the row goes. The zero test is the same one the initial
             // load uses to skip details.
             if (positionQtt + frzDelivery == 0)
+            {
+                if (info.DepositWay)
+                    _totalNetQttDpst -= info.NetQtt;
+                else
+                    _totalNetQttRcpt -= info.NetQtt;
+                _totalBalance -= balance;
+                _totalOpenBalance -= openBalance;
+                totalNetQttDpst.Text = _totalNetQttDpst.ToString();
+                totalNetQttRcpt.Text = _totalNetQttRcpt.ToString();
+                totalBalance.Text = StringUtils.AsMoney(_totalBalance);
+                totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
                 item.Remove();
+            }
         }
 
         private void Init()
@@ -291,6 +303,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long detailPositionQtt = detail.PositionQtt;
                         long detailFrzDelivery = detail.FrzDelivery;
                         long detailLockQtt = detail.LockQtt;
+                        if (detailPositionQtt + detailFrzDelivery == 0)
+                            return;
                         if (detail.DepositWay)
                             _totalNetQttDpst += detailNetQtt;
                         else

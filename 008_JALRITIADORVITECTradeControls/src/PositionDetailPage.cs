@@ -151,7 +151,17 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             totalBalance.Text = StringUtils.AsMoney(_totalBalance);
             totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
             // 当仓单完全交割后，清除该项
-            if (positionQtt + frzdelivery == 0) item.Remove();
+            if (positionQtt + frzdelivery == 0)
+            {
+                if (info.DepositWay) _totalLeftQttDpst -= leftQtt; else _totalLeftQttRcpt -= leftQtt;
+                _totalBalance -= balance;
+                _totalOpenBalance -= openBalance;
+                totalLeftQttDpst.Text = _totalLeftQttDpst.ToString();
+                totalLeftQttRcpt.Text = _totalLeftQttRcpt.ToString();
+                totalBalance.Text = StringUtils.AsMoney(_totalBalance);
+                totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
+                item.Remove();
+            }
         }
 
         // 初始化
@@ -259,6 +269,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long openBalance = detail.Balance + TradingUtils.Balance(detail.OpenPrice, detail.PositionPrice, detail.PositionQtt, detail.BuyDirection, Datas.ContractItems[info.ExchangeId, info.ContractId].ExchangeRate);
                         long paQtt = detail.PositionQtt;
                         long frzdelivery = detail.FrzDelivery;
+                        if (paQtt + frzdelivery == 0)
+                            return;
                         if (detail.DepositWay) _totalLeftQttDpst += leftQtt; else _totalLeftQttRcpt += leftQtt;
                         _totalBalance += balance;
                         _totalOpenBalance += openBalance;
