@@ -172,8 +172,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // So row text must stay in the format written here and in CreateItem, or the parse
             // back fails or drifts. For example, a row showing 5 that gets NetQtt 3 lowers its
             // total by 2.
-            _totalBalance += newBalance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
-            _totalOpenBalance += newOpenBalance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
+            _totalBalance += (newNetQttDpst == 0L ? 0L : newBalance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
+            _totalOpenBalance += (newNetQttDpst == 0L ? 0L : newOpenBalance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
 
             item.SubItems["NetQtt"].Text = newNetQttDpst.ToString();
             item.SubItems["Balance"].Text = StringUtils.AsMoney(newBalance);
@@ -297,8 +297,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 details.BeginInvoke(new Action<PositionDetail>((detail) =>
                 {
                     ListViewItem item = details.Items[Key(detail.DetailSeq, detail.BuyDirection, detail.DepositWay)];
-                    // This is a position not yet shown. Its amounts go into the totals, and a row
-                    // is added only when NetQtt is positive.
+                    // This is a position not yet shown. Its amounts go into the totals and a row
+                    // is added, both only when NetQtt is positive.
                     if (item == null)
                     {
                         long newNetQttDpst = detail.NetQtt;
@@ -308,12 +308,15 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long newFrzDelivery = detail.FrzDelivery;
                         long newLockQtt = detail.LockQtt;
 
-                        if (detail.DepositWay)
-                            _totalNetQttDpst += newNetQttDpst;
-                        else
-                            _totalNetQttRcpt += newNetQttDpst;
-                        _totalBalance += newBalance;
-                        _totalOpenBalance += newOpenBalance;
+                        if (newNetQttDpst > 0L)
+                        {
+                            if (detail.DepositWay)
+                                _totalNetQttDpst += newNetQttDpst;
+                            else
+                                _totalNetQttRcpt += newNetQttDpst;
+                            _totalBalance += newBalance;
+                            _totalOpenBalance += newOpenBalance;
+                        }
                         totalNetQttDpst.Text = _totalNetQttDpst.ToString();
                         totalNetQttRcpt.Text = _totalNetQttRcpt.ToString();
                         totalBalance.Text = StringUtils.AsMoney(_totalBalance);
