@@ -205,9 +205,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if(item!=null) items.AddRange(item);
                     }
                 }
-                // Sum rows must be appended last. UpdateItem inserts new rows at Count - 2, and
-                // the spot-out button rejects the last two rows.
+                // Sum rows must be appended last. UpdateItem inserts new rows just above them, and
+                // the spot-out button rejects them by name; sorting leaves them at the bottom.
                 items.AddRange(CreateSumItem(buydirection));
+                positions.UnSortBottomRows = buydirection.HasValue ? 1 : 2;
                 positions.Items.Clear();
                 positions.Items.AddRange(items.ToArray());
                 
@@ -574,13 +575,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         item1 = CreateListViewItem(contract, BuyOrSell.Buy, DepositReceiptType.DEPOSIT, buyTotalQtt, buyAvlbQtt, buyAvlbQttT5, averageOpenBuy, averageBuy, buyBalance, buyOpenBalance, buySpotOutQtt, info);
                         // A new buy row goes in front of the sell rows of the same contract so the
                         // three rows stay grouped. With no sibling rows it goes just above the sum
-                        // rows, which must be the last two rows.
+                        // rows, which must be the last rows.
                         if (item2 != null)
                             view.Items.Insert(item2.Index, item1);
                         else if (item3 != null)
                             view.Items.Insert(item3.Index, item1);
                         else
-                            view.Items.Insert(positions.Items.Count - 2, item1);
+                            view.Items.Insert(positions.Items.Count - (direction.HasValue ? 1 : 2), item1);
                         this._buyTotalQtt += buyTotalQtt;
                         this._buyAvlbQtt += buyAvlbQtt;
                         this._buyAvlbQttT5 += buyAvlbQttT5;
@@ -632,7 +633,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         else if (item3 != null)
                             view.Items.Insert(item3.Index, item2);
                         else
-                            view.Items.Insert(positions.Items.Count - 2, item2);
+                            view.Items.Insert(positions.Items.Count - (direction.HasValue ? 1 : 2), item2);
                         this._sellTotalQttDpst += sellTotalQttDpst;
                         this._sellAvlbQttDpst += sellAvlbQttDpst;
                         this._sellAvlbQttDpstT5 += sellAvlbQttDpstT5;
@@ -677,7 +678,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         else if (item2 != null)
                             view.Items.Insert(item2.Index+1, item3);
                         else
-                            view.Items.Insert(positions.Items.Count - 2, item3);
+                            view.Items.Insert(positions.Items.Count - (direction.HasValue ? 1 : 2), item3);
                         this._sellTotalQttRcpt += sellTotalQttRcpt;
                         this._sellAvlbQttRcpt += sellAvlbQttRcpt;
                         this._sellAvlbQttRcptT5 += sellAvlbQttRcptT5;
@@ -839,8 +840,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 return;
             }
             var selectedItem = positions.SelectedItems[0];
-            // The last two rows are the totals and have no single position behind them.
-            if (selectedItem.Index == positions.Items.Count - 1 || selectedItem.Index == positions.Items.Count - 2)
+            // The sum rows are the totals and have no single position behind them.
+            if (selectedItem.Name == "SumBuy" || selectedItem.Name == "SumSell")
             {
                 MessageBox.Show("合计持仓不能转现货交割!", "提示", MessageBoxIcon.Asterisk, new string[] { "确定" });
                 return;
