@@ -37,7 +37,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Column 3 is the importable-quantity column, so it sorts by number rather than text.
             // This relies on the subitem order in CreateItems.
             lvSpotInfo.SetColumnComparer(lvSpotInfo.NumberComparer, new int[] { 3 });
-            lvSpotInfo.UnSortBottomRows = 2;
+            lvSpotInfo.UnSortBottomRows = 0;
             // These override the values InitializeComponent assigns, so they must stay after that
             // call.
             lvSpotInfo.IsAbsoluteUI = true;

@@ -66,8 +66,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             //按数字排序
             this.lvSpotInfo.SetColumnComparer(this.lvSpotInfo.NumberComparer, new int[] { 3 });
 
-            //设置底部行不参加排序.
-            this.lvSpotInfo.UnSortBottomRows = 2;
+            // The list has no sum rows, so every row takes part in sorting.
+            this.lvSpotInfo.UnSortBottomRows = 0;
 
             // "全部" is added as a plain string, not a ComboBoxValue. Selecting it makes the cast in
             // buyorsell_SelectedIndexChanged yield null, which means no direction filter.
