@@ -67,8 +67,8 @@ namespace EvvoVo.Trading.Strategy {
                     var node = this.rundatas.First;
                     while (node != null) {
                         string key = node.Value.Key;
-                        // The entry goes before the first key that is equal or later, so a new
-                        // entry runs ahead of one already queued for the same time.
+                        // The entry goes before the first key that is equal or later. Any entry
+                        // already queued for the same time is dropped below.
                         if (key.CompareTo(time) >= 0) {
                             value.Node = this.rundatas.AddBefore(node, new KeyValuePair<string, ServerTimeCollections.Value>(time, value));
                             add = true;
@@ -82,8 +82,16 @@ namespace EvvoVo.Trading.Strategy {
                 }
             }
 
+            ServerTimeCollections.Value old;
             lock (this.alldatas) {
+                this.alldatas.TryGetValue(time, out old);
                 this.alldatas[time] = value;
+            }
+            if (old != null && old.Node != null) {
+                lock (this.rundatas) {
+                    if (old.Node.List == this.rundatas)
+                        this.rundatas.Remove(old.Node);
+                }
             }
 
             return value;
