@@ -813,7 +813,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             }
             // The hint set by the last focused field is run again, asynchronously, for the new
             // contract.
-            if (contractChangeEvent != null) contractChangeEvent.BeginInvoke(contract, null, null);
+            if (contractChangeEvent != null) BeginInvoke(contractChangeEvent, contract);
         }
 
         /// <summary>
@@ -872,7 +872,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = str.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
 
         private void orderQtt_GotFocus(object sender, EventArgs e)
@@ -889,7 +889,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = s.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
 
         /// <summary>

@@ -525,7 +525,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // contractChangeEvent holds the hint writer for whichever input last got focus, so
             // changing the contract refreshes that hint.
             if (contractChangeEvent != null)
-                contractChangeEvent.BeginInvoke(c, null, null);
+                BeginInvoke(contractChangeEvent, c);
         }
 
         /// <summary>
@@ -586,7 +586,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = msg.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
 
         private void orderQtt_GotFocus(object sender, EventArgs e)
@@ -623,7 +623,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     mark.Text = msg.ToString();
                 }
             });
-            contractChangeEvent.BeginInvoke(contractId.SelectedItem as ContractInfo, null, null);
+            BeginInvoke(contractChangeEvent, contractId.SelectedItem as ContractInfo);
         }
 
         /// <summary>
