@@ -1164,7 +1164,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 contractId.DroppedDown = true;
                 SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
             }
-            else if (orderQtt.Text.Length == 0 || !CheckQttValid(info))
+            else if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(info))
             {
                 orderQtt.Focus();
                 mark.Text = "\r\n挂牌数量超出范围";

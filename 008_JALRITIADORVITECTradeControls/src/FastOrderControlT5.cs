@@ -941,7 +941,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 return;
             }
-            if (orderQtt.Text.Length == 0 || !CheckQttValid(c))
+            if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(c))
             {
                 orderQtt.Focus();
                 mark.Text = "\r\n挂牌数量超出范围";
