@@ -208,9 +208,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (Char.IsDigit(c))
                         {
                             if (Text.StartsWith("-") && this.SelectionStart == 0) return false;
-                            string s = Text;
+                            string s = Text.Remove(SelectionStart, SelectionLength);
                             int index = s.IndexOf('.');
-                            if (index != -1 && DecimalEnabled && Decimals >= 0)
+                            if (index != -1 && DecimalEnabled && Decimals >= 0 && SelectionStart > index)
                             {
                                 // The checked slice includes the point, so with Decimals 2 a digit
                                 // is allowed after "1.2" (".2", length 2) and refused after "1.23"
@@ -242,7 +242,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 if (!Char.IsControl(e.KeyChar))
                 {
                     string s = Text;
-                    s = s.Insert(SelectionStart, e.KeyChar.ToString());
+                    s = s.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
                     if (!String.IsNullOrEmpty(s))
                     {
                         double d;

@@ -1390,9 +1390,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                             {
                                 if (Text.StartsWith("-") && SelectionStart == 0)
                                     return false;
-                                var txt = Text;
+                                var txt = Text.Remove(SelectionStart, SelectionLength);
                                 var i = txt.IndexOf('.');
-                                if (i > -1 && DecimalEnabled && Decimals >= 0)
+                                if (i > -1 && DecimalEnabled && Decimals >= 0 && SelectionStart > i)
                                 {
                                     // The substring keeps the dot, so a length above Decimals
                                     // means the fraction is already full. Example: with Decimals
@@ -1442,7 +1442,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         string txt = Text;
                         // The key is tried at the caret, and the character is dropped if the
                         // resulting number would fall outside [MinValue, MaxValue].
-                        txt = txt.Insert(SelectionStart, e.KeyChar.ToString());
+                        txt = txt.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
                         if (!string.IsNullOrEmpty(txt))
                         {
                             double d;
