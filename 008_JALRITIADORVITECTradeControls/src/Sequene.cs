@@ -17,7 +17,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 lock (this.locker)
                 {
                     long result = DateTime.Now.Ticks;
-                    while (result <= ticks) result++;
+                    if (result <= ticks) result = ticks + 1;
                     ticks = result;
                     return result;
                 }
