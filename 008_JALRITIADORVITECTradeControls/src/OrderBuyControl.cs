@@ -998,7 +998,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     }
 
 
-                    // 买价如果大于等于最低卖价，弹出提示。Fix Issue--313
+                    // 买价如果大于等于最低卖价，弹出提示。
                     if (Datas.QuotaionItems[contract.ExchangeId, contract.ContractId].Sell[0][0] != 0 &&
                         orderPrice >= Datas.QuotaionItems[contract.ExchangeId, contract.ContractId].Sell[0][0])
                     {
@@ -1055,7 +1055,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         SoundData.Get(Datas.UserId).OrderFailSound.Play();
                         return;
                     }
-                    // 卖价如果小于等于最高买价，弹出提示。Fix Issue--313
+                    // 卖价如果小于等于最高买价，弹出提示。
                     if (orderPrice <= Datas.QuotaionItems[contract.ExchangeId, contract.ContractId].Buy[0][0] &&
                         Datas.QuotaionItems[contract.ExchangeId, contract.ContractId].Buy[0][0] != 0)
                     {

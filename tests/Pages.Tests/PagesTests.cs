@@ -9,7 +9,7 @@ using Xunit;
 namespace Pages.Tests
 {
     /// <summary>
-    /// The pages of issue 10 against a logged-in Datas, opened as the main window and the pages
+    /// The trade pages against a logged-in Datas, opened as the main window and the pages
     /// that call them open them.
     /// </summary>
     public partial class PagesTests : System.IDisposable
