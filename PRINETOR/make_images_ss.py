@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-# Writes files/images.ss in the layout 010_PRINETOR/src/Image.cs reads: a blank 16x16 picture for
+# Writes files/images.ss in the layout PRINETOR/src/Image.cs reads: a blank 16x16 picture for
 # every image name the programs use, the risk statement as placeholder text, and an empty tab skin
 # set (so the quotation tabs are drawn as text). Name values are taken from the ImageNames enum.
 import os, re, struct, zlib
