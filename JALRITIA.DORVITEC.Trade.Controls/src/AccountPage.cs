@@ -70,16 +70,16 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Change notifications are subscribed in OnAccountInit, after the first build, and
             // removed in OnInactive. Each activation subscribes once more, so the two must stay
             // paired.
-            bankButton.Text = (Datas as IUserData).MemberInfo.BankName;
+            bankButton.Text = Datas.MemberInfo.BankName;
 
-            (Datas as IUserData).AccountItems.Look(OnAccountInit);
+            Datas.AccountItems.Look(OnAccountInit);
         }
 
         protected override void OnInactive(object sender)
         {
             base.OnInactive(sender);
 
-            (Datas as IUserData).AccountItems.AccountChanged -= OnAccountChanged;
+            Datas.AccountItems.AccountChanged -= OnAccountChanged;
         }
 
         private void InitAccount0(AccountInfo info, bool inTabPage)
@@ -135,7 +135,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     InitAccount0(info, inTabPage);
             }
 
-            (Datas as IUserData).AccountItems.AccountChanged += OnAccountChanged;
+            Datas.AccountItems.AccountChanged += OnAccountChanged;
         }
 
         /// <summary>
@@ -153,20 +153,20 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             var param = new BankFund.ClientShow.OperateParam()
                             {
-                                MarketId = (this.Datas as IUserData).LocalExchange.ExchangeId,
-                                IsClearing = (Datas as IUserData).MemberInfo.BankId != 0,
-                                ClientId = (Datas as IUserData).MemberInfo.ToClientId,
-                                ClientName = (Datas as IUserData).MemberInfo.ToAccountName,
-                                MerchantId = (Datas as IUserData).MemberInfo.CenterAccount,
-                                MerchantName = (Datas as IUserData).MemberInfo.CenterAccountName,
-                                PassWord = (this.Datas as IUserData).MemberInfo.HasPassword ? string.Empty : "editPassword",
-                                OperatorId = (this.Datas as IUserData).OperatorId.ToString(),
+                                MarketId = this.Datas.LocalExchange.ExchangeId,
+                                IsClearing = Datas.MemberInfo.BankId != 0,
+                                ClientId = Datas.MemberInfo.ToClientId,
+                                ClientName = Datas.MemberInfo.ToAccountName,
+                                MerchantId = Datas.MemberInfo.CenterAccount,
+                                MerchantName = Datas.MemberInfo.CenterAccountName,
+                                PassWord = this.Datas.MemberInfo.HasPassword ? string.Empty : "editPassword",
+                                OperatorId = this.Datas.OperatorId.ToString(),
                                 BankType =
                                     (BankFund.ClientShow.BankClassEnum)
-                                    (((Datas as IUserData).MemberInfo.IsLargeCustomer) ? 8 : (Datas as IUserData).MemberInfo.BankId),
-                                MemberType = (Datas as IUserData).MemberInfo.MemberType,
-                                BankAccount = (this.Datas as IUserData).MemberInfo.BankAccount,
-                                LimitTime = (this.Datas as IUserData).MemberInfo.LimitTime
+                                    ((Datas.MemberInfo.IsLargeCustomer) ? 8 : Datas.MemberInfo.BankId),
+                                MemberType = Datas.MemberInfo.MemberType,
+                                BankAccount = this.Datas.MemberInfo.BankAccount,
+                                LimitTime = this.Datas.MemberInfo.LimitTime
                             };
             var attr = new BankFund.ClientShow.WindowAttributes()
                            {
@@ -188,7 +188,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                                      Padding = new Padding(0),
                                      StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen,
                                      Text =
-                                         string.Format(adjustButton.Text + "[交易员:{0}]", (Datas as IUserData).UserId),
+                                         string.Format(adjustButton.Text + "[交易员:{0}]", Datas.UserId),
                                      MaximumSize = FindForm().MaximumSize,
                                      MaximizeBox = false,
                                      MinimizeBox = false,

@@ -61,7 +61,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 // The local path is the reports home plus yyyyMM/dd/name. For 17 April 2014 that
                 // is "201404/17/a.html". Exsit, DownLoad, the selection handler and Save use the
                 // same layout.
-                var info = new FileInfo(BillData.GetReportsHome((this.Datas as IUserData).UserId) + sr.DateTime.ToString("yyyyMM")
+                var info = new FileInfo(BillData.GetReportsHome(this.Datas.UserId) + sr.DateTime.ToString("yyyyMM")
                      + "/" + sr.DateTime.ToString("dd") + "/" + sr.Name);
 
                 this.webBrowser.Navigate(info.FullName);

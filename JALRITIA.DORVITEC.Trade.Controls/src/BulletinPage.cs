@@ -324,7 +324,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             exchangeId.Items.Clear();
             exchangeId.Items.Add("所有市场");
-            exchangeId.Items.AddRange((Datas as IUserData).ExchangeItems.Exchanges);
+            exchangeId.Items.AddRange(Datas.ExchangeItems.Exchanges);
             exchangeId.SelectedIndex = 0;
         }
 
@@ -362,7 +362,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             {
                 for (DateTime time = _startTime; time <= _endTime; time += new TimeSpan(1, 0, 0, 0))
                 {
-                    BulletinData.Load((Datas as IUserData).UserId, time, info =>
+                    BulletinData.Load(Datas.UserId, time, info =>
                     {
                         if ((!_readType.HasValue || _readType.Value == info.IsRead) &&
                             (!_bulletinType.HasValue || _bulletinType.Value == info.BulletinType) &&
@@ -415,7 +415,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     item.Font = this.Font;
                     item.SubItems["IsRead"].Text = "已读";
                     
-                    BulletinData.Modify((Datas as IUserData).UserId, info);
+                    BulletinData.Modify(Datas.UserId, info);
 
                     if (BulletinReadOne != null)
                         BulletinReadOne.Invoke(this, new EventArgs());
@@ -441,7 +441,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     if (_readType.HasValue && _readType == false)
                         items.Add(item);
 
-                    new Action<BulletinInfo>(b => BulletinData.Modify((Datas as IUserData).UserId, b)).BeginInvoke(info, null, null);
+                    new Action<BulletinInfo>(b => BulletinData.Modify(Datas.UserId, b)).BeginInvoke(info, null, null);
 
                     if (BulletinReadOne != null)
                         BulletinReadOne.Invoke(this, new EventArgs());
@@ -465,7 +465,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             if (_exchange != null)
             {
-                contractId.Items.AddRange((Datas as IUserData).ContractItems[_exchange.ExchangeId]);
+                contractId.Items.AddRange(Datas.ContractItems[_exchange.ExchangeId]);
             }
 
             contractId.SelectedIndex = 0;

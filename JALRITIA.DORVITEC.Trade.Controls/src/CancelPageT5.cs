@@ -72,7 +72,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 			base.OnActive(sender, messageSender, datas, events);
 			// Rows built after activation start unchecked until Select All is pressed again.
 			selectedAll = false;
-			((IUserData)this.Datas).LocalChanged += new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
+			this.Datas.LocalChanged += new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
 		}
 
 		/// <summary>
@@ -82,13 +82,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 		protected override void OnInactive(object sender)
 		{
 			base.OnInactive(sender);
-			((IUserData)this.Datas).OrderItems.Canceling -= new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
-			((IUserData)this.Datas).OrderItems.Canceled -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
-			((IUserData)this.Datas).OrderItems.CancelFailed -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
-			((IUserData)this.Datas).OrderItems.OrderCancelBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
-			((IUserData)this.Datas).OrderItems.OrderDealBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
-			((IUserData)this.Datas).OrderItems.Ordered -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
-			((IUserData)this.Datas).LocalChanged -= new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
+			this.Datas.OrderItems.Canceling -= new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
+			this.Datas.OrderItems.Canceled -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
+			this.Datas.OrderItems.CancelFailed -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
+			this.Datas.OrderItems.OrderCancelBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
+			this.Datas.OrderItems.OrderDealBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
+			this.Datas.OrderItems.Ordered -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
+			this.Datas.LocalChanged -= new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
 			orders.ClearItems();
 		}
 
@@ -124,7 +124,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 		/// </summary>
 		private ListViewItem CreateItem(OrderInfo info, int decimalPlaces)
 		{
-			ContractInfo contract = ((IUserData)this.Datas).ContractItems[info.ExchangeId, info.ContractId];
+			ContractInfo contract = this.Datas.ContractItems[info.ExchangeId, info.ContractId];
 			long cost = TradingUtils.Cost(info.OrderPrice, info.OrderQtt, contract.ExchangeRate);
 			long finalCost = TradingUtils.Cost(info.OrderPrice, info.LeftQtt, contract.ExchangeRate);
 			long finalDeposit = TradingUtils.Deposit(info.OrderPrice, info.LeftQtt, info.DepositRate, info.DepositRatio, contract.ExchangeRate);
@@ -140,8 +140,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 						new ListViewItem.ListViewSubItem() { Text = OrderStates.Parse(info.State), Name = "State" },
 						new ListViewItem.ListViewSubItem() { Text = info.OrderId, Name = "OrderId" },
 						new ListViewItem.ListViewSubItem() { Text = info.ClientId, Name = "ClientId" },
-						new ListViewItem.ListViewSubItem() { Text = ((IUserData)this.Datas).GetUserId(info.Operator), Name = "Operator" },
-						new ListViewItem.ListViewSubItem() { Text = ((IUserData)this.Datas).GoodsItems[contract.GoodsId].GoodsName, Name = "GoodsId" },
+						new ListViewItem.ListViewSubItem() { Text = this.Datas.GetUserId(info.Operator), Name = "Operator" },
+						new ListViewItem.ListViewSubItem() { Text = this.Datas.GoodsItems[contract.GoodsId].GoodsName, Name = "GoodsId" },
 						new ListViewItem.ListViewSubItem(){Text = info.State == OrderState.Extracted ? StringUtils.AsMoney(0L) : StringUtils.AsMoney(info.OrderType == OrderType.Transition && !info.BuyDirection ? finalCost - finalDeposit : 0L), Name = "FinanceDepositLeft"},
 						new ListViewItem.ListViewSubItem(){Text = info.State == OrderState.Extracted ? "0" : (info.OrderType == OrderType.Transition && info.BuyDirection ? info.LeftQtt : 0L).ToString(), Name = "FinanceRceiptLeft"}
 					}, 0)
@@ -159,18 +159,18 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 		{
 			// Stays a no-op until OnLocalChanged has set a client.
 			if (!inited) return;
-			((IUserData)this.Datas).OrderItems.Look(_clientId, OnOrderInit);
+			this.Datas.OrderItems.Look(_clientId, OnOrderInit);
 		}
 
 		private void OnOrderInit(ICollection<OrderInfo> orders)
 		{
 			this.orders.BeginInvoke(new MethodInvoker(() => { this.Enabled = false; }));
-			((IUserData)this.Datas).OrderItems.Canceling -= new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
-			((IUserData)this.Datas).OrderItems.Canceled -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
-			((IUserData)this.Datas).OrderItems.CancelFailed -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
-			((IUserData)this.Datas).OrderItems.OrderCancelBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
-			((IUserData)this.Datas).OrderItems.OrderDealBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
-			((IUserData)this.Datas).OrderItems.Ordered -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
+			this.Datas.OrderItems.Canceling -= new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
+			this.Datas.OrderItems.Canceled -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
+			this.Datas.OrderItems.CancelFailed -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
+			this.Datas.OrderItems.OrderCancelBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
+			this.Datas.OrderItems.OrderDealBulletin -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
+			this.Datas.OrderItems.Ordered -= new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
 			long totalOrderQtt = 0L;
 			long totalLeftQtt = 0L;
 			// The filters are read once per pass, so a filter change during the loop cannot mix
@@ -180,13 +180,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 			var clientId = _clientId;
 			List<ListViewItem> items = new List<ListViewItem>();
 			Dictionary<string, ContractInfo> cdic = new Dictionary<string, ContractInfo>();
-			var us = UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
+			var us = UserSetData.GetUserSet(this.Datas.UserId);
 			foreach (var info in orders)
 			{
                 // When IsShowMyselfOrder is set, orders from other operators are hidden, except
                 // ids starting with "F" in either case and orders with an empty id.
                 if (us != null && us.IsShowMyselfOrder
-                    && info.Operator != ((IUserData)this.Datas).OperatorId
+                    && info.Operator != this.Datas.OperatorId
                     && !string.IsNullOrEmpty(info.OrderId) && !info.OrderId.Substring(0, 1).ToUpper().Equals("F"))
                     continue;
 
@@ -198,7 +198,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 				// contract that has an open order, not just the filtered ones. Keyed by ContractId
 				// alone.
 				if (!cdic.ContainsKey(info.ContractId))
-					cdic[info.ContractId] = ((IUserData)this.Datas).ContractItems[info.ExchangeId, info.ContractId];
+					cdic[info.ContractId] = this.Datas.ContractItems[info.ExchangeId, info.ContractId];
 				if ((contractId == null 
 					|| (contractId.ExchangeId.Equals(info.ExchangeId) 
 						&& contractId.ContractId.Equals(info.ContractId))) 
@@ -207,7 +207,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 				{
 					totalOrderQtt += info.OrderQtt;
 					totalLeftQtt += info.LeftQtt;
-					items.Add(CreateItem(info, ((IUserData)this.Datas).ContractItems[info.ExchangeId, info.ContractId].PriceDecimalPlaces));
+					items.Add(CreateItem(info, this.Datas.ContractItems[info.ExchangeId, info.ContractId].PriceDecimalPlaces));
 				}
 			}
 			// The totals and rows are computed on the calling thread. Only the list swap and label
@@ -225,7 +225,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 					// Entries are never removed here. The list is reset only in OnLocalChanged.
 					if (!this.contractId.Items.Contains(info))
 					{
-						info.GoodsName = ((IUserData)this.Datas).GoodsItems[info.GoodsId].GoodsName;
+						info.GoodsName = this.Datas.GoodsItems[info.GoodsId].GoodsName;
 						this.contractId.Items.Add(info);
 						using (Graphics g = this.contractId.CreateGraphics())
 						{
@@ -238,12 +238,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 				this.Enabled = true;
 			}), new object[] { items.ToArray() });
 			
-			((IUserData)this.Datas).OrderItems.Ordered += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
-			((IUserData)this.Datas).OrderItems.Canceling += new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
-			((IUserData)this.Datas).OrderItems.Canceled += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
-			((IUserData)this.Datas).OrderItems.CancelFailed += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
-			((IUserData)this.Datas).OrderItems.OrderCancelBulletin += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
-			((IUserData)this.Datas).OrderItems.OrderDealBulletin += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
+			this.Datas.OrderItems.Ordered += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Ordered);
+			this.Datas.OrderItems.Canceling += new EventHandler<DataEventArgs<OrderInfo[]>>(OrderItems_Canceling);
+			this.Datas.OrderItems.Canceled += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_Canceled);
+			this.Datas.OrderItems.CancelFailed += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_CancelFailed);
+			this.Datas.OrderItems.OrderCancelBulletin += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderCancelBulletin);
+			this.Datas.OrderItems.OrderDealBulletin += new EventHandler<DataEventArgs<OrderInfo>>(OrderItems_OrderDealBulletin);
 		}
 
 		private void Orders_ColumnReordered(object sender, ColumnReorderedEventArgs e)
@@ -367,7 +367,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
 							// A set contract filter matched this order, so it is the same
 							// contract, and the lookup is skipped.
-							var contract = contractId ?? ((IUserData)this.Datas).ContractItems[order.ExchangeId, order.ContractId];
+							var contract = contractId ?? this.Datas.ContractItems[order.ExchangeId, order.ContractId];
 							long cost = TradingUtils.Cost(order.OrderPrice, order.LeftQtt, contract.ExchangeRate);
 							long deposit = TradingUtils.Deposit(order.OrderPrice, order.LeftQtt, order.DepositRate, order.DepositRatio, contract.ExchangeRate);
 
@@ -381,9 +381,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
 		private void OrderItems_OrderCancelBulletin(object sender, DataEventArgs<OrderInfo> e)
 		{
-            var us = UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
+            var us = UserSetData.GetUserSet(this.Datas.UserId);
             if (us != null && us.IsShowMyselfOrder
-                && e.Data.Operator != ((IUserData)this.Datas).OperatorId
+                && e.Data.Operator != this.Datas.OperatorId
                 && !string.IsNullOrEmpty(e.Data.OrderId) && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
                 return;
 
@@ -415,9 +415,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
 		private void OrderItems_Ordered(object sender, DataEventArgs<OrderInfo> e)
 		{
-            var us = UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
+            var us = UserSetData.GetUserSet(this.Datas.UserId);
             if (us != null && us.IsShowMyselfOrder
-                && e.Data.Operator != ((IUserData)this.Datas).OperatorId
+                && e.Data.Operator != this.Datas.OperatorId
                 && !string.IsNullOrEmpty(e.Data.OrderId) && !e.Data.OrderId.Substring(0, 1).ToUpper().Equals("F"))
                 return;
 
@@ -426,7 +426,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 			var clientId = _clientId;
 			// Looked up before the filter test. The closure below uses it to extend the contract
 			// drop-down.
-			var contract = ((IUserData)this.Datas).ContractItems[e.Data.ExchangeId, e.Data.ContractId];
+			var contract = this.Datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId];
 			if ((contractId == null
 				|| (contractId.ExchangeId.Equals(e.Data.ExchangeId)
 					&& contractId.ContractId.Equals(e.Data.ContractId)))
@@ -443,7 +443,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 					orders.Items.Insert(0, item);
 					if (!this.contractId.Items.Contains(contract))
 					{
-						contract.GoodsName = ((IUserData)this.Datas).GoodsItems[contract.GoodsId].GoodsName;
+						contract.GoodsName = this.Datas.GoodsItems[contract.GoodsId].GoodsName;
 						this.contractId.Items.Add(contract);
 						using (Graphics g = this.contractId.CreateGraphics())
 						{
@@ -452,7 +452,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 								this.contractId.DropDownWidth = (int)(size.Width + 1);
 						}
 					}
-				}), CreateItem(e.Data, ((IUserData)this.Datas).ContractItems[e.Data.ExchangeId, e.Data.ContractId].PriceDecimalPlaces));
+				}), CreateItem(e.Data, this.Datas.ContractItems[e.Data.ExchangeId, e.Data.ContractId].PriceDecimalPlaces));
 			}
 		}
 
@@ -486,13 +486,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 						OrderInfo order = item.Tag as OrderInfo;
 						// Only orders placed by the current operator can be cancelled. Others get
 						// a warning.
-						if (order.Operator == ((IUserData)this.Datas).OperatorId)
+						if (order.Operator == this.Datas.OperatorId)
 						{
 							// Button index 1 is "否" (No), which aborts the cancel.
-							if (UserSetData.GetUserSet(((IUserData)this.Datas).UserId).IsCheckOnCancel && MessageBox.Show(FindForm(), string.Format("是否撤销 合同{0},以{1}{2}{3}剩余{4}手？",
+							if (UserSetData.GetUserSet(this.Datas.UserId).IsCheckOnCancel && MessageBox.Show(FindForm(), string.Format("是否撤销 合同{0},以{1}{2}{3}剩余{4}手？",
                                 item.SubItems["ContractId"].Text,
 								item.SubItems["OrderPrice"].Text,
-								((IUserData)this.Datas).ContractItems[order.ExchangeId, order.ContractId].PriceUnitName,
+								this.Datas.ContractItems[order.ExchangeId, order.ContractId].PriceUnitName,
 								order.BuyDirection ? "买入" : "卖出",
 								item.SubItems["LeftQtt"].Text), "询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
 								return;
@@ -523,7 +523,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 				if (order.State == OrderState.Candidate || order.State == OrderState.Canceling || order.State == OrderState.Extracted) continue;
 				if (item.SubItems["OrderId"].Text.Length > 0)
 				{
-					if (order.Operator == ((IUserData)this.Datas).OperatorId)
+					if (order.Operator == this.Datas.OperatorId)
 						list.Add(order.OrderId);
 					else
 						count++;
@@ -531,7 +531,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 			}
 			if (list.Count > 0)
 			{
-				if (UserSetData.GetUserSet(((IUserData)this.Datas).UserId).IsCheckOnCancel && MessageBox.Show(FindForm(),
+				if (UserSetData.GetUserSet(this.Datas.UserId).IsCheckOnCancel && MessageBox.Show(FindForm(),
 					string.Format("是否撤销{0}条挂单？{1}", list.Count, count > 0 ? "(" + count + "条非自己的挂牌被忽略)" : string.Empty),
 					"询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
 					return;

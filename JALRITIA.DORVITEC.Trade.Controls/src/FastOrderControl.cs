@@ -391,13 +391,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         protected override void OnActive(object sender, object messageSender, object datas, ControlEvents events)
         {
             base.OnActive(sender, messageSender, datas, events);
-            var s = UserSetData.GetUserSet(((IUserData)Datas).UserId);
-            ((IUserData)Datas).OrderItems.OrderResponsed += OnOrderResponsed;
-            ((IUserData)Datas).OrderItems.CancelResponsed += OnCancelResponsed;
-            ((IUserData)Datas).LocalChanged += OnLocalChanged;
+            var s = UserSetData.GetUserSet(Datas.UserId);
+            Datas.OrderItems.OrderResponsed += OnOrderResponsed;
+            Datas.OrderItems.CancelResponsed += OnCancelResponsed;
+            Datas.LocalChanged += OnLocalChanged;
             ControlEvents.PositionRowClicked += OnPositionRowClicked;
             UserContractData.UserContractChanged += OnUserContractChanged;
-            ((IUserData)Datas).QuotaionItems.QuotationChanged += QuotaionItems_QuotationChanged;
+            Datas.QuotaionItems.QuotationChanged += QuotaionItems_QuotationChanged;
             ControlEvents.ContractQuotationItemClicked += OnContractQuotationItemClicked;
             ControlEvents.QuotationRowClicked += ControlEvents_QuotationRowClicked;
         }
@@ -407,12 +407,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             base.OnInactive(sender);
             ControlEvents.QuotationRowClicked -= ControlEvents_QuotationRowClicked;
             ControlEvents.ContractQuotationItemClicked -= OnContractQuotationItemClicked;
-            ((IUserData)Datas).QuotaionItems.QuotationChanged -= QuotaionItems_QuotationChanged;
+            Datas.QuotaionItems.QuotationChanged -= QuotaionItems_QuotationChanged;
             UserContractData.UserContractChanged -= OnUserContractChanged;
             ControlEvents.PositionRowClicked -= OnPositionRowClicked;
-            ((IUserData)Datas).LocalChanged -= OnLocalChanged;
-            ((IUserData)Datas).OrderItems.OrderResponsed -= OnOrderResponsed;
-            ((IUserData)Datas).OrderItems.CancelResponsed -= OnCancelResponsed;
+            Datas.LocalChanged -= OnLocalChanged;
+            Datas.OrderItems.OrderResponsed -= OnOrderResponsed;
+            Datas.OrderItems.CancelResponsed -= OnCancelResponsed;
         }
 
         /// <summary>
@@ -430,12 +430,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 if (or.ResultCode == 0)
                 {
                     s.Append("挂牌成功.[" + or.OrderId + "]");
-                    SoundData.Get(((IUserData)Datas).UserId).OrderSuccessSound.Play();
+                    SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
                 }
                 else
                 {
                     s.Append("挂牌失败：" + Resources.GetResultCode(or.ResultCode));
-                    SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                    SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 }
                 s.AppendLine();
             }
@@ -596,9 +596,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     long qtt = p.BuyAvlbQtt;
                     if (qtt > 0)
                     {
-                        if (!contractLock.Checked || contractId.SelectedItem == ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId])
+                        if (!contractLock.Checked || contractId.SelectedItem == Datas.ContractItems[p.ExchangeId, p.ContractId])
                         {
-                            contractId.SelectedItem = ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId];
+                            contractId.SelectedItem = Datas.ContractItems[p.ExchangeId, p.ContractId];
                             orderQtt.Text = qtt.ToString();
                             depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                             // The Close radio is set only in manual mode, because auto mode
@@ -618,9 +618,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long qtt = p.SellAvlbQttDpst;
                         if (qtt > 0)
                         {
-                            if (!contractLock.Checked || contractId.SelectedItem == ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId])
+                            if (!contractLock.Checked || contractId.SelectedItem == Datas.ContractItems[p.ExchangeId, p.ContractId])
                             {
-                                contractId.SelectedItem = ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId];
+                                contractId.SelectedItem = Datas.ContractItems[p.ExchangeId, p.ContractId];
                                 orderQtt.Text = qtt.ToString();
                                 depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                                 if (!auto.Checked) close.Checked = true;
@@ -636,9 +636,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long qtt = p.SellAvlbQttRcpt;
                         if (qtt > 0)
                         {
-                            if (!contractLock.Checked || contractId.SelectedItem == ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId])
+                            if (!contractLock.Checked || contractId.SelectedItem == Datas.ContractItems[p.ExchangeId, p.ContractId])
                             {
-                                contractId.SelectedItem = ((IUserData)Datas).ContractItems[p.ExchangeId, p.ContractId];
+                                contractId.SelectedItem = Datas.ContractItems[p.ExchangeId, p.ContractId];
                                 orderQtt.Text = qtt.ToString();
                                 if (!auto.Checked) close.Checked = true;
                                 depositReceipt.SelectedItem = DepositReceiptType.RECEIPT;
@@ -663,7 +663,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             // The user's contract list is read on the calling thread, before the UI update is
             // posted.
-            var contractIds = new List<string>(UserContractData.Load(((IUserData)Datas).UserId, e.Data.ExchangeInfo.ExchangeId));
+            var contractIds = new List<string>(UserContractData.Load(Datas.UserId, e.Data.ExchangeInfo.ExchangeId));
             contractId.BeginInvoke(new Action<ContractInfo[]>(o =>
             {
                 contractId.Items.Clear();
@@ -730,7 +730,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         else contractId.Items.Add(p);
                     }
                 }
-            }), new object[] { ((IUserData)Datas).ContractItems[((IUserData)Datas).LocalExchange.ExchangeId] });
+            }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
 
         /// <summary>
@@ -802,11 +802,11 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 if (contract != null)
                 {
                     contractLock.Enabled = true;
-                    exchange = ((IUserData)Datas).ExchangeItems[contract.ExchangeId];
+                    exchange = Datas.ExchangeItems[contract.ExchangeId];
                     this.contract = contract;
                     buyButton.ContractPriceDecimalPlaces = sellButton.ContractPriceDecimalPlaces = contract.PriceDecimalPlaces;
                     QuotaionItems_QuotationChanged(this, new DataEventArgs<QuotationInfo>(
-                                    ((IUserData)Datas).QuotaionItems[contract.ExchangeId, contract.ContractId]));
+                                    Datas.QuotaionItems[contract.ExchangeId, contract.ContractId]));
                 }
                 else contractLock.Enabled = false;
                 ControlEvents.FireContractSelected(this, new DataEventArgs<ContractInfo>(contract));
@@ -862,7 +862,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 else
                 {
                     double d = StringUtils.StorageToDisplay(info.MinDiffPrice);
-                    var q = ((IUserData)Datas).QuotaionItems[info.ExchangeId, info.ContractId];
+                    var q = Datas.QuotaionItems[info.ExchangeId, info.ContractId];
                     var str = new StringBuilder("价格范围：");
                     str.Append(StringUtils.StorageToDisplay(q.FuseDownLimit));
                     str.Append(" - ");
@@ -898,7 +898,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// </summary>
         private bool CheckPriceValid(ContractInfo info)
         {
-            var q = ((IUserData)Datas).QuotaionItems[info.ExchangeId, info.ContractId];
+            var q = Datas.QuotaionItems[info.ExchangeId, info.ContractId];
             double d;
             if (double.TryParse(orderPrice.Text, out d))
             {
@@ -933,11 +933,11 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// </summary>
         private void OnContractQuotationItemClicked(object sender, ContractQuotationEventArgs e)
         {
-            var us = UserSetData.GetUserSet(((IUserData)Datas).UserId);
+            var us = UserSetData.GetUserSet(Datas.UserId);
             if (!us.IsQotationLinkage) return;
             try
             {
-                ContractInfo c = ((IUserData)Datas).ContractItems[((IUserData)Datas).LocalExchange.ExchangeId, e.ContractId];
+                ContractInfo c = Datas.ContractItems[Datas.LocalExchange.ExchangeId, e.ContractId];
                 if (c != null)
                 {
                     BeginInvoke(new Action<ContractInfo>(info =>
@@ -1039,7 +1039,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             var info = contractId.SelectedItem as ContractInfo;
             long l = info == null ? 1 : info.MinDiffPrice;
-            var q = info == null ? null : ((IUserData)Datas).QuotaionItems[info.ExchangeId, info.ContractId];
+            var q = info == null ? null : Datas.QuotaionItems[info.ExchangeId, info.ContractId];
             long p;
             double m;
             if (price == null)
@@ -1145,14 +1145,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 {
                     mark.Text = "不能买开仓单";
                     depositReceipt.DroppedDown = true;
-                    SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                    SoundData.Get(Datas.UserId).OrderFailSound.Play();
                     return;
                 }
                 if (sender == sellButton && (this.close.Checked || this.closeToday.Checked) && depositReceipt.SelectedItem == DepositReceiptType.RECEIPT)
                 {
                     mark.Text = "不能卖平仓单";
                     depositReceipt.DroppedDown = true;
-                    SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                    SoundData.Get(Datas.UserId).OrderFailSound.Play();
                     return;
                 }
             }
@@ -1162,28 +1162,28 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             {
                 contractId.Focus();
                 contractId.DroppedDown = true;
-                SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
             }
             else if (orderQtt.Text.Length == 0 || !long.TryParse(orderQtt.Text, out _) || !CheckQttValid(info))
             {
                 orderQtt.Focus();
                 mark.Text = "\r\n挂牌数量超出范围";
-                SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
             }
             else if (!(sender as Button).Value.HasValue)
             {
                 mark.Text = "无价格";
-                SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(Datas.UserId).OrderFailSound.Play();
             }
             else
             {
                 long price = (sender as Button).Value.Value;
                 long qtt = long.Parse(orderQtt.Text);
-                string memberId = ((IUserData)Datas).MemberInfo[info.ExchangeId];
+                string memberId = Datas.MemberInfo[info.ExchangeId];
                 var orders = new List<OrderInfo>();
                 if (auto.Checked)
                 {
-                    Position p = ((IUserData)Datas).PositionItems[memberId, info.ExchangeId, info.ContractId];
+                    Position p = Datas.PositionItems[memberId, info.ExchangeId, info.ContractId];
                     if (p != null)
                     {
                         if (sender == buyButton)
@@ -1299,7 +1299,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 // position to close. In that case nothing is confirmed or sent.
                 if (orders.Count == 0) return;
                 bool b = true;
-                var us = UserSetData.GetUserSet(((IUserData)Datas).UserId);
+                var us = UserSetData.GetUserSet(Datas.UserId);
                 if (us.IsCheckOnOrder)
                 {
                     // The price is taken from the first order because every order in the list was
@@ -1337,7 +1337,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (i != 0)
                         {
                             mark.AppendText(++mi + ". " + Resources.GetResultCode(i) + "\r\n");
-                            SoundData.Get(((IUserData)Datas).UserId).OrderFailSound.Play();
+                            SoundData.Get(Datas.UserId).OrderFailSound.Play();
                         }
                         else
                         {

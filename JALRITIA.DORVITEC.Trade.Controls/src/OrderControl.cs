@@ -63,10 +63,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 		protected override void OnActive(object sender, object messageSender, object datas, ControlEvents events) {
 			base.OnActive(sender, messageSender, datas, events);
 			// 加载相应数据
-			UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
-			((IUserData)this.Datas).LocalChanged += new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
-			((IUserData)this.Datas).OrderItems.OrderResponsed += new EventHandler<DataEventArgs<OrderResponse[]>>(OnOrderResponsed);
-			((IUserData)this.Datas).OrderItems.CancelResponsed += new EventHandler<DataEventArgs<CancelOrderResponse[]>>(OnCancelResponsed);
+			UserSetData.GetUserSet(this.Datas.UserId);
+			this.Datas.LocalChanged += new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
+			this.Datas.OrderItems.OrderResponsed += new EventHandler<DataEventArgs<OrderResponse[]>>(OnOrderResponsed);
+			this.Datas.OrderItems.CancelResponsed += new EventHandler<DataEventArgs<CancelOrderResponse[]>>(OnCancelResponsed);
 			this.ControlEvents.ContractQuotationItemClicked += new EventHandler<ContractQuotationEventArgs>(ContractQuotationItemClicked);
 			this.ControlEvents.PositionRowClicked += new EventHandler<PositionClickEventArgs>(OnPositionRowClicked);
 			UserContractData.UserContractChanged += new EventHandler<DataEventArgs<string[]>>(OnUserContractChanged);
@@ -84,9 +84,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 			UserContractData.UserContractChanged -= new EventHandler<DataEventArgs<string[]>>(OnUserContractChanged);
 			this.ControlEvents.PositionRowClicked -= new EventHandler<PositionClickEventArgs>(OnPositionRowClicked);
 			this.ControlEvents.ContractQuotationItemClicked -= new EventHandler<ContractQuotationEventArgs>(ContractQuotationItemClicked);
-			((IUserData)this.Datas).OrderItems.CancelResponsed -= new EventHandler<DataEventArgs<CancelOrderResponse[]>>(OnCancelResponsed);
-			((IUserData)this.Datas).OrderItems.OrderResponsed -= new EventHandler<DataEventArgs<OrderResponse[]>>(OnOrderResponsed);
-			((IUserData)this.Datas).LocalChanged -= new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
+			this.Datas.OrderItems.CancelResponsed -= new EventHandler<DataEventArgs<CancelOrderResponse[]>>(OnCancelResponsed);
+			this.Datas.OrderItems.OrderResponsed -= new EventHandler<DataEventArgs<OrderResponse[]>>(OnOrderResponsed);
+			this.Datas.LocalChanged -= new EventHandler<DataEventArgs<LocalParams>>(OnLocalChanged);
 		}
 		/// <summary>
 		/// 选中持仓数据
@@ -100,7 +100,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                     var qtt = position.BuyAvlbQtt;
                     if (e.IsToday) qtt = position.BuyAvlbQttToday;
                     if (qtt > 0) {
-                        this.contractId.SelectedItem = ((IUserData)this.Datas).ContractItems[position.ExchangeId, position.ContractId];
+                        this.contractId.SelectedItem = this.Datas.ContractItems[position.ExchangeId, position.ContractId];
                         this.orderQtt.Text = qtt.ToString();
                         this.depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                         if (e.IsToday)
@@ -120,7 +120,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                         var qtt = position.SellAvlbQttDpst;
                         if (e.IsToday) qtt = position.SellAvlbQttDpstToday;
                         if (qtt > 0) {
-                            this.contractId.SelectedItem = ((IUserData)this.Datas).ContractItems[position.ExchangeId, position.ContractId];
+                            this.contractId.SelectedItem = this.Datas.ContractItems[position.ExchangeId, position.ContractId];
                             this.orderQtt.Text = qtt.ToString();
                             this.depositReceipt.SelectedItem = DepositReceiptType.DEPOSIT;
                             if (e.IsToday)
@@ -136,7 +136,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                         var qtt = position.SellAvlbQttRcpt;
                         if (e.IsToday) qtt = position.SellAvlbQttRcptToday;
                         if (qtt > 0) {
-                            this.contractId.SelectedItem = ((IUserData)this.Datas).ContractItems[position.ExchangeId, position.ContractId];
+                            this.contractId.SelectedItem = this.Datas.ContractItems[position.ExchangeId, position.ContractId];
                             this.orderQtt.Text = qtt.ToString();
                             // In the receipt branch, buy and close are set before RECEIPT is
                             // selected. depositReceipt_SelectedIndexChanged rejects RECEIPT while
@@ -173,7 +173,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				}
 			}), new object[] { e.Data.ClientId });
 			// 相关的合同集合
-			List<String> contractIds = new List<string>(UserContractData.Load(((IUserData)this.Datas).UserId, e.Data.ExchangeInfo.ExchangeId));
+			List<String> contractIds = new List<string>(UserContractData.Load(this.Datas.UserId, e.Data.ExchangeInfo.ExchangeId));
             
 			// Item lists are rebuilt on the control's own thread via BeginInvoke.
 			this.contractId.BeginInvoke(new Action<ContractInfo[]>(o => {
@@ -222,7 +222,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 					}
 				}
 			}), new object[] { 
-				((IUserData)this.Datas).ContractItems[((IUserData)this.Datas).LocalExchange.ExchangeId]}
+				this.Datas.ContractItems[this.Datas.LocalExchange.ExchangeId]}
 			);
 		}
 		/// <summary>
@@ -251,7 +251,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 					this.orderPrice.MaxValue = long.MaxValue;
 				} else {
 					double minDiff = StringUtils.StorageToDisplay(info.MinDiffPrice);
-					var qi = ((IUserData)this.Datas).QuotaionItems[info.ExchangeId, info.ContractId];
+					var qi = this.Datas.QuotaionItems[info.ExchangeId, info.ContractId];
 					StringBuilder sb = new StringBuilder("价格范围：");
 					sb.Append(StringUtils.StorageToDisplay(qi.FuseDownLimit)).Append(" - ").Append(StringUtils.StorageToDisplay(qi.FuseUpLimit));
 					sb.Append("\r\n最小变动价格：").Append(minDiff);
@@ -266,7 +266,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 		/// <param name="info">合同信息</param>
 		/// <returns>在返回true,不在返回false</returns>
 		private bool CheckPriceValid(ContractInfo info) {
-			var qi = ((IUserData)this.Datas).QuotaionItems[info.ExchangeId, info.ContractId];
+			var qi = this.Datas.QuotaionItems[info.ExchangeId, info.ContractId];
 			double price;
 			// Empty text counts as valid here, other unparsable text does not. The comparison is
 			// made in storage units against UpLimit and DownLimit.
@@ -305,7 +305,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                         var depositReceipt = this.depositReceipt.SelectedItem as DepositReceiptType;
                         if (depositReceipt == DepositReceiptType.DEPOSIT) {
                             if (this.orderPrice.Text.Length > 0) {
-                                AccountInfo accountInfo = ((IUserData)this.Datas).AccountItems[info.ExchangeInfo.CurId];
+                                AccountInfo accountInfo = this.Datas.AccountItems[info.ExchangeInfo.CurId];
                                 long price = StringUtils.DisplayToStorage(Double.Parse(this.orderPrice.Text));
                                 // Affordable quantity is the number of whole MinQtt blocks the
                                 // available fund covers, times MinQtt, capped at MaxQtt. For
@@ -321,14 +321,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                             }
                         } else {
                             sb.Append("\r\n可挂牌数量：0≤");
-                            var receipt = ((IUserData)this.Datas).ReceiptItems[info.GoodsId];
+                            var receipt = this.Datas.ReceiptItems[info.GoodsId];
                             if (receipt == null) sb.Append(0);
                             else sb.Append(receipt.AvlbQtt);
                         }
                     } else {
                         // Close hints show total/today quantities. Buying closes the sell side and
                         // selling closes the buy side.
-                        var position = ((IUserData)this.Datas).PositionItems[((IUserData)this.Datas).MemberInfo[info.ExchangeId], info.ExchangeId, info.ContractId];
+                        var position = this.Datas.PositionItems[this.Datas.MemberInfo[info.ExchangeId], info.ExchangeId, info.ContractId];
                         var deposit = this.depositReceipt.SelectedItem as DepositReceiptType;
                         if (deposit == DepositReceiptType.DEPOSIT) {
                             sb.Append("\r\n可挂牌数量：0≤");
@@ -406,7 +406,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
             // Clicks closer than MinOrderDelim to the last accepted click are refused with the
             // fail sound. Both buttons share lastOrderTime.
             if (curTicks - this.lastOrderTime < this.MinOrderDelim) {
-                SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return;
             }
             // A receipt cannot back a buy-open or a sell-close. The same pair of rules is repeated
@@ -414,13 +414,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
             if (buy.Checked && open.Checked && depositReceipt.SelectedItem == DepositReceiptType.RECEIPT) {
                 this.mark.Text = "不能买开仓单";
                 this.depositReceipt.DroppedDown = true;
-                SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return;
             }
             if (sell.Checked && (close.Checked || closeToday.Checked) && depositReceipt.SelectedItem == DepositReceiptType.RECEIPT) {
                 this.mark.Text = "不能卖平仓单";
                 this.depositReceipt.DroppedDown = true;
-                SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+                SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return;
             }
             // The time is stamped after the receipt checks but before field validation. A click
@@ -431,16 +431,16 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 			if(info == null) {
 				this.contractId.Focus();
 				this.contractId.DroppedDown = true;
-				SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+				SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
             } else if(this.orderPrice.Text.Length == 0 || !this.CheckPriceValid(info)) {
 				this.orderPrice.Focus();
 				this.orderPrice.SelectAll();
 				this.mark.AppendText("\r\n挂牌价格超出范围");
-				SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+				SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
 			} else if(this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out _) || !this.CheckQttValid(info)) {
 				this.orderQtt.Focus();
 				this.mark.AppendText("\r\n挂牌数量超出范围");
-				SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+				SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
 			} else {
 				// 开平
 				OffsetFlag offsetFlag;
@@ -460,7 +460,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				long price = StringUtils.DisplayToStorage(Double.Parse(this.orderPrice.Text));
 				// 是否挂牌
                 bool isOrder = true;
-                var userSet = UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
+                var userSet = UserSetData.GetUserSet(this.Datas.UserId);
                 if (userSet.IsCheckOnOrder) {
                     var tip = String.Format("合同{0}: 以价格{1}{2} {3}{4} {5}手？", info.ContractId, 
                         StringUtils.AsPrice(price, info.PriceDecimalPlaces), info.PriceUnitName, this.buy.Checked
@@ -479,14 +479,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 							if(!userSet.IsKeepOrderQtt) this.orderQtt.Text = String.Empty;
 						}));
 					});
-					var code = Sender.Order(Sender.CreateOrderRequest(info, ((IUserData)this.Datas).MemberInfo[info.ExchangeId], this.buy.Checked,
+					var code = Sender.Order(Sender.CreateOrderRequest(info, this.Datas.MemberInfo[info.ExchangeId], this.buy.Checked,
 						offsetFlag, orderType, (this.depositReceipt.SelectedItem as DepositReceiptType).IsDeposit, price,
 						Int64.Parse(this.orderQtt.Text), String.Empty), ac, null);
 					// A nonzero code means the request was not sent; the text comes from
 					// Resources.
 					if(code != 0) {
 						this.mark.Text = Resources.GetResultCode(code);
-						SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+						SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
 					}
 				}
 			}
@@ -504,10 +504,10 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				// sound, so a mixed batch plays both.
 				if(resp.ResultCode == 0) {
 					sb.Append("挂牌成功." + "[" + resp.OrderId + "]");
-					SoundData.Get(((IUserData)this.Datas).UserId).OrderSuccessSound.Play();
+					SoundData.Get(this.Datas.UserId).OrderSuccessSound.Play();
 				} else {
 					sb.Append("挂牌失败：" + Resources.GetResultCode(resp.ResultCode));
-					SoundData.Get(((IUserData)this.Datas).UserId).OrderFailSound.Play();
+					SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
 				}
 				sb.AppendLine();
 			}
@@ -645,11 +645,11 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 		/// 选中合同报价集合的一行
 		/// </summary>
 		private void ContractQuotationItemClicked(object sender, ContractQuotationEventArgs e) {
-			var us = UserSetData.GetUserSet(((IUserData)this.Datas).UserId);
+			var us = UserSetData.GetUserSet(this.Datas.UserId);
 			// Quote clicks are ignored unless quotation linkage is on in the user settings.
 			if(!us.IsQotationLinkage) return;
 			try {
-				var info = ((IUserData)this.Datas).ContractItems[((IUserData)this.Datas).LocalExchange.ExchangeId, e.ContractId];
+				var info = this.Datas.ContractItems[this.Datas.LocalExchange.ExchangeId, e.ContractId];
 				if(info != null) {
 					this.BeginInvoke(new Action<ContractInfo>((c) => {
 						try {
@@ -700,7 +700,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 			// With no contract the step is 1 storage unit and nothing is clamped. Empty text with
 			// no contract leaves the price unchanged.
 			long minDiffPrice = contract == null ? 1 : contract.MinDiffPrice;
-			QuotationInfo quotation = contract == null ? null : ((IUserData)this.Datas).QuotaionItems[contract.ExchangeId, contract.ContractId];
+			QuotationInfo quotation = contract == null ? null : this.Datas.QuotaionItems[contract.ExchangeId, contract.ContractId];
 			long p;
 			double op;
 			if(Double.TryParse(this.orderPrice.Text, out op)) {
@@ -717,8 +717,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				this.orderPrice.Text = StringUtils.AsMoney(p);
 			else {
 				// Stepping is clamped to the fuse limits, not to UpLimit and DownLimit.
-				if(p > (long)quotation.FuseUpLimit) p = quotation.FuseUpLimit;
-				if(p < (long)quotation.FuseDownLimit) p = quotation.FuseDownLimit;
+				if(p > quotation.FuseUpLimit) p = quotation.FuseUpLimit;
+				if(p < quotation.FuseDownLimit) p = quotation.FuseDownLimit;
 				this.orderPrice.Text = StringUtils.AsPrice(p, contract.PriceDecimalPlaces);
 			}
 		}
@@ -813,7 +813,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				} else return;
 				// Append returns false once the stored count reaches MAX_COUNT. The order is saved
 				// with the current time, not sent.
-				if(!AdvanceOrderData.Append(((IUserData)this.Datas).UserId, new AdvanceOrder(info.ExchangeId, info.ContractId, ((IUserData)this.Datas).MemberInfo[info.ExchangeId], this.buy.Checked,
+				if(!AdvanceOrderData.Append(this.Datas.UserId, new AdvanceOrder(info.ExchangeId, info.ContractId, this.Datas.MemberInfo[info.ExchangeId], this.buy.Checked,
 					offsetFlag, orderType, (this.depositReceipt.SelectedItem as DepositReceiptType).IsDeposit,
 					StringUtils.DisplayToStorage(Double.Parse(this.orderPrice.Text)), Int64.Parse(this.orderQtt.Text), DateTime.Now))) {
 					DORVITEC.Controls.MessageBox.Show(this.FindForm(), "预挂牌数量超限，最大保存数量:" + AdvanceOrderData.MAX_COUNT , "警告", MessageBoxIcon.Warning, new string[] { "确定" }, 0);

@@ -885,7 +885,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 formSpotOut.MaximizeBox = false;
                 formSpotOut.MinimizeBox = false;
                 formSpotOut.Icon = (FindForm() as Form).Icon;
-                ((System.Windows.Forms.Form)formSpotOut).Icon = this.FindForm().Icon;
+                formSpotOut.Icon = this.FindForm().Icon;
                 formSpotOut.BackgroundImage = (FindForm() as Form).BackgroundImage;
                 formSpotOut.BackgroundImageLayout = (FindForm() as Form).BackgroundImageLayout;
                 formSpotOut.TopWindowBackgroundImageLayout = (FindForm() as Form).TopWindowBackgroundImageLayout;
@@ -966,7 +966,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 formOrderClose.MaximizeBox = false;
                 formOrderClose.MinimizeBox = false;
                 formOrderClose.Icon = (FindForm() as Form).Icon;
-                ((System.Windows.Forms.Form)formOrderClose).Icon = this.FindForm().Icon;
+                formOrderClose.Icon = this.FindForm().Icon;
                 formOrderClose.BackgroundImage = (FindForm() as Form).BackgroundImage;
                 formOrderClose.BackgroundImageLayout = (FindForm() as Form).BackgroundImageLayout;
                 formOrderClose.TopWindowBackgroundImageLayout = (FindForm() as Form).TopWindowBackgroundImageLayout;

@@ -74,7 +74,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             base.OnActive(sender, messageSender, datas, events);
 
-            SoundData data = SoundData.Get(((JALRITIA.DORVITEC.Trade.IUserData)this.Datas).UserId);
+            SoundData data = SoundData.Get(this.Datas.UserId);
 
             isMarketBulletin.Checked = data.IsMarketBulletin;
             // Stored paths lack the HOME prefix, and the box shows HOME prepended to them. An
@@ -296,7 +296,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             // Reads the settings afresh on each change, so edits made through other rows are not
             // lost when this one is saved.
-            SoundData data = SoundData.Get(((JALRITIA.DORVITEC.Trade.IUserData)this.Datas).UserId);
+            SoundData data = SoundData.Get(this.Datas.UserId);
 
             // Replace removes every occurrence of HOME in the text, not only a leading one.
             if (sender == this.marketBulletin) data.MarketBulletin = marketBulletin.Text.Replace(JALRITIA.DORVITEC.Trade.Data.UserConfig.HOME, string.Empty);
@@ -312,7 +312,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             // Each single edit ends in InitSound and a Save, so one user action means one write.
             data.InitSound();
-            SoundData.Save(((JALRITIA.DORVITEC.Trade.IUserData)this.Datas).UserId, data);
+            SoundData.Save(this.Datas.UserId, data);
         }
 
         /// <summary>
@@ -323,7 +323,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             if (!inited) return;
 
-            SoundData data = SoundData.Get(((JALRITIA.DORVITEC.Trade.IUserData)this.Datas).UserId);
+            SoundData data = SoundData.Get(this.Datas.UserId);
 
             if (sender == this.isMarketBulletin) data.IsMarketBulletin = isMarketBulletin.Checked;
             if (sender == this.isOrderSuccess) data.IsOrderSuccess = isOrderSuccess.Checked;
@@ -337,7 +337,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             if (sender == this.isOtherCancelBulletin) data.IsOtherCancelBulletin = isOtherCancelBulletin.Checked;
 
             data.InitSound();
-            SoundData.Save(((JALRITIA.DORVITEC.Trade.IUserData)this.Datas).UserId, data);
+            SoundData.Save(this.Datas.UserId, data);
         }
 
         #region 组件设计器生成的代码

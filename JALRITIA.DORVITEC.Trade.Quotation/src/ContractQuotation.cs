@@ -448,8 +448,8 @@ namespace JALRITIA.DORVITEC.Trade.Quotation {
                 c[2].Text = info.Sell[i][1] == 0 ? "-" : info.Sell[i][1].ToString();
             }
             var tnc = XColors.Get(this.Colors, info.BasePrice, info.New);
-            (newPrice as DrawingLabel).ForeColor = tnc;
-            (newQtt as DrawingLabel).ForeColor = tnc;
+            newPrice.ForeColor = tnc;
+            newQtt.ForeColor = tnc;
             newPrice.Text = info.New == 0 ? "-" : MoneyTransfer.AsPrice(info.New, info.PriceDecimalPlaces);
             // A zero trade quantity leaves the previous quantity on screen, except when the
             // contract has changed. In that case the old value is cleared to "-".

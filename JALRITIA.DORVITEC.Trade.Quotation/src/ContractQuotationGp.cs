@@ -563,8 +563,8 @@ namespace JALRITIA.DORVITEC.Trade.Quotation
             }
             {
                 Color color = XColors.Get(this.Colors, info.BasePrice, info.New);
-                (newPrice as DrawingLabel).ForeColor = color;
-                (newQtt as DrawingLabel).ForeColor = color;
+                newPrice.ForeColor = color;
+                newQtt.ForeColor = color;
                 newPrice.Text = (info.New == 0 ? "-" : MoneyTransfer.AsPrice(info.New, info.PriceDecimalPlaces));
                 // A zero trade size keeps the size already shown, unless the contract changed.
                 // After a switch the old contract's size is replaced.

@@ -28,7 +28,7 @@ namespace JALRITIA.DORVITEC.Trade
                 SocketStandard ss = sender as SocketStandard;
                 return ss;
             }
-            return (sender as Client)[sessionId];
+            return client[sessionId];
         }
 
         /// <summary>
