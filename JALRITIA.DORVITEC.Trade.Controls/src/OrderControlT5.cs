@@ -588,8 +588,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
         #region 双击行情 >> 赋值挂牌界面
         private void ContractQuotationItemClicked(object sender, ContractQuotationEventArgs e) {
             // Quotation clicks fill the panel only when the user has linkage enabled.
-            bool enabled = UserSetData.GetUserSet(Datas.UserId).IsQotationLinkage;
-            if(!enabled) return;
+            if(!UserSetData.GetUserSet(Datas.UserId).IsQotationLinkage) return;
 
             try {
                 ContractInfo c = Datas.ContractItems[Datas.LocalExchange.ExchangeId, e.ContractId];

@@ -131,8 +131,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         {
             double p = StorageToDisplay(price);
             string format = "{0:n" + decimalPlaces + "}";
-            var r = string.Format(format, p);
-            return r;
+            return string.Format(format, p);
         }
 
         public static string AsString(this object obj)

@@ -107,8 +107,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
                 // Items are written only when the file was created; a false result skips the
                 // export.
-                bool b = export.CreateExcelFile(listView.Items.Count, columnHeaders);
-                if (b) { export.Export(listView.Items); };
+                if (export.CreateExcelFile(listView.Items.Count, columnHeaders)) { export.Export(listView.Items); };
             }
         }
     }

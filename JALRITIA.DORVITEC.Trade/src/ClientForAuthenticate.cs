@@ -25,8 +25,7 @@ namespace JALRITIA.DORVITEC.Trade
             Client client = sender as Client;
             if (null == client)
             {
-                SocketStandard ss = sender as SocketStandard;
-                return ss;
+                return sender as SocketStandard;
             }
             return client[sessionId];
         }

@@ -14,8 +14,7 @@ namespace JALRITIA.DORVITEC.LiveUpdate
 
             MessageBox.BackColor = System.Drawing.Color.FromArgb(255, 139, 139, 139);
             MessageBox.TopWindowBackgroundImage = Properties.Resources.Skin_TopWindowBar;
-            System.Windows.Forms.ImageLayout layout = System.Windows.Forms.ImageLayout.Stretch;
-            MessageBox.TopWindowBackgroundLayout = layout;
+            MessageBox.TopWindowBackgroundLayout = System.Windows.Forms.ImageLayout.Stretch;
             MessageBox.TopWindowBottomBackgroundImage = Properties.Resources.Skin_Favorites;
 
             System.Windows.Forms.Application.EnableVisualStyles();

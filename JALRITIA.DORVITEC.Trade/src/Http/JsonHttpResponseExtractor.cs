@@ -16,8 +16,7 @@ namespace JALRITIA.DORVITEC.Trade.Http
             StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
             String resultString = reader.ReadToEnd();
             reader.Close();
-            T result = JsonConvert.DeserializeObject<T>(resultString);
-            return result;
+            return JsonConvert.DeserializeObject<T>(resultString);
         }
     }
 }
