@@ -935,7 +935,7 @@ namespace JALRITIA.DORVITEC.Trade.Data
             // Returns 0 on success. Otherwise it returns 10210 (funds could not be frozen), 10220
             // (receipts could not be frozen) or 10206 (position could not be reserved for
             // closing). A non-zero result leaves OrderItems untouched.
-            int result=0;
+            int result = ResultCodeDefine.SUCCESS;
             ExchangeInfo e = ExchangeItems[order.ExchangeId];
             if (order.OffsetFlag == OffsetFlag.Open)
             {
@@ -947,12 +947,12 @@ namespace JALRITIA.DORVITEC.Trade.Data
                 {
                     long dep = TradingUtils.Deposit(order.OrderPrice, order.LeftQtt, order.DepositRate, order.DepositRatio, cc.ExchangeRate);
                     if (!AccountItems.FrzOnOrdering(e.CurId, dep))
-                        result = 10210;
+                        result = ResultCodeDefine.FUND_NOT_ENOUGH;
                 }
                 else
                 {
                     if (!ReceiptItems.FrzOnOrdering(ContractItems[order.ExchangeId, order.ContractId].GoodsId,order.LeftQtt))
-                        result = 10220;
+                        result = ResultCodeDefine.RECEPIT_NOT_ENOUGH;
                 }
             }
             else
@@ -961,9 +961,9 @@ namespace JALRITIA.DORVITEC.Trade.Data
                 // !order.BuyDirection. The same inversion is used on order failure, cancellation
                 // and close fills, so the frozen quantity is released from the same position.
                 if (!PositionItems.OnCloseOrdering(order.ClientId, order.ExchangeId, order.ContractId, !order.BuyDirection, order.DepositWay,order.OrderType,order.LeftQtt,order.OffsetFlag))
-                    result = 10206;
+                    result = ResultCodeDefine.POSITION_NOT_ENOUGH;
             }
-            if (result == 0)
+            if (result == ResultCodeDefine.SUCCESS)
             {
                 // other selects the path for orders placed elsewhere, as opposed to orders placed
                 // by this client.

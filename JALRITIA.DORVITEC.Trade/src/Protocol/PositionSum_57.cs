@@ -59,7 +59,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                     null);
                 // Only a zero code is treated as success; rows are ignored otherwise, even if
                 // present.
-                if (responseCode == 0)
+                if (responseCode == PacketUtils.Success)
                 {
                     result.Result = new PositionSum[message.Count];
                     for (int i = 0; i < message.Count; i++)

@@ -40,7 +40,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                 PacketResult<long?> result = new PacketResult<long?>(PacketUtils.MessageType(message), null, responseCode);
                 // On a non-zero code Result stays null, so the nullable long tells failure apart
                 // from a real time.
-                if (responseCode == 0)
+                if (responseCode == PacketUtils.Success)
                     result.Result = ToolUtils.JavaMillisecondToCShapTicks(message[0].GetLong(TIME));
                 return result;
             }

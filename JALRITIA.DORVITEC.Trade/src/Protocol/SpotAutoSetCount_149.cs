@@ -47,7 +47,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                 SpotAutoSetCount autoSetCount = null;
                 // The result stays null on a nonzero code or an empty body, and only the first row
                 // is read.
-                if (responseCode == 0 && message.Count > 0)
+                if (responseCode == PacketUtils.Success && message.Count > 0)
                 {
                     DataRow row = message[0];
                     autoSetCount = new SpotAutoSetCount();

@@ -74,7 +74,7 @@ namespace JALRITIA.DORVITEC.Trade.Protocol
                 int responseCode = PacketUtils.ResponseCode(message);
                 PacketResult<TicketCheckingResponse?> result = new PacketResult<TicketCheckingResponse?>(PacketUtils.MessageType(message),
                     null, responseCode);
-                if (responseCode == 0)
+                if (responseCode == PacketUtils.Success)
                 {
                     if (!message.IsEmpty)
                     {
