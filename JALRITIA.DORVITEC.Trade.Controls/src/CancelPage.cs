@@ -479,7 +479,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         private void cancelButton_Click(object sender, EventArgs e)
         {
             List<string> ls = new List<string>();
-            int i_e = 0;
+            int othersSkipped = 0;
 
             foreach (ListViewItem item in orders.CheckedItems)
             {
@@ -495,18 +495,18 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
                 if (item.SubItems["OrderId"].Text.Length > 0)
                 {
-                    // Only the operator's own orders are sent. Others are counted in i_e and
+                    // Only the operator's own orders are sent. Others are counted in othersSkipped and
                     // reported in the confirmation text.
                     if (doi.Operator == Datas.OperatorId)
                         ls.Add(doi.OrderId);
                     else
-                        i_e++;
+                        othersSkipped++;
                 }
             }
 
             if (ls.Count > 0)
             {
-                if (UserSetData.GetUserSet(Datas.UserId).IsCheckOnCancel && JALRITIA.DORVITEC.Controls.MessageBox.Show(FindForm(), string.Format("是否撤销{0}条申挂牌？{1}", ls.Count, i_e > 0 ? "(" + i_e.ToString() + "条非自己的挂牌被忽略)" : string.Empty), "询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
+                if (UserSetData.GetUserSet(Datas.UserId).IsCheckOnCancel && JALRITIA.DORVITEC.Controls.MessageBox.Show(FindForm(), string.Format("是否撤销{0}条申挂牌？{1}", ls.Count, othersSkipped > 0 ? "(" + othersSkipped.ToString() + "条非自己的挂牌被忽略)" : string.Empty), "询问", MessageBoxIcon.Question, new string[] { "是(&Y)", "否(&N)" }, 1) == 1)
                     return;
 
                 // Each order id is sent as its own cancel request.

@@ -447,9 +447,9 @@ namespace JALRITIA.DORVITEC.Trade.Quotation {
                 c[1].Text = info.Sell[i][0] == 0 ? "-" : MoneyTransfer.AsPrice(info.Sell[i][0], info.PriceDecimalPlaces);
                 c[2].Text = info.Sell[i][1] == 0 ? "-" : info.Sell[i][1].ToString();
             }
-            var tnc = XColors.Get(this.Colors, info.BasePrice, info.New);
-            newPrice.ForeColor = tnc;
-            newQtt.ForeColor = tnc;
+            var newColor = XColors.Get(this.Colors, info.BasePrice, info.New);
+            newPrice.ForeColor = newColor;
+            newQtt.ForeColor = newColor;
             newPrice.Text = info.New == 0 ? "-" : MoneyTransfer.AsPrice(info.New, info.PriceDecimalPlaces);
             // A zero trade quantity leaves the previous quantity on screen, except when the
             // contract has changed. In that case the old value is cleared to "-".

@@ -327,9 +327,8 @@ namespace JALRITIA.DORVITEC.LiveUpdate
                         {
                             file.MoveTo(tfx_p);
                         }
-                        catch (Exception ec)
+                        catch (Exception)
                         {
-                            String aa = ec.Message;
                             if (moved && !File.Exists(tfx_p))
                                 File.Move(fbx.FullName, tfx_p);
                             throw;

@@ -419,9 +419,9 @@ namespace JALRITIA.DORVITEC.Login
             // listed. A message of type "12" can later overwrite it.
             if (kv != null && dicQuotationAdds != null && dicQuotationAdds.ContainsKey(kv))
             {
-                QuotationAddress add2 = dicQuotationAdds[kv];
-                this.QuotationIP = add2.Ip;
-                this.QuotationPort = add2.Port;
+                QuotationAddress quotationAddress = dicQuotationAdds[kv];
+                this.QuotationIP = quotationAddress.Ip;
+                this.QuotationPort = quotationAddress.Port;
             }
 
             if (sel != null)
@@ -577,19 +577,19 @@ namespace JALRITIA.DORVITEC.Login
             // Only result code 0 counts as success. Any other value is looked up for display.
             if (message.Header.GetInt("749") == 0)
             {
-                var lres = Login.ParseResponse(message);
+                var loginResponse = Login.ParseResponse(message);
                 // This is server time minus local time, in ticks of 100 ns. For example, a server
                 // at 10:00:01 and a local clock at 10:00:00 give +10,000,000.
                 this.ServerTimeTicketsDif = message.Header.GetDate("52").Ticks - DateTime.Now.Ticks;
-                this.Ticket = lres.Ticket;
+                this.Ticket = loginResponse.Ticket;
                 this.Success = true;
-                this.OperatorId = lres.OperatorId;
-                this.GatewayIp = lres.GatewayIp;
-                this.GatewayPort = lres.GatewayPort;
+                this.OperatorId = loginResponse.OperatorId;
+                this.GatewayIp = loginResponse.GatewayIp;
+                this.GatewayPort = loginResponse.GatewayPort;
                 //如果存在地址解析则应用该地址解析
                 if (dicParse != null)
                 {
-                    var kv = string.Format("{0}:{1}", lres.GatewayIp, lres.GatewayPort.ToString());
+                    var kv = string.Format("{0}:{1}", loginResponse.GatewayIp, loginResponse.GatewayPort.ToString());
                     if (dicParse.ContainsKey(kv))
                     {
                         this.GatewayIp = dicParse[kv].ParseIp;
@@ -597,9 +597,9 @@ namespace JALRITIA.DORVITEC.Login
                     }
                 }
                 this.Password = password.Text;
-                this.MemberId = lres.MemberId;
-                this.OpenDay = lres.OpenDay;
-                this.LastOpenDay = lres.LastOpenDay;
+                this.MemberId = loginResponse.MemberId;
+                this.OpenDay = loginResponse.OpenDay;
+                this.LastOpenDay = loginResponse.LastOpenDay;
                 //尝试转换主机地址为IP
                 if (!string.IsNullOrEmpty(this.QuotationIP))
                 {
@@ -608,10 +608,10 @@ namespace JALRITIA.DORVITEC.Login
                         IPAddress ipa;
                         if (!IPAddress.TryParse(this.QuotationIP, out ipa))
                         {
-                            var ipas = Dns.GetHostAddresses(this.QuotationIP);
-                            if (ipas != null && ipas.Length > 0)
+                            var addresses = Dns.GetHostAddresses(this.QuotationIP);
+                            if (addresses != null && addresses.Length > 0)
                             {
-                                this.QuotationIP = ipas[0].ToString();
+                                this.QuotationIP = addresses[0].ToString();
                             }
                         }
                     }
@@ -654,9 +654,9 @@ namespace JALRITIA.DORVITEC.Login
             if (message.Header.GetInt("749") == 0)
             {
                 // The address sent by the server overrides the one taken from the configured list.
-                var qrsq = QuotationRequest.ParseResponse(message);
-                this.QuotationIP = qrsq.QuotationIp;
-                this.QuotationPort = qrsq.QuotationPort;
+                var quotationResponse = QuotationRequest.ParseResponse(message);
+                this.QuotationIP = quotationResponse.QuotationIp;
+                this.QuotationPort = quotationResponse.QuotationPort;
             }
         }
 
