@@ -427,7 +427,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 OrderResponse or = e.Data[i];
                 s.Append(i + 1);
                 s.Append(". ");
-                if (or.ResultCode == 0)
+                if (or.ResultCode == (int)ResultCode.NO_ERROR)
                 {
                     s.Append("挂牌成功.[" + or.OrderId + "]");
                     SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
@@ -450,7 +450,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 CancelOrderResponse or = e.Data[i];
                 s.Append(i + 1);
                 s.Append(". ");
-                if (or.ResultCode == 0) s.Append("撤销指令发送成功.[" + or.OrderId + "]");
+                if (or.ResultCode == (int)ResultCode.NO_ERROR) s.Append("撤销指令发送成功.[" + or.OrderId + "]");
                 else s.Append("挂牌失败：" + Resources.GetResultCode(or.ResultCode));
                 s.AppendLine();
             }

@@ -116,7 +116,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 OrderResponse response = e.Data[i];
                 message.Append(i + 1);
                 message.Append(". ");
-                if (response.ResultCode == 0)
+                if (response.ResultCode == (int)ResultCode.NO_ERROR)
                 {
                     message.Append("挂牌成功.[" + response.OrderId + "]");
                     SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
@@ -146,7 +146,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 CancelOrderResponse response = e.Data[i];
                 message.Append(i + 1);
                 message.Append(". ");
-                if (response.ResultCode == 0)
+                if (response.ResultCode == (int)ResultCode.NO_ERROR)
                     message.Append("撤销指令发送成功.[" + response.OrderId + "]");
                 else
                     message.Append("挂牌失败：" + Resources.GetResultCode(response.ResultCode));

@@ -132,7 +132,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (response.ResultCode == 0)
+                if (response.ResultCode == (int)ResultCode.NO_ERROR)
                 {
                     sb.Append("挂牌成功." + "[" + response.OrderId + "]");
 
@@ -160,7 +160,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 CancelOrderResponse response = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (response.ResultCode == 0)
+                if (response.ResultCode == (int)ResultCode.NO_ERROR)
                     sb.Append("撤销指令发送成功." + "[" + response.OrderId + "]");
                 else
                     sb.Append("挂牌失败：" + Resources.GetResultCode(response.ResultCode));

@@ -124,7 +124,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 OrderResponse item = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (item.ResultCode == 0)
+                if (item.ResultCode == (int)ResultCode.NO_ERROR)
                 {
                     sb.Append("挂单成功.[" + item.OrderId + "]");
                     SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
@@ -152,7 +152,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 CancelOrderResponse item = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (item.ResultCode == 0)
+                if (item.ResultCode == (int)ResultCode.NO_ERROR)
                     sb.Append("撤销指令发送成功.[" + item.OrderId + "]");
                 else
                     sb.Append("挂单失败：" + Resources.GetResultCode(item.ResultCode));
@@ -1137,7 +1137,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 int i = 0;
                 foreach (int code in codes)
                 {
-                    if (code != 0)
+                    if (code != (int)ResultCode.NO_ERROR)
                     {
                         mark.AppendText((++i) + ". " + Resources.GetResultCode(code) + "\r\n");
                         SoundData.Get(Datas.UserId).OrderFailSound.Play();

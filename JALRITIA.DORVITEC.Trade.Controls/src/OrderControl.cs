@@ -484,7 +484,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 						Int64.Parse(this.orderQtt.Text), String.Empty), ac, null);
 					// A nonzero code means the request was not sent; the text comes from
 					// Resources.
-					if(code != 0) {
+					if(code != (int)ResultCode.NO_ERROR) {
 						this.mark.Text = Resources.GetResultCode(code);
 						SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
 					}
@@ -502,7 +502,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				sb.Append(". ");
 				// One numbered line per response, starting at 1. Each response plays its own
 				// sound, so a mixed batch plays both.
-				if(resp.ResultCode == 0) {
+				if(resp.ResultCode == (int)ResultCode.NO_ERROR) {
 					sb.Append("挂牌成功." + "[" + resp.OrderId + "]");
 					SoundData.Get(this.Datas.UserId).OrderSuccessSound.Play();
 				} else {
@@ -523,7 +523,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
 				var resp = e.Data[i];
 				sb.Append(i + 1);
 				sb.Append(". ");
-				if(resp.ResultCode == 0)
+				if(resp.ResultCode == (int)ResultCode.NO_ERROR)
 					sb.Append("撤销指令发送成功." + "[" + resp.OrderId + "]");
 				else
 					sb.Append("挂牌失败：" + Resources.GetResultCode(resp.ResultCode));

@@ -440,7 +440,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                                                      if(!userset.IsKeepOrderQtt) orderQtt.Text = String.Empty;
                                                  });
                                              }, null);
-                if(iret != 0) {
+                if(iret != (int)ResultCode.NO_ERROR) {
                     mark.Text = Resources.GetResultCode(iret);
                     SoundData.Get(Datas.UserId).OrderFailSound.Play();
                 }
@@ -455,7 +455,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 OrderResponse resp = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if(resp.ResultCode == 0) {
+                if(resp.ResultCode == (int)ResultCode.NO_ERROR) {
                     sb.Append("挂牌成功." + "[" + resp.OrderId + "]");
                     SoundData.Get(Datas.UserId).OrderSuccessSound.Play();
                 } else {
@@ -475,7 +475,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls {
                 CancelOrderResponse resp = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if(resp.ResultCode == 0) {
+                if(resp.ResultCode == (int)ResultCode.NO_ERROR) {
                     sb.Append("撤销指令发送成功." + "[" + resp.OrderId + "]");
                 } else {
                     sb.Append("挂牌失败：" + Resources.GetResultCode(resp.ResultCode));

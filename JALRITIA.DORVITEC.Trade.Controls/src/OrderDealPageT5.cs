@@ -1037,7 +1037,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
                 // A nonzero result reports failure at once. The reprice entry has already been
                 // removed by then.
-                if (result != 0)
+                if (result != (int)ResultCode.NO_ERROR)
                 {
                     MarkInfo("改单失败");
                 }

@@ -93,7 +93,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 var info = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (info.ResultCode == 0)
+                if (info.ResultCode == (int)ResultCode.NO_ERROR)
                 {
                     sb.Append("挂单成功.[" + info.OrderId + "]");
                     SoundData.Get(this.Datas.UserId).OrderSuccessSound.Play();
@@ -116,7 +116,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 var info = e.Data[i];
                 sb.Append(i + 1);
                 sb.Append(". ");
-                if (info.ResultCode == 0) sb.Append("撤销指令发送成功.[" + info.OrderId + "]");
+                if (info.ResultCode == (int)ResultCode.NO_ERROR) sb.Append("撤销指令发送成功.[" + info.OrderId + "]");
                 else sb.Append("挂单失败：" + Resources.GetResultCode(info.ResultCode));
                 sb.AppendLine();
             }
