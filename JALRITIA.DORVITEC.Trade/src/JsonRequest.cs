@@ -73,29 +73,23 @@ namespace JALRITIA.DORVITEC.Trade
         {
             if (responseCallback == null)
                 responseCallback = new HttpResponseCallback<T>((obj, ex) => { });
-            if (this.data != null)
-                this.request.ContentLength = Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(this.data)).Length;
             // With no body the request goes straight to the response; with a body the request
-            // stream is obtained first.
-            return this.data == null ?
-                this.request.BeginGetResponse(DoGetRespponse<T>, responseCallback) :
-                this.request.BeginGetRequestStream(DoRequestAsync<T>, responseCallback);
+            // stream is obtained first, and ContentLength must be set before that.
+            if (this.data == null)
+                return this.request.BeginGetResponse(DoGetRespponse<T>, responseCallback);
+            byte[] postData = Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(this.data));
+            this.request.ContentLength = postData.Length;
+            return this.request.BeginGetRequestStream(iar => DoRequestAsync<T>(iar, postData), responseCallback);
         }
 
-        private void DoRequestAsync<T>(IAsyncResult iar)
+        private void DoRequestAsync<T>(IAsyncResult iar, byte[] postData)
         {
             HttpResponseCallback<T> responseCallback = iar.AsyncState as HttpResponseCallback<T>;
             try
             {
                 using (Stream reqStream = this.request.EndGetRequestStream(iar))
                 {
-                    if (this.data != null)
-                    {
-                        string jsonString = Newtonsoft.Json.JsonConvert.SerializeObject(this.data);
-                        byte[] postData = Encoding.UTF8.GetBytes(jsonString);
-
-                        reqStream.Write(postData, 0, postData.Length);
-                    }
+                    reqStream.Write(postData, 0, postData.Length);
                 }
 
                 // The response is only requested after the body stream is closed by the using
