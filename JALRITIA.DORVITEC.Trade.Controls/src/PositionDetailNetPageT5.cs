@@ -148,16 +148,18 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             // Totals move by the difference between the new value and the text the row shows. A
             // row showing 5 that now has NetQtt 3 lowers the total by 2. This only holds while
-            // each row's text is the last value added to its total.
+            // each row's text is the last value added to its total. A row that goes (the same zero
+            // test the initial load uses to skip details) takes all it showed out of the totals.
+            bool removed = positionQtt + frzDelivery == 0;
             if (info.DepositWay)
-                _totalNetQttDpst += info.NetQtt - long.Parse(item.SubItems["NetQtt"].Text);
+                _totalNetQttDpst += (removed ? 0 : info.NetQtt) - long.Parse(item.SubItems["NetQtt"].Text);
             else
-                _totalNetQttRcpt += info.NetQtt - long.Parse(item.SubItems["NetQtt"].Text);
+                _totalNetQttRcpt += (removed ? 0 : info.NetQtt) - long.Parse(item.SubItems["NetQtt"].Text);
 
             // The shown money text is parsed back through DisplayToStorage. The AsMoney output
             // must round-trip to the stored units, or the totals drift with each update.
-            _totalBalance += balance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
-            _totalOpenBalance += openBalance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
+            _totalBalance += (removed ? 0 : balance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
+            _totalOpenBalance += (removed ? 0 : openBalance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
 
             item.SubItems["NetQtt"].Text = info.NetQtt.ToString();
             item.SubItems["Balance"].Text = StringUtils.AsMoney(balance);
@@ -168,22 +170,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             totalBalance.Text = StringUtils.AsMoney(_totalBalance);
             totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
 
-            // Totals are updated before the row goes. The zero test is the same one the initial
-            // load uses to skip details.
-            if (positionQtt + frzDelivery == 0)
-            {
-                if (info.DepositWay)
-                    _totalNetQttDpst -= info.NetQtt;
-                else
-                    _totalNetQttRcpt -= info.NetQtt;
-                _totalBalance -= balance;
-                _totalOpenBalance -= openBalance;
-                totalNetQttDpst.Text = _totalNetQttDpst.ToString();
-                totalNetQttRcpt.Text = _totalNetQttRcpt.ToString();
-                totalBalance.Text = StringUtils.AsMoney(_totalBalance);
-                totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
+            // Totals are updated before the row goes.
+            if (removed)
                 item.Remove();
-            }
         }
 
         private void Init()
@@ -303,24 +292,22 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long detailPositionQtt = detail.PositionQtt;
                         long detailFrzDelivery = detail.FrzDelivery;
                         long detailLockQtt = detail.LockQtt;
-                        if (detailPositionQtt + detailFrzDelivery == 0)
-                            return;
-                        if (detail.DepositWay)
-                            _totalNetQttDpst += detailNetQtt;
-                        else
-                            _totalNetQttRcpt += detailNetQtt;
-                        _totalBalance += detailBalance;
-                        _totalOpenBalance += detailOpenBalance;
-
-                        totalNetQttDpst.Text = _totalNetQttDpst.ToString();
-                        totalNetQttRcpt.Text = _totalNetQttRcpt.ToString();
-                        totalBalance.Text = StringUtils.AsMoney(_totalBalance);
-                        totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
-
-                        // Only rows with an open or frozen quantity are shown, matching the
-                        // initial load.
+                        // Only rows with an open or frozen quantity are shown and counted in the
+                        // totals, matching the initial load.
                         if (detailPositionQtt + detailFrzDelivery != 0)
                         {
+                            if (detail.DepositWay)
+                                _totalNetQttDpst += detailNetQtt;
+                            else
+                                _totalNetQttRcpt += detailNetQtt;
+                            _totalBalance += detailBalance;
+                            _totalOpenBalance += detailOpenBalance;
+
+                            totalNetQttDpst.Text = _totalNetQttDpst.ToString();
+                            totalNetQttRcpt.Text = _totalNetQttRcpt.ToString();
+                            totalBalance.Text = StringUtils.AsMoney(_totalBalance);
+                            totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
+
                             // New details go to the top of the list.
                             details.Items.Insert(0, CreateItem(detail, Datas.ContractItems[detail.ExchangeId, detail.ContractId]));
                             if (!contractId.Items.Contains(contractInfo))

@@ -135,13 +135,14 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             // Totals move by the difference between the new value and the text the row shows now,
             // so the row text serves as the previous value. For example, a row showing 5 updated
             // to 3 lowers the total by 2. These reads must come before the texts are overwritten
-            // below.
-            if (info.DepositWay) _totalLeftQttDpst += (leftQtt - long.Parse(item.SubItems["LeftQtt"].Text));
-            else _totalLeftQttRcpt += (leftQtt - long.Parse(item.SubItems["LeftQtt"].Text));
+            // below. A row that goes (see below) takes all it showed out of the totals.
+            bool removed = positionQtt + frzdelivery == 0;
+            if (info.DepositWay) _totalLeftQttDpst += ((removed ? 0 : leftQtt) - long.Parse(item.SubItems["LeftQtt"].Text));
+            else _totalLeftQttRcpt += ((removed ? 0 : leftQtt) - long.Parse(item.SubItems["LeftQtt"].Text));
             // Money is shown through AsMoney and turned back into long storage units by
             // DisplayToStorage, so the totals stay in the same units as Balance.
-            _totalBalance += balance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
-            _totalOpenBalance += openBalance - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
+            _totalBalance += (removed ? 0 : balance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["Balance"].Text));
+            _totalOpenBalance += (removed ? 0 : openBalance) - StringUtils.DisplayToStorage(double.Parse(item.SubItems["OpenBalance"].Text));
             item.SubItems["LeftQtt"].Text = leftQtt.ToString();
             item.SubItems["Balance"].Text = StringUtils.AsMoney(balance);
             item.SubItems["OpenBalance"].Text = StringUtils.AsMoney(openBalance);
@@ -151,17 +152,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             totalBalance.Text = StringUtils.AsMoney(_totalBalance);
             totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
             // 当仓单完全交割后，清除该项
-            if (positionQtt + frzdelivery == 0)
-            {
-                if (info.DepositWay) _totalLeftQttDpst -= leftQtt; else _totalLeftQttRcpt -= leftQtt;
-                _totalBalance -= balance;
-                _totalOpenBalance -= openBalance;
-                totalLeftQttDpst.Text = _totalLeftQttDpst.ToString();
-                totalLeftQttRcpt.Text = _totalLeftQttRcpt.ToString();
-                totalBalance.Text = StringUtils.AsMoney(_totalBalance);
-                totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
-                item.Remove();
-            }
+            if (removed) item.Remove();
         }
 
         // 初始化
@@ -269,17 +260,16 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         long openBalance = detail.Balance + TradingUtils.Balance(detail.OpenPrice, detail.PositionPrice, detail.PositionQtt, detail.BuyDirection, Datas.ContractItems[info.ExchangeId, info.ContractId].ExchangeRate);
                         long paQtt = detail.PositionQtt;
                         long frzdelivery = detail.FrzDelivery;
-                        if (paQtt + frzdelivery == 0)
-                            return;
-                        if (detail.DepositWay) _totalLeftQttDpst += leftQtt; else _totalLeftQttRcpt += leftQtt;
-                        _totalBalance += balance;
-                        _totalOpenBalance += openBalance;
-                        totalLeftQttDpst.Text = _totalLeftQttDpst.ToString();
-                        totalLeftQttRcpt.Text = _totalLeftQttRcpt.ToString();
-                        totalBalance.Text = StringUtils.AsMoney(_totalBalance);
-                        totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
+                        // Only a shown row counts in the totals, as at the initial load.
                         if (paQtt + frzdelivery != 0)
                         {
+                            if (detail.DepositWay) _totalLeftQttDpst += leftQtt; else _totalLeftQttRcpt += leftQtt;
+                            _totalBalance += balance;
+                            _totalOpenBalance += openBalance;
+                            totalLeftQttDpst.Text = _totalLeftQttDpst.ToString();
+                            totalLeftQttRcpt.Text = _totalLeftQttRcpt.ToString();
+                            totalBalance.Text = StringUtils.AsMoney(_totalBalance);
+                            totalOpenBalance.Text = StringUtils.AsMoney(_totalOpenBalance);
                             // New rows go to the top of the list.
                             details.Items.Insert(0, CreateItem(detail, Datas.ContractItems[detail.ExchangeId, detail.ContractId]));
                             if (!contractId.Items.Contains(c))
