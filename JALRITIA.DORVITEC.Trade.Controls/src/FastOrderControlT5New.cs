@@ -1042,8 +1042,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
                 return;
             }
-            long parsedQtt;
-            if (this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out parsedQtt) || !CheckQttValid(contract))
+            if (this.orderQtt.Text.Length == 0 || !long.TryParse(this.orderQtt.Text, out _) || !CheckQttValid(contract))
             {
                 this.mark.Text = "挂牌数量超出范围！";
                 SoundData.Get(this.Datas.UserId).OrderFailSound.Play();
