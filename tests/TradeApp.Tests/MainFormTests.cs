@@ -76,10 +76,16 @@ namespace TradeApp.Tests
     /// </summary>
     internal class TradeSession
     {
+        /// <summary>TradeConfig.Load as Program calls it, on the settings file of the output folder.</summary>
+        private static ITradeConfig LoadTradeConfig(IPEndPoint auth)
+        {
+            return (ITradeConfig)typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig")
+                .GetMethod("Load").Invoke(null, new object[] { auth });
+        }
+
         public static void LoadSettings()
         {
-            Assert.NotNull(typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig").GetMethod("Load")
-                .Invoke(null, new object[] { new IPEndPoint(IPAddress.Loopback, 1) }));
+            Assert.NotNull(LoadTradeConfig(new IPEndPoint(IPAddress.Loopback, 1)));
         }
 
         private const string Client = "001M1";
@@ -263,8 +269,7 @@ namespace TradeApp.Tests
                 int webPort = StartWeb();
                 Datas.TradeConfig = new ListedExchanges
                 {
-                    Config = (ITradeConfig)typeof(MainForm).Assembly.GetType("JALRITIA.DORVITEC.Trade.TradeConfig")
-                        .GetMethod("Load").Invoke(null, new object[] { auth }),
+                    Config = LoadTradeConfig(auth),
                     Url = "http://127.0.0.1:" + webPort + "/exchanges/list"
                 };
                 // The shipped plug-in settings, asking the in-test check.
