@@ -360,7 +360,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             new MethodInvoker(() =>
             {
-                for (DateTime time = _startTime; time <= _endTime; time += new TimeSpan(1, 0, 0, 0))
+                for (DateTime time = _startTime.Date; time <= _endTime; time += new TimeSpan(1, 0, 0, 0))
                 {
                     BulletinData.Load(Datas.UserId, time, info =>
                     {

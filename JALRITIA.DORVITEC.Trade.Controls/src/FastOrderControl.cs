@@ -255,7 +255,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             }
             protected override void OnTextChanged(EventArgs e)
             {
-                if (!NumberOnly)
+                // A picked item's caption is shown as it is.
+                if (!NumberOnly || (SelectedIndex != -1 && Text == GetItemText(SelectedItem)))
                 {
                     base.OnTextChanged(e);
                     return;
@@ -377,8 +378,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 new ComboBoxValue<PriceType>(PriceType.LowPrice, "跌停价"),
                 new ComboBoxValue<PriceType>(PriceType.NowPrice, "最新价")
             });
-            // NumberOnly is turned off while the first item is selected. Otherwise OnTextChanged
-            // would fail to parse the item's text and clear it.
+            // NumberOnly is turned off while the first item is selected.
             orderPrice.NumberOnly = false;
             orderPrice.SelectedIndex = 0;
             orderPrice.NumberOnly = true;
@@ -688,8 +688,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                     }
                 }
                 // After the rebuild, the previous contract is selected again if it still exists.
-                // If it has gone while locked, the lock is released and the placeholder at index 0
-                // is selected.
+                // If it has gone while locked, the lock is released, the box enabled again and the
+                // placeholder at index 0 is selected.
                 if (contract == null) contractId.SelectedIndex = 0;
                 else
                 {
@@ -700,6 +700,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (contractLock.Checked)
                         {
                             contractLock.Checked = false;
+                            contractId.Enabled = true;
                             contractId.SelectedIndex = 0;
                         }
                     }
@@ -723,13 +724,20 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         if (contractIds.Count > 0)
                         {
                             // A contract filtered out while it was selected sends the selection
-                            // back to the placeholder.
+                            // back to the placeholder, and releases the lock; one still listed
+                            // stays selected.
                             if (contractIds.Contains(p.ContractId)) contractId.Items.Add(p);
-                            else if (c == p) contractId.SelectedIndex = 0;
+                            else if (c == p)
+                            {
+                                contractLock.Checked = false;
+                                contractId.Enabled = true;
+                                contractId.SelectedIndex = 0;
+                            }
                         }
                         else contractId.Items.Add(p);
                     }
                 }
+                if (c != null && contractId.Items.Contains(c)) contractId.SelectedItem = c;
             }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
 
@@ -929,7 +937,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
         /// <summary>
         /// This only acts when quote linkage is on in the user settings. The first group of type
         /// codes sets a typed price, the second sets the quantity, and any other code only changes
-        /// the contract. Exceptions are swallowed here.
+        /// the contract. While locked, only the locked contract's values are taken. Exceptions are
+        /// swallowed here.
         /// </summary>
         private void OnContractQuotationItemClicked(object sender, ContractQuotationEventArgs e)
         {
@@ -945,6 +954,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         try
                         {
                             if (!contractLock.Checked) contractId.SelectedItem = info;
+                            else if (contractId.SelectedItem != info) return;
                             int typeCode = e.TypeCode;
                             long value = e.Value;
                             switch (typeCode)

@@ -55,8 +55,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 new ComboBoxValue<PriceType>(PriceType.LowPrice, "跌停价"),
                 new ComboBoxValue<PriceType>(PriceType.NowPrice, "最新价")
             });
-            // NumberOnly is turned off while the first mode is selected. Otherwise OnTextChanged
-            // would fail to parse the mode label, clear the text, and leave no mode shown.
+            // NumberOnly is turned off while the first mode is selected.
             orderPrice.NumberOnly = false;
             orderPrice.SelectedIndex = 0;
             orderPrice.NumberOnly = true;
@@ -448,11 +447,13 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         contractId.SelectedItem = contr;
                     else
                     {
-                        // If the previous contract no longer exists, a locked panel is unlocked
-                        // and reset to the placeholder. An unlocked one keeps no selection.
+                        // If the previous contract no longer exists, a locked panel is unlocked,
+                        // its box enabled again and reset to the placeholder. An unlocked one
+                        // keeps no selection.
                         if (contractLock.Checked)
                         {
                             contractLock.Checked = false;
+                            contractId.Enabled = true;
                             contractId.SelectedIndex = 0;
                         }
                     }
@@ -462,7 +463,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
         /// <summary>
         /// Rebuilds the contract list from the new user filter. If the current contract was
-        /// filtered out, the placeholder is selected.
+        /// filtered out, the lock is released and the placeholder is selected; otherwise it stays
+        /// selected.
         /// </summary>
         private void OnUserContractChanged(object sender, DataEventArgs<string[]> e)
         {
@@ -483,13 +485,19 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                             else
                             {
                                 if (currContractInfo == item)
+                                {
+                                    contractLock.Checked = false;
+                                    contractId.Enabled = true;
                                     contractId.SelectedIndex = 0;
+                                }
                             }
                         }
                         else
                             contractId.Items.Add(item);
                     }
                 }
+                if (currContractInfo != null && contractId.Items.Contains(currContractInfo))
+                    contractId.SelectedItem = currContractInfo;
 
             }), new object[] { Datas.ContractItems[Datas.LocalExchange.ExchangeId] });
         }
@@ -661,8 +669,9 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
         /// <summary>
         /// Only runs when quote linkage is enabled in the user settings. The contract is selected
-        /// unless locked. The first group of listed type codes fills a typed price and the second
-        /// group fills the quantity. Exceptions are swallowed so a bad item cannot break the click.
+        /// unless locked; a locked panel takes only its own contract's values. The first group of
+        /// listed type codes fills a typed price and the second group fills the quantity.
+        /// Exceptions are swallowed so a bad item cannot break the click.
         /// </summary>
         private void OnContractQuotationItemClicked(object sender, ContractQuotationEventArgs e)
         {
@@ -682,6 +691,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         {
                             if (!contractLock.Checked)
                                 contractId.SelectedItem = cInfo;
+                            else if (contractId.SelectedItem != cInfo)
+                                return;
                             switch (e.TypeCode)
                             {
                                 case 0x100001:
@@ -1462,7 +1473,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             /// <param name="e"></param>
             protected override void OnTextChanged(EventArgs e)
             {
-                if (!NumberOnly)
+                // A picked item's caption is shown as it is.
+                if (!NumberOnly || (SelectedIndex != -1 && Text == GetItemText(SelectedItem)))
                 {
                     base.OnTextChanged(e);
                 }

@@ -784,10 +784,12 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                         {
                             try
                             {
-                                // With the lock on, the contract stays, but the price or quantity
-                                // is still applied.
+                                // With the lock on, the contract stays, and only its own price or
+                                // quantity is applied.
                                 if (!contractLock.Checked)
                                     this.cmbContractId.SelectedItem = info;
+                                else if (this.cmbContractId.SelectedItem != info)
+                                    return;
                                 switch (e.TypeCode)
                                 {
                                     // Codes in the 0x100000 group set a price and those in the

@@ -97,10 +97,13 @@ namespace JALRITIA.DORVITEC.Login
                     try
                     {
                         Process process = new Process();
-                        process.StartInfo.UseShellExecute = true;
+                        process.StartInfo.UseShellExecute = false;
+                        process.StartInfo.RedirectStandardInput = true;
                         process.StartInfo.FileName = successRunPath;
                         process.StartInfo.Arguments = LaunchArguments(loginWindow);
                         process.Start();
+                        process.StandardInput.WriteLine(loginWindow.Password);
+                        process.StandardInput.Close();
                     }
                     finally
                     {
@@ -120,7 +123,8 @@ namespace JALRITIA.DORVITEC.Login
         }
 
         /// <summary>
-        /// The trade client's command line: the 16 login fields joined by '\0', Coder64-encoded.
+        /// The trade client's command line: the 16 login fields joined by '\0', Coder64-encoded. The
+        /// password field is left empty: the password goes to the client's standard input.
         /// </summary>
         internal static string LaunchArguments(LoginWindow loginWindow)
         {
@@ -134,7 +138,7 @@ namespace JALRITIA.DORVITEC.Login
                 loginWindow.QuotationIP, "\0",
                 loginWindow.QuotationPort.ToString(), "\0",
                 loginWindow.Locale, "\0",
-                loginWindow.Password, "\0",
+                string.Empty, "\0",
                 loginWindow.ConnectIP, "\0",
                 loginWindow.ConnectPort.ToString(), "\0",
                 Application.ExecutablePath, "\0",

@@ -1552,11 +1552,12 @@ namespace JALRITIA.DORVITEC.Trade
                             // A page returning from a detached window is reinserted before the
                             // first docked page whose shortcut key is later. Keys values ascend
                             // from F1 to F10. Returning the F3 page to [F1, F2, F4, F5] puts it at
-                            // index 2. If no later key is found, the page goes to the end.
+                            // index 2. If no later key is found, the page goes to the end; so does a
+                            // page with no shortcut (the net pages), and docked ones with none are passed.
                             foreach (TabPage ttp in leftTools.TabPages)
                             {
                                 Shortcuts st = shortcutses[ttp];
-                                if (sp.Keys < st.Keys)
+                                if (sp != null && st != null && sp.Keys < st.Keys)
                                 {
                                     i = ii;
                                     break;

@@ -170,7 +170,8 @@ namespace JALRITIA.DORVITEC.Trade
 				//设置语言
                 string regional = parmars[7];
 
-				string accountname = parmars[8];
+				// Field 8 is empty: Login writes the password to standard input.
+				string accountname = Console.In.ReadLine();
 
 				//交易IP
 				string tradeipstring = parmars[9];

@@ -33,48 +33,43 @@ namespace JALRITIA.DORVITEC.Trade
         {
             QuotationConfig config = new QuotationConfig();
 
-            try
+            // Each value is expected as "host:port"; a host name is resolved through DNS and
+            // only its first returned address is kept.
+            ConfigurationLoader.LoadConfig(UserConfig.HOME + FILE_NAME, p =>
             {
-                // Each value is expected as "host:port"; a host name is resolved through DNS and
-                // only its first returned address is kept.
-                ConfigurationLoader.LoadConfig(UserConfig.HOME + FILE_NAME, p =>
+                foreach (var i in p)
                 {
-                    foreach (var i in p)
+                    int index = i.Value.IndexOf(':');
+
+                    IPAddress ip_address;
+                    // A value without ':' gives an index of -1, so Substring throws here and
+                    // the load fails with that exception.
+                    string ip = i.Value.Substring(0, index);
+
+                    try
                     {
-                        int index = i.Value.IndexOf(':');
-
-                        IPAddress ip_address;
-                        // A value without ':' gives an index of -1, so Substring throws here and
-                        // the outer catch ends the load with the entries read so far.
-                        string ip = i.Value.Substring(0, index);
-
-                        try
+                        if (!IPAddress.TryParse(ip, out ip_address))
                         {
-                            if (!IPAddress.TryParse(ip, out ip_address))
+                            IPAddress[] address = Dns.GetHostAddresses(ip);
+
+                            if (address != null && address.Length != 0)
                             {
-                                IPAddress[] address = Dns.GetHostAddresses(ip);
-
-                                if (address != null && address.Length != 0)
-                                {
-                                    ip = address[0].ToString();
-                                }
-                                else
-                                    throw new Exception("检查行情连接地址错误,请确认DNS是否配置正确");
+                                ip = address[0].ToString();
                             }
+                            else
+                                throw new Exception("检查行情连接地址错误,请确认DNS是否配置正确");
                         }
-                        catch (Exception ex)
-                        {
-                            // The rethrow keeps only the message, and the outer empty catch then
-                            // swallows it, so a DNS failure returns a partial or empty list.
-                            throw new Exception(ex.Message);
-                        }
-                        // Entries are added in file order, so the first usable server comes from
-                        // the first line of the file.
-                        config.Add(new IPEndPoint(IPAddress.Parse(ip), int.Parse(i.Value.Substring(index + 1))));
                     }
-                });
-            }
-            catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        // The rethrow keeps only the message, which reaches the caller of Load.
+                        throw new Exception(ex.Message);
+                    }
+                    // Entries are added in file order, so the first usable server comes from
+                    // the first line of the file.
+                    config.Add(new IPEndPoint(IPAddress.Parse(ip), int.Parse(i.Value.Substring(index + 1))));
+                }
+            });
 
             return config;
         }

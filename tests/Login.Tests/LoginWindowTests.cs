@@ -70,10 +70,10 @@ namespace Login.Tests
             Assert.True(window.Success);
             string args = (string)typeof(LoginWindow).Assembly.GetType("JALRITIA.DORVITEC.Login.Program")
                 .GetMethod("LaunchArguments", Private).Invoke(null, new object[] { window });
-            // As the trade client's Program splits and reads them.
+            // As the trade client's Program splits and reads them; the password goes on its standard input instead.
             string[] f = Coder64.Decode(args).Split(new string[] { "\0" }, StringSplitOptions.None);
             Assert.Equal(16, f.Length);
-            Assert.Equal(new[] { "T1", "1001", "demo", "127.0.0.1", "17003", "127.0.0.1", "17004", "zh-CN", "123456", "127.0.0.1", "17002" },
+            Assert.Equal(new[] { "T1", "1001", "demo", "127.0.0.1", "17003", "127.0.0.1", "17004", "zh-CN", "", "127.0.0.1", "17002" },
                 f.Take(11));
             Assert.Equal(new[] { "0001", "20240102", "20240101" }, f.Skip(12).Take(3));
             Assert.Equal(1001, long.Parse(f[1]));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using JALRITIA;
@@ -113,6 +114,21 @@ namespace Pages.Tests
             }
             Assert.Same(order, update.Order);
             Assert.Equal(StringUtils.DisplayToStorage(11.5), update.UpdatePrice);
+        }
+
+        /// <summary>A range that starts later in the day than it ends lists the bulletins of its last day too.</summary>
+        [Fact]
+        public void BulletinPageListsEveryDayOfTheRange()
+        {
+            DateTime day = new DateTime(2024, 5, 6);
+            foreach (DateTime time in new[] { day.AddHours(12), day.AddDays(1).AddHours(12), day.AddDays(2).AddHours(8) })
+                BulletinData.Save(trade.User, new BulletinInfo(BulletinType.Normal, null, null, "公告", "a", time, false, false));
+            var page = new BulletinPage();
+            TradeGateway.Find<DateTimePicker>(page, "startTime").Value = day.AddHours(10);
+            TradeGateway.Find<DateTimePicker>(page, "endTime").Value = day.AddDays(2).AddHours(9);
+            trade.Open(page);
+            var bulletins = TradeGateway.Find<ListView>(page, "bulletins");
+            Assert.True(TradeGateway.Pump(() => page.Enabled && bulletins.Items.Count == 3));
         }
 
         [Fact]

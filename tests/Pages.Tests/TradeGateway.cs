@@ -30,6 +30,8 @@ namespace Pages.Tests
         private readonly Listener gateway = new Listener(IPAddress.Loopback, 0);
         private readonly Form host = new Form();
         private int orders;
+        private SocketStandard signedIn;
+        public readonly ControlEvents Events = new ControlEvents();
         public readonly string User = "p" + Guid.NewGuid().ToString("N").Substring(0, 10);
         public readonly Datas Datas;
 
@@ -65,6 +67,7 @@ namespace Pages.Tests
             switch (request.Header.GetString("35"))
             {
                 case "4":
+                    signedIn = conn;
                     reply.NewRow().SetString("1", "1").SetString("2", "M1");
                     conn.Send(reply);
                     var clients = new DataGroup();
@@ -90,11 +93,17 @@ namespace Pages.Tests
             }
         }
 
+        /// <summary>Pushes a message to the signed-in client, as the gateway does during the session.</summary>
+        public void Send(string type, params Action<DataRow>[] rows)
+        {
+            signedIn.Send(Push(type, rows));
+        }
+
         /// <summary>Shows the page in the host window and activates it as MainForm does.</summary>
         public T Open<T>(T page) where T : Control
         {
             host.Controls.Add(page);
-            TradeControl.FireActive(page, host, Datas, Datas, new ControlEvents());
+            TradeControl.FireActive(page, host, Datas, Datas, Events);
             return page;
         }
 
@@ -118,6 +127,8 @@ namespace Pages.Tests
 
         public void Dispose()
         {
+            foreach (Control page in host.Controls)
+                JALRITIA.DORVITEC.Controls.DORVITECControl.FireInactive(page, host);
             host.Dispose();
             Datas.Close();
             gateway.Stop();

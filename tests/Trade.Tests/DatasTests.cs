@@ -159,6 +159,19 @@ namespace Trade.Tests
                 Assert.DoesNotContain(times, t => t > DateTime.Now.AddMinutes(1));
         }
 
+        /// <summary>
+        /// The main window disposes the data when it closes, while the gateway may still push; a
+        /// batch of market states is then stored whole.
+        /// </summary>
+        [Fact]
+        public void MarketStatesPushedAfterTheDataIsDisposedAreAllKept()
+        {
+            datas.Dispose();
+            connection.Send(Push("861", r => r.SetString("1", "CT1").SetString("2", "001").SetString("3", "1"),
+                r => r.SetString("1", "CT2").SetString("2", "001").SetString("3", "1")));
+            Assert.True(SpinWait.SpinUntil(() => datas.MarketStateItems["001", "CT2"] != null, 5000));
+        }
+
         [Fact]
         public void CancelReplyFindsTheOrderByItsId()
         {

@@ -50,6 +50,13 @@ namespace TradeApp.Tests
             InDomain(TradeSession.Reconnect);
         }
 
+        /// <summary>A left page with no shortcut (订货查询-简), detached by a double-click on its tab, comes back when its window closes.</summary>
+        [Fact]
+        public void ADetachedPageWithNoShortcutComesBackWhenItsWindowCloses()
+        {
+            InDomain(TradeSession.DetachNetPage);
+        }
+
         /// <summary>Trade.exe starts only when its settings load, also with a delivery URL that names a host and no port.</summary>
         [Fact]
         public void TradeSettingsLoadWhenTheDeliveryUrlNamesAHost()
@@ -122,6 +129,11 @@ namespace TradeApp.Tests
         public static void Reconnect()
         {
             new TradeSession().Trade(s => s.ReconnectKeepsTheLocalExchange());
+        }
+
+        public static void DetachNetPage()
+        {
+            new TradeSession().Trade(s => s.DetachedPageComesBack());
         }
 
         /// <summary>TradeConfig's settings with the in-test exchange list.</summary>
@@ -330,6 +342,20 @@ namespace TradeApp.Tests
                 .SetBool("25", true).SetLong("37", 2000)));
             Lists("dealsTabPageT5", "DealId", "DL1");
             Lists("positionTabPageT5", "TotalQtt", "2");
+        }
+
+        /// <summary>设置: 显示订货查询-简 ticked, the page detached as a double-click on its tab does, and its window closed.</summary>
+        private void DetachedPageComesBack()
+        {
+            TabControl left = Field<TabControl>("leftTools");
+            TabPage page = Field<TabPage>("positionNetTabPageT5");
+            Descendants(form).OfType<CheckBox>().First(c => c.Name == "IsShowPositionNet").Checked = true;
+            Pump("net pages shown", () => left.TabPages.Contains(page));
+            System.Drawing.Rectangle tab = left.GetTabRect(left.TabPages.IndexOf(page));
+            typeof(MainForm).GetMethod("leftTools_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { left, new MouseEventArgs(MouseButtons.Left, 2, tab.X + 2, tab.Y + 2, 0) });
+            Application.OpenForms.Cast<Form>().First(f => f.Tag == page).Close();
+            Pump("page docked again", () => left.TabPages.Contains(page));
         }
 
         /// <summary>

@@ -54,15 +54,14 @@ namespace JALRITIA.DORVITEC.Trade.Data
 				return state;
 			}
 			// FuseChanged fires on the first state for a key, or when either FuseState is non-null
-			// and they differ. For example, old null and new null do not fire it. FuseChanged has
-			// no null check, so a handler must be subscribed before any state arrives. Both events
+			// and they differ. For example, old null and new null do not fire it. Both events
 			// fire inside the lock.
 			private set
 			{
 				lock (locker)
 				{
 					MarketState se = this[exchangeId, contractId];
-					if (se == null || ((value.FuseState != null || se.FuseState != null) && (value.FuseState == null || !value.FuseState.Equals(se.FuseState))))
+					if (FuseChanged != null && (se == null || ((value.FuseState != null || se.FuseState != null) && (value.FuseState == null || !value.FuseState.Equals(se.FuseState)))))
 						FuseChanged(this, new DataEventArgs<MarketState>(value));
 
 					keyMap[GetKey(exchangeId, contractId)] = value;
