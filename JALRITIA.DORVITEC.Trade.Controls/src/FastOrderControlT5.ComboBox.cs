@@ -211,7 +211,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             protected override void OnTextChanged(EventArgs e)
             {
-                if (!this.NumberOnly)
+                // A picked item's caption is shown as it is.
+                if (!this.NumberOnly || (this.SelectedIndex != -1 && this.Text == this.GetItemText(this.SelectedItem)))
                 {
                     base.OnTextChanged(e);
                     return;

@@ -40,8 +40,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             this.orderPrice.Items.AddRange(new ComboBoxValue<PriceType>[] {
                     new ComboBoxValue<PriceType>(PriceType.ThisPrice, "挂牌价"),
                     new ComboBoxValue<PriceType>(PriceType.NowPrice, "最新价"),});
-            // NumberOnly is switched off while the first item is selected. With it on,
-            // OnTextChanged would fail to parse the label "挂牌价" and blank the text.
+            // NumberOnly is switched off while the first item is selected.
             this.orderPrice.NumberOnly = false;
             this.orderPrice.SelectedIndex = 0;
             this.orderPrice.NumberOnly = true;

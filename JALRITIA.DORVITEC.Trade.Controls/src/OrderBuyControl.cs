@@ -69,8 +69,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
                 new ComboBoxValue<PriceType>(PriceType.ThisPrice,"挂单价"),
                 new ComboBoxValue<PriceType>(PriceType.NowPrice,"最新价")
             });
-            // NumberOnly is off while the first item is selected. With it on, OnTextChanged would
-            // fail to parse the item's label and clear the text.
+            // NumberOnly is off while the first item is selected.
             orderPrice.NumberOnly = false;
             orderPrice.SelectedIndex = 0;
             orderPrice.NumberOnly = true;
@@ -1494,7 +1493,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             /// </summary>
             protected override void OnTextChanged(EventArgs e)
             {
-                if (!NumberOnly)
+                // A picked item's caption is shown as it is.
+                if (!NumberOnly || (SelectedIndex != -1 && Text == GetItemText(SelectedItem)))
                     base.OnTextChanged(e);
                 else if (nodochange)
                     nodochange = false;

@@ -671,7 +671,8 @@ namespace JALRITIA.DORVITEC.Trade.Controls
 
             protected override void OnTextChanged(EventArgs e)
             {
-                if (!NumberOnly)
+                // A picked item's caption is shown as it is.
+                if (!NumberOnly || (SelectedIndex != -1 && Text == GetItemText(SelectedItem)))
                 {
                     base.OnTextChanged(e);
                     return;

@@ -27,8 +27,7 @@ namespace JALRITIA.DORVITEC.Trade.Controls
             depositReceipt.Items.AddRange(new object[] { DepositReceiptType.DEPOSIT, DepositReceiptType.RECEIPT });
             depositReceipt.SelectedIndex = 0;
             orderPrice.Items.AddRange(new object[] { new ComboBoxValue<PriceType>(PriceType.ThisPrice, "挂单价"), new ComboBoxValue<PriceType>(PriceType.NowPrice, "最新价") });
-            // NumberOnly is switched off while a preset is selected. With it on, OnTextChanged
-            // would fail to parse the preset caption as a number and clear the text.
+            // NumberOnly is switched off while a preset is selected.
             orderPrice.NumberOnly = false;
             orderPrice.SelectedIndex = 0;
             orderPrice.NumberOnly = true;

@@ -7,7 +7,8 @@ using Xunit;
 namespace Pages.Tests
 {
     /// <summary>
-    /// 闪电手 (FastOrderControl) with contract CT1 chosen, as the user chooses it in its contract box.
+    /// The fast order panels, 闪电手 (FastOrderControl) and 挂牌 (FastOrderControlT5New), with contract CT1
+    /// chosen as the user chooses it.
     /// </summary>
     public partial class PagesTests
     {
@@ -22,6 +23,21 @@ namespace Pages.Tests
             contracts = TradeGateway.Find<ComboBox>(page, "contractId");
             prices = TradeGateway.Find<ComboBox>(page, "orderPrice");
             contractLock = TradeGateway.Find<CheckBox>(page, "contractLock");
+            Assert.True(TradeGateway.Pump(() => contracts.Items.Contains(CT1)));
+            contracts.SelectedItem = CT1;
+            return page;
+        }
+
+        /// <summary>挂牌 (FastOrderControlT5New, the T5 panel) with goods G1 and contract CT1 chosen.</summary>
+        private FastOrderControlT5New OpenFastOrderT5()
+        {
+            var page = trade.Open(new FastOrderControlT5New());
+            var goods = TradeGateway.Find<ComboBox>(page, "cmbGoodsId");
+            contracts = TradeGateway.Find<ComboBox>(page, "cmbContractId");
+            prices = TradeGateway.Find<ComboBox>(page, "orderPrice");
+            contractLock = TradeGateway.Find<CheckBox>(page, "contractLock");
+            Assert.True(TradeGateway.Pump(() => goods.Items.Count == 2));
+            goods.SelectedIndex = 1;
             Assert.True(TradeGateway.Pump(() => contracts.Items.Contains(CT1)));
             contracts.SelectedItem = CT1;
             return page;
@@ -42,11 +58,14 @@ namespace Pages.Tests
         }
 
         [Fact]
-        public void FastOrderShowsThePriceModePicked()
+        public void FastOrderPanelsShowThePriceModePicked()
         {
             OpenFastOrder();
             prices.SelectedIndex = 1;
             Assert.Equal("挂牌价", prices.Text);
+            OpenFastOrderT5();
+            prices.SelectedIndex = 1;
+            Assert.Equal("最新价", prices.Text);
         }
 
         /// <summary>
@@ -82,7 +101,7 @@ namespace Pages.Tests
 
         /// <summary>With the lock on, a price clicked in the quote of another contract is not taken; one of the locked contract is.</summary>
         [Fact]
-        public void LockedFastOrderTakesPricesOfItsOwnContractOnly()
+        public void LockedFastOrderPanelsTakePricesOfTheirOwnContractOnly()
         {
             UserSet set = UserSetData.GetUserSet(trade.User);
             set.IsQotationLinkage = true;
@@ -90,16 +109,20 @@ namespace Pages.Tests
             trade.Send("54", r => r.SetString("1", "001").SetString("2", "CT1").SetString("5", "G1").SetInt("10", 7).SetBool("39", true),
                 r => r.SetString("1", "001").SetString("2", "CT2").SetString("5", "G1").SetInt("10", 7).SetBool("39", true));
             Assert.True(TradeGateway.Pump(() => trade.Datas.ContractItems["001", "CT2"] != null));
-            OpenFastOrder();
-            contractLock.Checked = true;
-            int buyPrice = (int)ContractQuotationEventArgs.RowType.BUY | (int)ContractQuotationEventArgs.ColumnType.PRICE;
-            string shown = prices.Text;
-            trade.Events.FireContractQuotationClicked(null, new ContractQuotationEventArgs("001", "CT2", buyPrice, 12000, 1));
-            Settle();
-            Assert.Equal(shown, prices.Text);
+            foreach (System.Action open in new System.Action[] { () => OpenFastOrder(), () => OpenFastOrderT5() })
+            {
+                open();
+                contractLock.Checked = true;
+                int buyPrice = (int)ContractQuotationEventArgs.RowType.BUY | (int)ContractQuotationEventArgs.ColumnType.PRICE;
+                string shown = prices.Text;
+                trade.Events.FireContractQuotationClicked(null, new ContractQuotationEventArgs("001", "CT2", buyPrice, 12000, 1));
+                Settle();
+                Assert.Equal(shown, prices.Text);
 
-            trade.Events.FireContractQuotationClicked(null, new ContractQuotationEventArgs("001", "CT1", buyPrice, 12000, 1));
-            Assert.True(TradeGateway.Pump(() => prices.Text != shown));
+                trade.Events.FireContractQuotationClicked(null, new ContractQuotationEventArgs("001", "CT1", buyPrice, 12000, 1));
+                Assert.True(TradeGateway.Pump(() => prices.Text != shown));
+                contractLock.Checked = false;
+            }
         }
     }
 }
