@@ -764,7 +764,9 @@ namespace JALRITIA.DORVITEC.Trade
             }
             else
             {
-                contractQuotation.QuotationInfo = Copy(datas.QuotaionItems[e.Data.ExchangeId, e.Data.ContractId]);
+                // A contract with no quote yet shows the empty quotation.
+                var quotation = datas.QuotaionItems[e.Data.ExchangeId, e.Data.ContractId];
+                contractQuotation.QuotationInfo = quotation == null ? emptyQuotationInfo : Copy(quotation);
             }
         }
 

@@ -57,6 +57,13 @@ namespace TradeApp.Tests
             InDomain(TradeSession.DetachNetPage);
         }
 
+        /// <summary>挂牌: a contract that has no quote yet (CT2) can be chosen after one that has.</summary>
+        [Fact]
+        public void AContractWithNoQuoteCanBeChosen()
+        {
+            InDomain(TradeSession.ChooseUnquotedContract);
+        }
+
         /// <summary>Trade.exe starts only when its settings load, also with a delivery URL that names a host and no port.</summary>
         [Fact]
         public void TradeSettingsLoadWhenTheDeliveryUrlNamesAHost()
@@ -129,6 +136,11 @@ namespace TradeApp.Tests
         public static void Reconnect()
         {
             new TradeSession().Trade(s => s.ReconnectKeepsTheLocalExchange());
+        }
+
+        public static void ChooseUnquotedContract()
+        {
+            new TradeSession().Trade(s => s.ChooseContracts());
         }
 
         public static void DetachNetPage()
@@ -205,7 +217,8 @@ namespace TradeApp.Tests
                         Push("53", r => r.SetString("1", "M1").SetGroup("38", clients)),
                         Push("51", r => r.SetString("1", "086").SetString("2", "人民币")),
                         Push("52", r => r.SetString("1", "001").SetString("2", "E").SetString("3", "086")),
-                        Push("54", r => r.SetString("1", "001").SetString("2", "CT1").SetString("5", "G1").SetInt("10", 7).SetBool("39", true)),
+                        Push("54", r => r.SetString("1", "001").SetString("2", "CT1").SetString("5", "G1").SetInt("10", 7).SetBool("39", true),
+                            r => r.SetString("1", "001").SetString("2", "CT2").SetString("5", "G1").SetInt("10", 7)),
                         Push("55", r => r.SetString("1", "M1").SetString("2", "086").SetLong("3", 100000000)),
                         Push("61"),
                         Push("62", r => r.SetLong("1", 7).SetInt("3", (int)PrivilegeType.Deposit).SetLong("4", 20),
@@ -342,6 +355,19 @@ namespace TradeApp.Tests
                 .SetBool("25", true).SetLong("37", 2000)));
             Lists("dealsTabPageT5", "DealId", "DL1");
             Lists("positionTabPageT5", "TotalQtt", "2");
+        }
+
+        /// <summary>The 挂牌 panel: goods 大豆, then CT1 (quoted), then CT2 (no quote).</summary>
+        private void ChooseContracts()
+        {
+            Control panel = Descendants(form).OfType<JALRITIA.DORVITEC.Trade.Controls.FastOrderControlT5New>().First();
+            ComboBox goods = (ComboBox)panel.Controls.Find("cmbGoodsId", true)[0], contracts = (ComboBox)panel.Controls.Find("cmbContractId", true)[0];
+            Pump("goods listed", () => goods.Items.Count == 2);
+            goods.SelectedIndex = 1;
+            Pump("contracts listed", () => contracts.Items.Count == 3);
+            contracts.SelectedIndex = 1;
+            contracts.SelectedIndex = 2;
+            if (contracts.SelectedIndex != 2) throw new Exception("CT2 not chosen");
         }
 
         /// <summary>设置: 显示订货查询-简 ticked, the page detached as a double-click on its tab does, and its window closed.</summary>
